@@ -1,0 +1,9 @@
+using System;
+
+namespace CommonAppBaseNetStandard.BusinessLayer
+{
+    public interface IBookingDeadlineService
+    {
+        DateTime? ExtrapolatedBookingDeadline { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace CommonAppBaseNetStandard.BusinessLayer
+{
+    public interface INotificationPolicy
+    {
+        IEnumerable<Notification> CurrentNotifications { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace CommonAppBaseNetStandard.BusinessLayer
+{
+    public interface  INotificationsService
+    {
+        IEnumerable<Notification> CurrentNotifications { get; }
+
+        List<INotificationPolicy> Policies { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.DataLayer
+{
+    public interface IDeactivatableDataObject
+    {
+        bool Active { get; set; }
+    }
+}

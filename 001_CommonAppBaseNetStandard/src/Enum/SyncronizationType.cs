@@ -1,0 +1,8 @@
+namespace CommonAppBaseNetStandard
+{
+    public enum SynchronizationType
+    {
+        Create,
+        Delete
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.Enums
+{
+    public enum BookingDeadlinePolicies
+    {
+        NoBookingDeadline, FloatingBookingDeadline, FixedBookingDeadline, WeeklyBookingDeadline
+    }
+}

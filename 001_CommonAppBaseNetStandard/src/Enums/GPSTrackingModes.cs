@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.Enums
+{
+    public enum GPSTrackingModes
+    {
+        Disabled, Optional, Mandatory
+    }
+}

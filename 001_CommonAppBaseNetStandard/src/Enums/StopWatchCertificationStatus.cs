@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.Enums
+{
+    public enum StopWatchCertificationStatus : short
+    {
+        LegacyTimeEntry, CertifiedStopWatchTimeEntry, NoStopWatchUsed, StartOrEndTimeAltered, UncertifiedClientUsed, SystemTimeTamperingDetected
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.Enums
+{
+    public enum TimeEntryType
+    {
+        StopWatch, Duration, StartEnd
+    }
+}

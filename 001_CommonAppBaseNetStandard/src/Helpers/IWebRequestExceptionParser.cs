@@ -1,0 +1,10 @@
+using CommonAppBaseNetStandard.SyncManagers;
+using Simple.OData.Client;
+
+namespace CommonAppBaseNetStandard.Helpers
+{
+    public interface IWebRequestExceptionParser
+    {
+        WebRequestExceptionSummary Parse(WebRequestException e);
+    }
+}

@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+
+namespace CommonAppBaseNetStandard.Helpers.Swiping
+{
+    public interface ISwipeCallBack
+    {
+        void onLeftSwipe(View view);
+
+        void onRightSwipe(View view);
+
+        void onTopSwipe(View view);
+
+        void onBottomSwipe(View view);
+
+        void onNothingSwiped(View view);
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.MiscServices
+{
+    public interface IBetaTestSurveyService
+    {
+        void PromptForParticipation();
+    }
+}

@@ -1,0 +1,10 @@
+namespace CommonAppBaseNetStandard.MiscServices
+{
+    public interface IDataDeletionService
+    {
+        void DeleteAllData(bool perserveAccountSettings, string deletionReason);
+
+    }
+
+
+}

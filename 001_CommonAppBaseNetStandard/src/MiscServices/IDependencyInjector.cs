@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.MiscServices
+{
+    public interface IDependencyInjector
+    {
+        TRequestedType CreateInstance<TRequestedType>() where TRequestedType : class; 
+    }
+}

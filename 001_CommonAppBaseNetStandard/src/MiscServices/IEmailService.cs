@@ -1,0 +1,9 @@
+using System;
+
+namespace CommonAppBaseNetStandard.MiscServices
+{
+    public interface IEmailService
+    {        
+        bool SendEmail(string recipient, string subject, String body, string attachmentPath, string attachmentFileType ); 
+    }
+}

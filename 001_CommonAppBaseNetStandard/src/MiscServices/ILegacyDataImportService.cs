@@ -1,0 +1,9 @@
+using System;
+
+namespace CommonAppBaseNetStandard.MiscServices
+{
+    public interface ILegacyDataImportService
+    {
+        Boolean ImportData();
+    }
+}

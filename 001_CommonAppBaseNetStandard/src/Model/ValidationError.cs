@@ -1,0 +1,8 @@
+namespace CommonAppBaseNetStandard.Model
+{
+    public struct ValidationError
+    {
+        public string ErrorMessage;
+        public string PropertyName;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace CommonAppBaseNetStandard.PlatformServices
+{
+    public interface ISystemResourcesAssertionService
+    {
+        Int64 DiskSpaceFreeMB { get; }    
+
+        void WarnOnLowSystemResouces();        
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.DataObjects
+{
+    public class AccountSettingsTableRow : AbstractDataObject
+    {
+        public string SettingsString { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.SyncManagers
+{
+    public enum DomainSynchronizationResultType
+    {
+        Success, SuccessWithWarnings, Failed, Cancelled
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using CommonAppBase.Helpers.ContentPageWrapper;
+using CommonAppBaseNetStandard.Resource;
+using CommonAppBaseNetStandard.ResourceHelpers;
+using CommonAppBaseNetStandard.ViewModels;
+using Xamarin.Forms;
+
+namespace CommonAppBaseNetStandard.Pages
+{
+	public partial class LoginPage : MVVMContentPage
+	{
+		public LoginPage (PageViewModel viewModel)
+			: base (viewModel)
+		{
+			InitializeComponent ();
+		}
+
+
+		private void PasswordEntry_OnCompleted (object sender, EventArgs e)
+		{
+			if (SubdomainEntry.IsVisible) {
+				SubdomainEntry.Focus ();
+			}
+			else {
+				LoginButton.SendClicked ();
+			}
+		}
+
+		private void LoginEntry_OnCompleted (object sender, EventArgs e)
+		{
+			PasswordEntry.Focus ();
+		}
+	}
+}

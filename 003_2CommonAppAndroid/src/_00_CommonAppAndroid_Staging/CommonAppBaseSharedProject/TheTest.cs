@@ -1,0 +1,9 @@
+namespace CommonAppBaseSharedProject
+{
+    class TheTest
+    {
+        public TheTest()
+        {
+        }
+    }
+}
