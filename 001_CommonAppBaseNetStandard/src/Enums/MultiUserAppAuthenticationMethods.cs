@@ -2,6 +2,6 @@ namespace CommonAppBaseNetStandard.Enums
 {
     public enum MultiUserAppAuthenticationMethods
     {
-        NotConfigured = 0, Pin = 1, ChipCard = 2, SingleUserApp = 3, ChipCardOrSingleUserApp = 10, PinOrSingleUserApp = 11
+        NotConfigured = 0, NotSet = NotConfigured, Pin = 1, ChipCard = 2, SingleUserApp = 3, ChipCardOrSingleUserApp = 10, PinOrSingleUserApp = 11
     }
 }

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.UI
+{
+    public enum DeviceOrientations
+    {
+        Portrait, Landscape
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.UI
+{
+    public enum OsKinds
+    {
+        Android, iOS, Windows
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonAppBaseNetStandard.DataLayer
+{
+    public enum DataOperationMode
+    {
+        Add, Update
+    }
+}

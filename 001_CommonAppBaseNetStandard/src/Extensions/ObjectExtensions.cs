@@ -1,0 +1,10 @@
+namespace CommonAppBaseNetStandard.Extensions
+{
+    public static class ObjectExtensions
+    {
+        public static string ToJson(object target)
+        {
+            return Extensions.ToJson(target);
+        }
+    }
+}
