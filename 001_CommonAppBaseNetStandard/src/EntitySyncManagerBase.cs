@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;
@@ -308,6 +309,16 @@ namespace CommonAppBaseNetStandard.SyncManagers
         }
 
         public event EventHandler<float> OnSyncStepProceededing;
+
+        public virtual async Task<int> DeleteClientSideDeletedEntitiesAsync(CancellationToken cancellationToken)
+        {
+            return 0;
+        }
+
+        public virtual async Task<bool> DeleteServerSideDeletedEntities(int totalActiveEntitiesOnServerSide, CancellationToken cancellationToken)
+        {
+            return false;
+        }
 
         public virtual async Task<bool> DeleteServerSideDeletedEntities(string serverSideDeletedEntityIds, CancellationToken cancellationToken)
         {

@@ -9,8 +9,8 @@ namespace CommonAppBaseNetStandard.BusinessLayer
     public interface IEntityService<TDataObject>
         where TDataObject : IDataObject
     {
-        IEnumerable<TDataObject> LoadAll(Expression<Func<TDataObject, bool>> criteria, bool recursive);
-        IEnumerable<TDataObject> LoadAllIncludingHiddenEntities(Expression<Func<TDataObject, bool>> criteria, bool recursive);
+        IEnumerable<TDataObject> LoadAll(Expression<Func<TDataObject, bool>> criteria, bool recursive = false);
+        IEnumerable<TDataObject> LoadAllIncludingHiddenEntities(Expression<Func<TDataObject, bool>> criteria, bool recursive = false);
         IEnumerable<TDataObject> LoadAll(string sqlStatement, params object[] args);
         IEnumerable<TDataObject> LoadAll(bool recursive = false);
         TDataObject Load(int id, bool recursive = false);
@@ -18,7 +18,7 @@ namespace CommonAppBaseNetStandard.BusinessLayer
         Task<IEntityService<TDataObject>> AddAsync(IEnumerable<TDataObject> toSave);
         Task<IEntityService<TDataObject>> AddAsync(TDataObject toSave);
         IEntityService<TDataObject> Delete(int id, bool evenIfEntityExistedOnServerSide);
-        void CascadeDelete(int toDelete, bool evenIfEntityExistedOnServerSide, bool evenIfResourceIsLocked);
+        void CascadeDelete(int toDelete, bool evenIfEntityExistedOnServerSide = true, bool evenIfResourceIsLocked = false);
         IEntityService<TDataObject> DeleteAll();
         IEntityService<TDataObject> DeleteAll(Expression<Func<TDataObject, bool>> predicate);
         Task<IEntityService<TDataObject>> UpdateAsync(TDataObject updatedEntity);

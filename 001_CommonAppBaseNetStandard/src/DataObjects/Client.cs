@@ -11,7 +11,6 @@ using Xamarin.Forms;
 using System.Linq.Expressions;
 using CommonAppBaseNetStandard.Interfaces;
 using CommonAppBaseNetStandard.PortableLocalized;
-using CommonAppBaseNetStandard.Service;
 
 namespace CommonAppBaseNetStandard.DataObjects
 {

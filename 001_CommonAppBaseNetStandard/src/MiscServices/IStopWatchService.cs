@@ -12,7 +12,7 @@ namespace CommonAppBaseNetStandard.MiscServices
         Task<IList<TimeEntry>> GetRunningStopWatches();
 
         /// <returns>the halted stop watch</returns>
-        Task<TimeEntry> HaltStopWatchAsync(int userID, string newComment);
+        Task<TimeEntry> HaltStopWatchAsync(int userID, string newComment = null);
 
         Task<IList<TimeEntry>> HaltStopWatchesAsync(IList<TimeEntry> timeEntries = null, bool visibleConfirmation = false);
 

@@ -24,7 +24,7 @@ namespace CommonAppBaseNetStandard.SyncManagers
         /// the main synchronization procedure. this is blocking
         /// </summary>
         /// <param name="cancellationToken">allows an external <see cref="Task"/> to  cancel  syncronization</param>        
-        Task<SynchronizationResult> Synchronize(CancellationToken cancellationToken, Boolean withoutTransaction);
+        Task<SynchronizationResult> Synchronize(CancellationToken cancellationToken = default(CancellationToken), Boolean withoutTransaction = false);
 
         event EventHandler<AbstractDomainSyncManager.SynchronizationStepDescription> OnSyncStepSuccessful;
         event EventHandler<float> OnSyncStepProceededing;

@@ -13,6 +13,7 @@ namespace CommonAppBaseNetStandard.SyncManagers
     using System.Linq.Expressions;
     using System.Threading;
     using System.Threading.Tasks;
+    using Task = System.Threading.Tasks.Task;
 
     /// <summary>
     /// responsible for synchronization of users.

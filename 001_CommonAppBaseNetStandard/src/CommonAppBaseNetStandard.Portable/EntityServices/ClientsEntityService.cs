@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;

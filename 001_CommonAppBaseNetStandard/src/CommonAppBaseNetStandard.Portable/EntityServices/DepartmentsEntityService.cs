@@ -2,13 +2,14 @@ using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.EntityServices.Base;
+using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.MiscServices;
 
 namespace CommonAppBaseNetStandard.EntityServices
 {
     public class DepartmentsEntityService : AbstractEntityService<Department>
     {
-        private readonly IEntityService<User> _usersService;
+        private IEntityService<User> _usersService => DependencyInjectorBase.CreateInstance<IEntityService<User>>();
 
         public DepartmentsEntityService(IRepository<Department> repository, IEntityValidator<Department> validator, ILogger logger, EntityIDUpdatePublisher entityIDUpdatePublisher) : base(repository, validator, logger, entityIDUpdatePublisher)
         {

@@ -3,6 +3,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
+using AccountSetting = CommonAppBaseNetStandard.DataObjects.AccountSetting;
 using CommonAppBaseNetStandard.APIEntities;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
@@ -136,7 +138,7 @@ namespace CommonAppBaseNetStandard.EntityServices
             if (timeEntries.Any(t => t.TaskID < 0 || t.ProjectID < 0))
             {
                 var syncResult = await DependencyInjectorBase.CreateInstance<IDomainSyncManager>().Synchronize();
-                if (syncResult.ResultType != SynchronizationResultType.Success)
+                if (syncResult.ResultType != DomainSynchronizationResultType.Success)
                 {
                     throw new Exception(syncResult.ErrorMessage);
                 }

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using System.Web;
 using CommonAppBaseNetStandard.APIEntities;
 using CommonAppBaseNetStandard.BusinessLayer;
@@ -14,6 +15,7 @@ using CommonAppBaseNetStandard.Extensions;
 using CommonAppBaseNetStandard.MiscServices;
 using CommonAppBaseNetStandard.Synchronization;
 using Simple.OData.Client;
+using AccountSetting = CommonAppBaseNetStandard.DataObjects.AccountSetting;
 
 namespace CommonAppBaseNetStandard.Helpers
 {

@@ -9,10 +9,6 @@ using System.Linq;
 
 using CommonAppBaseNetStandard.Model;
 
-using ListHelper = CommonAppBaseNetStandard.Helpers.ListHelper;
-using StringHelper = CommonAppBaseNetStandard.Helpers.StringHelper;
-using DateTimeHelper = CommonAppBaseNetStandard.Helpers.DateTimeHelper;
-using BooleanHelper = CommonAppBaseNetStandard.Helpers.BooleanHelper;
 using CommonAppBaseNetStandard.Validation;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.Exceptions;
@@ -153,7 +149,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry1.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry1.Validate(customFieldValue, true, ref errorMessage);
 						CustomField1ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -168,7 +164,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry2.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry2.Validate(customFieldValue, true, ref errorMessage);
 						CustomField2ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -183,7 +179,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry3.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry3.Validate(customFieldValue, true, ref errorMessage);
 						CustomField3ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -198,7 +194,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry4.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry4.Validate(customFieldValue, true, ref errorMessage);
 						CustomField4ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -213,7 +209,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry5.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry5.Validate(customFieldValue, true, ref errorMessage);
 						CustomField5ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -228,7 +224,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry6.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry6.Validate(customFieldValue, true, ref errorMessage);
 						CustomField6ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -243,7 +239,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry7.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry7.Validate(customFieldValue, true, ref errorMessage);
 						CustomField7ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -258,7 +254,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry8.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry8.Validate(customFieldValue, true, ref errorMessage);
 						CustomField8ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -273,7 +269,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry9.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry9.Validate(customFieldValue, true, ref errorMessage);
 						CustomField9ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -288,7 +284,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry10.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry10.Validate(customFieldValue, true, ref errorMessage);
 						CustomField10ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -303,7 +299,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry11.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry11.Validate(customFieldValue, true, ref errorMessage);
 						CustomField11ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -318,7 +314,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry12.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry12.Validate(customFieldValue, true, ref errorMessage);
 						CustomField12ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -333,7 +329,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry13.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry13.Validate(customFieldValue, true, ref errorMessage);
 						CustomField13ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -348,7 +344,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry14.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry14.Validate(customFieldValue, true, ref errorMessage);
 						CustomField14ErrorMessage = errorMessage;
 						return isValid;
 					}
@@ -363,7 +359,7 @@ namespace CommonAppBaseNetStandard.Validation
 					if(clientSideCustomFieldDescriptions != null)
 					{
 						string errorMessage = null;
-						var isValid = clientSideCustomFieldDescriptions.TimeEntry15.Validate(customFieldValue, true, out errorMessage);
+						var isValid = clientSideCustomFieldDescriptions.TimeEntry15.Validate(customFieldValue, true, ref errorMessage);
 						CustomField15ErrorMessage = errorMessage;
 						return isValid;
 					}

@@ -1,7 +1,5 @@
-using CommonAppBaseNetStandard.DataAccessLayer;
 using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;
-using CommonAppBaseNetStandard.DataObjectValidation;
 using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.MiscServices;
 using CommonAppBaseNetStandard.PortableLocalized;

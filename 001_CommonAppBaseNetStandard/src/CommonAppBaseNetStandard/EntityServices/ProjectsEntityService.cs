@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;

@@ -64,7 +64,7 @@ namespace CommonAppBaseNetStandard.EntityServices
             {
                 var lastCreatedTimeEntryID = _accountSettingsService.Load().LastCreatedTimeEntryIDs.First();
                 if (Exists(lastCreatedTimeEntryID))
-                    return Load(lastCreatedTimeEntryID, asReadOnly: true);
+                    return Load(lastCreatedTimeEntryID, recursive: true);
                 else
                     return null;
             }
@@ -74,7 +74,7 @@ namespace CommonAppBaseNetStandard.EntityServices
 
         public override void CascadeDelete(int toDelete, bool evenIfEntityExistedOnServerSide, bool evenIfResourceIsLocked)
         {
-            var timeEntry = LoadAllIncludingHiddenEntities(t => t.ID == toDelete, includeTransientOnes: false).FirstOrDefault();
+            var timeEntry = LoadAllIncludingHiddenEntities(t => t.ID == toDelete, recursive: false).FirstOrDefault();
             if (timeEntry != null)
             {
                 if (timeEntry.Locked && !evenIfResourceIsLocked)
@@ -295,7 +295,7 @@ namespace CommonAppBaseNetStandard.EntityServices
                 }
             }
 
-            return Load(timeEntryID, asReadOnly: true);
+            return Load(timeEntryID, recursive: true);
         }
 
         public async Task<IEnumerable<TimeEntrySummary>> GetTimeEntrySummaries(string whereClause = "", params object[] arguments)
@@ -498,7 +498,7 @@ namespace CommonAppBaseNetStandard.EntityServices
             var message = toDelete.Count > 1
                 ? PortableResources.Do_you_really_want_to_delete_these_time_entries_
                 : PortableResources.Do_you_really_want_to_delete_this_time_entry_;
-            var timeEntry = Load(toDelete.First(), asReadOnly: true);
+            var timeEntry = Load(toDelete.First(), recursive: true);
 
             if (timeEntry.Type != TimeEntryType.StopWatch)
             {
@@ -687,7 +687,7 @@ namespace CommonAppBaseNetStandard.EntityServices
 
                     if (timeEntry.Task == null && timeEntry.TaskID != 0 && _tasksRepository.Exists(timeEntry.TaskID))
                     {
-                        timeEntry.Task = _tasksRepository.Load(timeEntry.TaskID, asReadOnly: true);
+                        timeEntry.Task = _tasksRepository.Load(timeEntry.TaskID, recursive: true);
                     }
 
                     var linkedResourcesActive = AreLinkedResourcesActive(timeEntry);
@@ -721,7 +721,7 @@ namespace CommonAppBaseNetStandard.EntityServices
                 if (timeEntry.StopWatchCertificationStatus ==
                     (int)StopWatchCertificationStatus.Certified)
                 {
-                    var oldTimeEntry = Load(timeEntry.ID, asReadOnly: false);
+                    var oldTimeEntry = Load(timeEntry.ID, recursive: false);
                     if (oldTimeEntry != null)
                     {
                         if (!oldTimeEntry.StartTime.IsCloserThanOneMinuteTo(timeEntry.StartTime))

@@ -1,5 +1,4 @@
 using CommonAppBaseNetStandard.BusinessLayer;
-using CommonAppBaseNetStandard.DataAccessLayer;
 using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.Helpers;
@@ -9,6 +8,7 @@ using CommonAppBaseNetStandard.UI;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.Services
 {

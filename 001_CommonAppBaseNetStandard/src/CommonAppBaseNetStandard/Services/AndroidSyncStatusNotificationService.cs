@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.BusinessLayer;
-using CommonAppBaseNetStandard.DataAccessLayer;
 using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.Helpers;

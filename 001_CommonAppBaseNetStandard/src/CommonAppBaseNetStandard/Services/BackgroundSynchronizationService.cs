@@ -1,4 +1,3 @@
-using CommonAppBaseNetStandard.DataAccessLayer;
 using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.MiscServices;
 using CommonAppBaseNetStandard.SyncManagers;

@@ -101,7 +101,7 @@ namespace CommonAppBaseNetStandard.SyncManagers
 				{
 					expression = t => t.UserID == accountSetting.UserID && t.EndTime > minDate;
 				}
-				var nthEntity = await Proxy.LoadNthEntityOrderByDescending(MaxTimeEntriesToDownload, expression, "EndTime", cancellationToken);
+				var nthEntity = await Proxy.LoadNthEntityOrderByDescending(MaxTimeEntriesToDownload, expression, new[] { "EndTime" }, cancellationToken);
 				if (nthEntity != null)
 				{
 					_logger.Trace(() => $"nth entity has endtime of {(DateTime)nthEntity.EndTime.Value}");

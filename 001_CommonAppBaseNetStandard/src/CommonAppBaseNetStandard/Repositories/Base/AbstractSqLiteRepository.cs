@@ -9,6 +9,7 @@ using CommonAppBaseNetStandard.MiscServices;
 using CommonAppBaseNetStandard.SQLiteExtensions;
 using CommonAppBaseNetStandard.Validation;
 using SQLite;
+using FluentValidation;
 using SQLiteNetExtensions.Extensions;
 
 namespace CommonAppBaseNetStandard.Repositories.Base

@@ -33,7 +33,7 @@ namespace CommonAppBaseNetStandard.ApiProxies
       }
 
       public async Task<Tuple<IEnumerable<TDataEntityType>, int?>> LoadAllAsync(Expression<Func<TDataEntityType, bool>> filterPredicate, CancellationToken cancellationToken,
-                                                                                int skipToken)
+                                                                                int skipToken = 0)
       {
          var entities = await _client.For(TableName)
                                      .Filter(new ODataExpression(filterPredicate))

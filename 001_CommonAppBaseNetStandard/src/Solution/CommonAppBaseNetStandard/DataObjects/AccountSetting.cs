@@ -3,7 +3,6 @@ using System.Linq;
 using CommonAppBaseNetStandard.Enums;
 using CommonAppBaseNetStandard.Extensions;
 using CommonAppBaseNetStandard.Helper;
-using CommonAppBaseNetStandard.Logic;
 using CommonAppBaseNetStandard.Model;
 using CommonAppBaseNetStandard.UI;
 using Newtonsoft.Json;

@@ -50,7 +50,7 @@ namespace CommonAppBaseNetStandard.DependencyInjection
             Container.Register<IAccountSettingsService<AccountSetting>>(() => Container.GetInstance<AccountSettingsService>(), Lifestyle.Singleton);
             Container.Register<IBookingDeadlineService, BookingDeadlineService>(Lifestyle.Singleton);
 
-            Container.Register<IWebRequestExceptionParser, SyncManagers.WebRequestExceptionParser> ();
+            Container.Register<IWebRequestExceptionParser, Helpers.WebRequestExceptionParser> ();
 
             Container.Register<ILMTODataClient>(() => new LMTODataClient(parameters.ApiUrl, parameters.UserAgent, Container.GetInstance<AccountSettingsService>(), Container.GetInstance<ILogger>()));
 
@@ -83,6 +83,7 @@ namespace CommonAppBaseNetStandard.DependencyInjection
             Container.GetInstance<IAnalyticsService>();
 
             Container.GetInstance<LMTDB>().InitDBSchemaIfNecessary();
+            new HelpersFactory(Container.GetInstance<IAccountSettingsService<AccountSetting>>());
 
             Container.Options.EnableAutoVerification = false;
         }

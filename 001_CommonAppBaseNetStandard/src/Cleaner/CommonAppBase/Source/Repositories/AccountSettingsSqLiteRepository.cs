@@ -21,7 +21,7 @@ namespace CommonAppBaseNetStandard.Repositories
 
         public override void DumpEntitiesTable()
         {
-            this.DumpTable<AccountSetting>();
+            this.DumpTable<AccountSettingsTableRow>();
         }
     }
 }

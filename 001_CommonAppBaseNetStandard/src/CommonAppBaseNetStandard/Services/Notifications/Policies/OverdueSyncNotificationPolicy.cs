@@ -1,5 +1,5 @@
 using CommonAppBaseNetStandard.Helpers;
-using CommonAppBaseNetStandard.BusinessLayer.Notification;
+using static CommonAppBaseNetStandard.BusinessLayer.Notification;
 using System.Collections.Generic;
 using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.BusinessLayer;

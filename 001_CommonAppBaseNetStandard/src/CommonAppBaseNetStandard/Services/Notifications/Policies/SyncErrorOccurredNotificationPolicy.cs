@@ -1,5 +1,5 @@
 using CommonAppBaseNetStandard.BusinessLayer;
-using CommonAppBaseNetStandard.BusinessLayer.Notification;
+using static CommonAppBaseNetStandard.BusinessLayer.Notification;
 using System.Collections.Generic;
 using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.DataObjects;

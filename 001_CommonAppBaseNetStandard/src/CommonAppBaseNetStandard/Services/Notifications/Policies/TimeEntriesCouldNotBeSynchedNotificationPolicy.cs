@@ -1,5 +1,5 @@
 using CommonAppBaseNetStandard.BusinessLayer;
-using CommonAppBaseNetStandard.BusinessLayer.Notification;
+using static CommonAppBaseNetStandard.BusinessLayer.Notification;
 using System.Linq;
 using CommonAppBaseNetStandard.PortableLocalized;
 using System.Collections.Generic;

@@ -251,8 +251,8 @@ namespace CommonAppBaseNetStandard.SyncManagers
                 }, "Upload PIN for user " + userID, 1, withoutTransaction);
         }
 
-        public async Task<SynchronizationResult> Synchronize(CancellationToken cancellationToken,
-            bool withoutTransaction)
+        public async Task<SynchronizationResult> Synchronize(CancellationToken cancellationToken = default(CancellationToken),
+            bool withoutTransaction = false)
         {
             var accountSetting = AccountSettingsService.Load();
 
