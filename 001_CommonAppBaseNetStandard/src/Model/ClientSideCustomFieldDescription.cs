@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using CommonAppBaseNetStandard.Extensions;
-using CommonAppBaseNetStandard.Localization;
 
 
 
