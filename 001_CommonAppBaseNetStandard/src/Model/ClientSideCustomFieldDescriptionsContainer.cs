@@ -39,6 +39,13 @@ namespace CommonAppBaseNetStandard.Model
 		public ClientSideCustomFieldDescription TimeEntry14 { get => _timeEntry14; set { _timeEntry14 = value; if (value != null) { _timeEntry14.CustomFieldIndex = 14; } } }
 		public ClientSideCustomFieldDescription TimeEntry15 { get => _timeEntry15; set { _timeEntry15 = value; if (value != null) { _timeEntry15.CustomFieldIndex = 15; } } }
 		
+		// every field starts unconfigured (no description), so unconfigured fields are valid and not summable
+		public ClientSideCustomFieldDescriptionsContainer()
+		{
+			foreach (var property in GetType().GetProperties())
+				property.SetValue(this, new ClientSideCustomFieldDescription());
+		}
+
 		public static ClientSideCustomFieldDescriptionsContainer Deserialize(string json)
 		{
 			return new ClientSideCustomFieldDescriptionsContainer().FromJson(json);
