@@ -10,7 +10,6 @@ using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.UI;
 using CommonAppBaseNetStandard.PlatformServices;
-using SegmentedControl.FormsPlugin.Abstractions;
 using Xamarin.Forms;
 
 namespace CommonAppBaseNetStandard.ViewModels.EntityLists
