@@ -103,12 +103,6 @@ namespace Xamarin.Forms
 		}
 	}
 
-	public class Setter
-	{
-		public BindableProperty Property { get; set; }
-		public object Value { get; set; }
-	}
-
 	public class Style
 	{
 		public Style(Type targetType)
@@ -117,7 +111,6 @@ namespace Xamarin.Forms
 		}
 
 		public Type TargetType { get; }
-		public IList<Setter> Setters { get; } = new List<Setter>();
 	}
 
 	// Keys are looked up here first, then in the merged dictionaries.

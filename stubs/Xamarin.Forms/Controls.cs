@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Forms' controls: each keeps its properties and raises its events when its state changes
-// in code (Text set, SendClicked, SendCompleted...); nothing is drawn.
+// in code (Text set, SendClicked, Activate); nothing is drawn.
 using System;
 using System.Collections;
 using System.Windows.Input;
@@ -25,9 +25,6 @@ namespace Xamarin.Forms
 		public static Keyboard Default { get; } = new Keyboard("Default");
 		public static Keyboard Text { get; } = new Keyboard("Text");
 		public static Keyboard Numeric { get; } = new Keyboard("Numeric");
-		public static Keyboard Email { get; } = new Keyboard("Email");
-		public static Keyboard Telephone { get; } = new Keyboard("Telephone");
-		public static Keyboard Url { get; } = new Keyboard("Url");
 		public override string ToString() => _name;
 	}
 
@@ -41,26 +38,14 @@ namespace Xamarin.Forms
 	{
 		public static readonly BindableProperty TextProperty = BindableProperty.Create("Text", typeof(string), typeof(InputView), null, BindingMode.TwoWay,
 			propertyChanged: (b, o, n) => ((InputView)b).TextChanged?.Invoke(b, new TextChangedEventArgs((string)o, (string)n)));
-		public static readonly BindableProperty KeyboardProperty = BindableProperty.Create("Keyboard", typeof(Keyboard), typeof(InputView), Keyboard.Default);
-		public static readonly BindableProperty PlaceholderProperty = BindableProperty.Create("Placeholder", typeof(string), typeof(InputView));
 
 		public string Text { get { return (string)GetValue(TextProperty); } set { SetValue(TextProperty, value); } }
-		public Keyboard Keyboard { get { return (Keyboard)GetValue(KeyboardProperty); } set { SetValue(KeyboardProperty, value); } }
-		public string Placeholder { get { return (string)GetValue(PlaceholderProperty); } set { SetValue(PlaceholderProperty, value); } }
 
 		public event EventHandler<TextChangedEventArgs> TextChanged;
-		public event EventHandler Completed;
-
-		public void SendCompleted()
-		{
-			Completed?.Invoke(this, EventArgs.Empty);
-		}
 	}
 
 	public class Entry : InputView
 	{
-		public static readonly BindableProperty IsPasswordProperty = BindableProperty.Create("IsPassword", typeof(bool), typeof(Entry), false);
-		public bool IsPassword { get { return (bool)GetValue(IsPasswordProperty); } set { SetValue(IsPasswordProperty, value); } }
 	}
 
 	public class Editor : InputView
@@ -157,13 +142,6 @@ namespace Xamarin.Forms
 		// There is no screen to scroll: the call is accepted and changes nothing.
 		public void ScrollTo(object item, ScrollToPosition position, bool animated)
 		{
-		}
-
-		// What a tap on a row does: selects the item and raises ItemTapped.
-		public void SendItemTapped(object item)
-		{
-			SelectedItem = item;
-			ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item));
 		}
 	}
 

@@ -6,11 +6,6 @@ namespace Xamarin.Forms
 {
 	public static class Device
 	{
-		public const string Android = "Android";
-		public const string iOS = "iOS";
-
-		public static string RuntimePlatform => Android;
-
 		public static void BeginInvokeOnMainThread(Action action)
 		{
 			action();
