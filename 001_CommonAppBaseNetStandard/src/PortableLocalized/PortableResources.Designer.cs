@@ -1181,6 +1181,24 @@ namespace CommonAppBaseNetStandard.PortableLocalized {
             }
         }
         
+        public static string This_Project_has_been_deleted_on_the_LogMyTime_server_ {
+            get {
+                return ResourceManager.GetString("This_Project_has_been_deleted_on_the_LogMyTime_server_", resourceCulture);
+            }
+        }
+        
+        public static string This_Task_has_been_deleted_on_the_LogMyTime_server_ {
+            get {
+                return ResourceManager.GetString("This_Task_has_been_deleted_on_the_LogMyTime_server_", resourceCulture);
+            }
+        }
+        
+        public static string This_User_has_been_deleted_on_the_LogMyTime_server_ {
+            get {
+                return ResourceManager.GetString("This_User_has_been_deleted_on_the_LogMyTime_server_", resourceCulture);
+            }
+        }
+        
         public static string This_app_cannot_display__create_or_edit_time_entries_for_this_day_since_it_is_too_far_in_the_past__The_earliest_day_currently_allowed_is__0_D_ {
             get {
                 return ResourceManager.GetString("This_app_cannot_display__create_or_edit_time_entries_for_this_day_since_it_is_too_far_in_the_past__The_earliest_day_currently_allowed_is__0_D_", resourceCulture);
