@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using CommonAppBaseNetStandard.Helpers;
@@ -167,12 +166,6 @@ namespace CommonAppBaseNetStandard.Extensions
             while (exception?.InnerException != null)
                 exception = exception.InnerException;
             return exception;
-        }
-
-        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
-        {
-            foreach (var item in items)
-                action(item);
         }
     }
 }

@@ -4,6 +4,6 @@ namespace CommonAppBaseNetStandard.MiscServices
 {
     public interface IEmailService
     {        
-        bool SendEmail(string recipient, string subject, String body, string attachmentPath, string attachmentFileType ); 
+        bool SendEmail(string recipient, string subject, String body, string attachmentPath = null, string attachmentFileType = null); 
     }
 }
