@@ -51,7 +51,11 @@ namespace CommonAppBaseNetStandard.Services
                     _row = _repository.LoadAll().FirstOrDefault() ?? new AccountSettingsTableRow { CreationTime = Helpers.DateTimeProvider.Now };
                 _row.SettingsString = JsonConvert.SerializeObject(setting);
                 _row.LastChangeTime = Helpers.DateTimeProvider.Now;
-                _repository.AddOrUpdate(_row);
+                // writes belong into a transaction (the repository reports those outside one)
+                if (_repository.TransactionIsRunning)
+                    _repository.AddOrUpdate(_row);
+                else
+                    _repository.RunInTransaction(async () => _repository.AddOrUpdate(_row)).GetAwaiter().GetResult();
                 _cachedSetting = setting;
             }
         }
