@@ -174,3 +174,34 @@ namespace EvroTroServer
         public string Code { get; }
     }
 }
+
+namespace EvroTroServer
+{
+    // Reads DateTimes with any offset as local time; one that falls outside DateTime's range (0001-01-01 with a positive offset) reads as MinValue.
+    public class LenientDateTimeConverter : System.Text.Json.Serialization.JsonConverter<DateTime>
+    {
+        public static readonly System.Text.Json.JsonSerializerOptions Options = new System.Text.Json.JsonSerializerOptions { Converters = { new LenientDateTimeConverter() } };
+
+        public override DateTime Read(ref System.Text.Json.Utf8JsonReader reader, Type typeToConvert, System.Text.Json.JsonSerializerOptions options)
+        {
+            var text = reader.GetString();
+            try
+            {
+                return DateTimeOffset.Parse(text, System.Globalization.CultureInfo.InvariantCulture).LocalDateTime;
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return DateTime.MinValue;
+            }
+            catch (FormatException)
+            {
+                return DateTime.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
+        public override void Write(System.Text.Json.Utf8JsonWriter writer, DateTime value, System.Text.Json.JsonSerializerOptions options)
+        {
+            writer.WriteStringValue(value);
+        }
+    }
+}

@@ -54,7 +54,7 @@ namespace EvroTroServer
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             builder.WebHost.UseUrls("http://127.0.0.1:" + port);
             builder.Services.AddSingleton(store);
-            builder.Services.AddControllers().AddOData(options => options.EnableQueryFeatures().AddRouteComponents(Prefix, BuildModel()));
+            builder.Services.AddControllers().AddApplicationPart(typeof(ServerHost).Assembly).AddOData(options => options.EnableQueryFeatures().AddRouteComponents(Prefix, BuildModel()));
 
             var app = builder.Build();
             app.Use(WriteErrorsAsXml);

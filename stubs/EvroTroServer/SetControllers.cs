@@ -117,7 +117,7 @@ namespace EvroTroServer
         {
             try
             {
-                return await JsonSerializer.DeserializeAsync<T>(Request.Body) ?? throw new ApiError(400, "BadRequest", "The request has no entry.");
+                return await JsonSerializer.DeserializeAsync<T>(Request.Body, LenientDateTimeConverter.Options) ?? throw new ApiError(400, "BadRequest", "The request has no entry.");
             }
             catch (JsonException e)
             {
