@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using CommonAppBaseNetStandard.UI;
+using SharedLibrary.Android;
+
+namespace StandardApp.Android.V2.Droid
+{
+	public class StandardAppParameters : AndroidAppSpecificParametersBase, IClientSpecificParameters
+	{
+		public StandardAppParameters()
+		{
+			Directory.CreateDirectory(DataPath);
+		}
+
+		public override string AppKind
+		{
+			get { return "Standard"; }
+		}
+
+		public override OsKinds OSKind
+		{
+			get { return OsKinds.Android; }
+		}
+
+		public string ApiUrl
+		{
+			get { return Environment.GetEnvironmentVariable("EVROTRO_API_URL") ?? base.WebServerUrl + "/V1/Api.svc/"; }
+		}
+
+		public new string WebServerUrl
+		{
+			get { return Environment.GetEnvironmentVariable("EVROTRO_WEB_URL") ?? base.WebServerUrl; }
+		}
+
+		public string DataPath
+		{
+			get { return Environment.GetEnvironmentVariable("EVROTRO_DATA_PATH") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".evrotro"); }
+		}
+
+		public bool IsMultiUserApp
+		{
+			get { return false; }
+		}
+
+		// No survey address is known, so the beta test survey stays off.
+		public string BetaTestSurveyUrl
+		{
+			get { return null; }
+		}
+
+		public bool TimeEntriesAreDownloaded
+		{
+			get { return true; }
+		}
+
+		public bool OnlySupportOfflineStopWatch
+		{
+			get { return false; }
+		}
+
+		public bool DownloadUserTerminalPINs
+		{
+			get { return false; }
+		}
+
+		// The app announces itself to the server as a certified client (X-CertifiedEvroTroClient: TRUE).
+		public bool CertifiedEvroTroClient
+		{
+			get { return true; }
+		}
+
+		// One user per device: a new stop watch halts the running one.
+		public bool AsynchronousStopwatchesAllowed
+		{
+			get { return false; }
+		}
+	}
+}

@@ -1,0 +1,28 @@
+// Stand-in for the Plugin.CurrentActivity package: holds the activity in the foreground.
+using Android.App;
+using Android.OS;
+
+namespace Plugin.CurrentActivity
+{
+	public interface ICurrentActivity
+	{
+		Activity Activity { get; set; }
+
+		void Init(Activity activity, Bundle bundle);
+	}
+
+	public static class CrossCurrentActivity
+	{
+		public static ICurrentActivity Current { get; } = new CurrentActivityImplementation();
+
+		private class CurrentActivityImplementation : ICurrentActivity
+		{
+			public Activity Activity { get; set; }
+
+			public void Init(Activity activity, Bundle bundle)
+			{
+				Activity = activity;
+			}
+		}
+	}
+}
