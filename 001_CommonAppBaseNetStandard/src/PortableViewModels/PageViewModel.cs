@@ -128,7 +128,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 			ShowSyncResult(syncResult, doNotWarnOnErrors);
 		}
 
-		private void ShowSyncResult(SynchronizationResult result, bool doNotWarnOnErrors = false, 
+		protected void ShowSyncResult(SynchronizationResult result, bool doNotWarnOnErrors = false, 
             bool doNotNotifyOnSuccess = false, bool useModalNotifications = false)
 		{
 			switch (result.ResultType)

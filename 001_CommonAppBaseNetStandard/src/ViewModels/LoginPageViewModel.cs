@@ -128,7 +128,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 
 				AutoSkipToSynchronization = false;
 
-				if (ClientSpecificParameters.OSKind == OSKind.Android)
+				if (ClientSpecificParameters.OSKind == OsKinds.Android)
 				{
 					OnLoginButtonClicked();
 				}

@@ -1,6 +1,6 @@
 using System;
 using Xamarin.Forms;
-using CommonAppBaseNetStandard.EntityServices.TimeEntriesEntityService;
+using static CommonAppBaseNetStandard.EntityServices.TimeEntriesEntityService;
 
 namespace CommonAppBaseNetStandard.ViewModels
 {

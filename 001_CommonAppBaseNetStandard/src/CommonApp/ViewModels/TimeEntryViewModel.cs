@@ -10,7 +10,7 @@ using CommonAppBaseNetStandard.Localized;
 using CommonAppBaseNetStandard.ViewModels;
 using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.Extensions;
-using CommonAppBaseNetStandard.EntityServices.TimeEntriesEntityService;
+using static CommonAppBaseNetStandard.EntityServices.TimeEntriesEntityService;
 using CommonAppBaseNetStandard.MiscServices;
 using CommonAppBaseNetStandard.PortableLocalized;
 
@@ -94,7 +94,7 @@ namespace CommonAppBaseNetStandard.ViewModels
         public int ID => TimeEntry.ID;
 
         public override bool ViewIsVisible {
-            get { return _parent.ViewIsVisible; }
+            get { return _viewModel.ViewIsVisible; }
             set { ; }
         }
         

@@ -1,6 +1,5 @@
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
-using CommonAppBaseNetStandard.DataObjects.Serializable;
 using CommonAppBaseNetStandard.EntityServices;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using CommonAppBaseNetStandard.Enums;
@@ -221,7 +220,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 
         private void StartGPSService()
         {
-            if ((AccountSettingsService.Load().GPSTrackingMode != GPSTrackingMode.Off) && !GPSService.IsEventHandlerRegistered(OnPositionChanged))
+            if ((AccountSettingsService.Load().GPSTrackingMode != GPSTrackingModes.Disabled) && !GPSService.IsEventHandlerRegistered(OnPositionChanged))
             {
                 GPSService.PositionChanged += OnPositionChanged;
                 GPSService.StartListeningAsync(10000, 50, false);
@@ -661,8 +660,7 @@ namespace CommonAppBaseNetStandard.ViewModels
         {
             await DoWithTransactionAndValidationErrorHandling(
                                                     async () => { await SaveTimeEntries(); },
-                                                    async () => { await Navigation.PopToRootAsync(); },
-                                                     attachedWorkingProperty: null);
+                                                    async () => { await Navigation.PopToRootAsync(); });
         }
 
         private TimeEntry GetRunningStopWatch(User user)

@@ -537,7 +537,7 @@ namespace CommonAppBaseNetStandard.EntityServices
             if (timeEntries.First().Type == TimeEntryType.StopWatch)
             {
                 var accountSettings = _accountSettingsService.Load();
-                if (accountSettings.GPSTrackingMode != GPSTrackingModes.Deactivated)
+                if (accountSettings.GPSTrackingMode != GPSTrackingModes.Disabled)
                 {
                     foreach (var timeEntry in timeEntries)
                         _addEditValidator.ValidateAndThrow(timeEntry);

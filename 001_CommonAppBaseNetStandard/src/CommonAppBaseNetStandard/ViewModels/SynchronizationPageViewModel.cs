@@ -102,7 +102,7 @@ namespace CommonAppBaseNetStandard.ViewModels
                         {
                             fetchingAPIKey = true;
                             result = await DomainSyncManager.GetApiKey(
-                                _syncCancellationTokenSource.Token, Login, Password, Subdomain);
+                                _syncCancellationTokenSource.Token, Login, Password, Subdomain, true);
                             fetchingAPIKey = false;
                         });
 
@@ -131,7 +131,7 @@ namespace CommonAppBaseNetStandard.ViewModels
                     {
                         await Task.Run(async () =>
                         {
-                            result = await DomainSyncManager.Synchronize(_syncCancellationTokenSource.Token);
+                            result = await DomainSyncManager.Synchronize(_syncCancellationTokenSource.Token, true);
                         });
 
                         if (result.ResultType == DomainSynchronizationResultType.Failed)
@@ -150,7 +150,7 @@ namespace CommonAppBaseNetStandard.ViewModels
                             });
                     }
 
-                    if (_accountSettingsService.Load().GPSTrackingMode != GPSTrackingModes.Off)
+                    if (_accountSettingsService.Load().GPSTrackingMode != GPSTrackingModes.Disabled)
                     {
                         DependencyInjectorBase.CreateInstance<IGPSService>().UpdatePositionAsync(-1);
                     }

@@ -50,10 +50,10 @@ namespace CommonAppBaseNetStandard.ViewModels
             }
         }
 
-        public bool CopyButtonVisible => TimeEntriesService.AreLinkedResourcesActive(TimeEntry).IsNothing() && TimeEntry.Type != TimeEntryType.UnlimitedDate && OfferCloneAsStopWatch;
+        public bool CopyButtonVisible => TimeEntriesService.AreLinkedResourcesActive(TimeEntry).IsNothing() && OfferCloneAsStopWatch;
         public bool InsertBreakIsVisible => TimeEntryIsWriteable && TimeEntry.AllowsInsertingBreaks && OfferCloneAsStopWatch;
 
-        public bool EditButtonVisible => ClientSpecificParameters.OSKind != OSKind.Windows && TimeEntryIsWriteable &&
+        public bool EditButtonVisible => ClientSpecificParameters.OSKind != OsKinds.Windows && TimeEntryIsWriteable &&
                                          AccountSettingsService.Load()
                                              .CanChangeTimeEntriesRetroactively;
 
@@ -204,13 +204,13 @@ namespace CommonAppBaseNetStandard.ViewModels
                         }
                         else
                         {
-                            await TimeEntriesService.StopWatchService.HaltStopWatchAsync(TimeEntry.UserID);
+                            await TimeEntriesService.StopWatchService.HaltStopWatchAsync(TimeEntry.UserID, null);
                         }
 
                     }
                     else
                     {
-                        await TimeEntriesService.StopWatchService.HaltStopWatchAsync(TimeEntry.UserID);
+                        await TimeEntriesService.StopWatchService.HaltStopWatchAsync(TimeEntry.UserID, null);
                     }
                 }, async () =>
                 {

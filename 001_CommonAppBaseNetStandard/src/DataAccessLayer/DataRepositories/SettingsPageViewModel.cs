@@ -169,7 +169,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 			{
 				var message = PortableResources.Do_you_really_want_to_log_out_;
 				var unsentTimeEntryCount =
-					_timeEntriesEntityService.LoadAll(filter: t => t.ID < 0, includeRelationships: false).Count();
+					_timeEntriesEntityService.LoadAll(criteria: t => t.ID < 0, recursive: false).Count();
 
 				if (unsentTimeEntryCount > 0)
 				{

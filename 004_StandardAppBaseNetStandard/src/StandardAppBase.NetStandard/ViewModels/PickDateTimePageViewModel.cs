@@ -1,6 +1,5 @@
 using System;
 using CommonAppBaseNetStandard.BusinessLayer;
-using CommonAppBaseNetStandard.Config;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using CommonAppBaseNetStandard.PlatformServices;

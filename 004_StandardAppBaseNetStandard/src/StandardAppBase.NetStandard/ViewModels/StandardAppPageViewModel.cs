@@ -1,5 +1,4 @@
 using CommonAppBaseNetStandard.BusinessLayer;
-using CommonAppBaseNetStandard.Config;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using CommonAppBaseNetStandard.PlatformServices;

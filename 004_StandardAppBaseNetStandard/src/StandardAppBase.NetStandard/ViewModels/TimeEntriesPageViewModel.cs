@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using CommonAppBaseNetStandard.BusinessLayer;
-using CommonAppBaseNetStandard.CommonCommands;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.EntityServices;
 using CommonAppBaseNetStandard.Extensions;
@@ -12,10 +11,8 @@ using CommonAppBaseNetStandard.PlatformServices;
 using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.UI;
 using CommonAppBaseNetStandard.ViewModels;
-using Xamarin.CommonAppBase;
 using Xamarin.Forms;
 using CommonAppBaseNetStandard.PortableLocalized;
-using CommonAppBaseNetStandard.ViewModels.Base;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using Command = Xamarin.Forms.Command;
 using SimpleInjector;
@@ -61,7 +58,7 @@ namespace StandardAppBase.NetStandard.ViewModels
 		public Command AddCommand => new Command(AddTimeEntry);
 		public Command ToggleFilterCommand => new Command(ToggleFilter);
 	    private bool _isRefreshing;
-		public Command<object> RefreshCommand => new Command<object>(async o =>
+		public Xamarin.Forms.Command<object> RefreshCommand => new Xamarin.Forms.Command<object>(async o =>
 		{
 		    IsRefreshing = true;
 		    await OnSynchronizationRequestedViaPullToRefresh(()=>RefreshTimeEntries(),false); 

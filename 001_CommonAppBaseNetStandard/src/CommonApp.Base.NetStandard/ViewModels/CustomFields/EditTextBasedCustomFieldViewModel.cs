@@ -8,8 +8,6 @@ using CommonAppBaseNetStandard.Extensions;
 using CommonAppBaseNetStandard.Model;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.PlatformServices;
-using CommonAppBaseNetStandard.Constants;
-using CommonAppBaseNetStandard.UI.Controls;
 using CommonAppBaseNetStandard.EntityServices.Base;
 
 namespace CommonAppBaseNetStandard.ViewModels.CustomFields
@@ -34,7 +32,7 @@ namespace CommonAppBaseNetStandard.ViewModels.CustomFields
 		{
 			get
 			{
-				if (CustomFieldDescription.DataType != default(DataObjects.Customization.CustomFieldSettingTypes))
+				if (CustomFieldDescription.DataType != CustomFieldDescriptionBase.DataTypes.Numeric)
 				{
 					return Keyboard.Text;
 				}

@@ -9,7 +9,6 @@ using CommonAppBaseNetStandard.PlatformServices;
 using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.UI;
-using CommonAppBaseNetStandard.UI.Controls;
 using CommonAppBaseNetStandard.EntityServices.Base;
 
 using Xamarin.Forms;
