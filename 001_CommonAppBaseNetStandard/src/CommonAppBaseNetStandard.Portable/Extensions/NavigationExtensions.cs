@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace CommonAppBaseNetStandard.Helpers
@@ -20,6 +21,22 @@ namespace CommonAppBaseNetStandard.Helpers
 				return navigation.ModalStack[navigation.ModalStack.Count - 1];
 			}
 			return navigation.NavigationStack[navigation.NavigationStack.Count - 1];
+		}
+
+		/// <summary>
+		/// Makes the page the only page on the navigation stack (e.g. the main page after logging in, the login page after logging out).
+		/// </summary>
+		public static async Task ReplaceStackWithPage(this INavigation navigation, Page page)
+		{
+			if (navigation.NavigationStack.Any())
+			{
+				navigation.InsertPageBefore(page, navigation.NavigationStack[0]);
+				await navigation.PopToRootAsync(false);
+			}
+			else
+			{
+				await navigation.PushAsync(page);
+			}
 		}
 	}
 }
