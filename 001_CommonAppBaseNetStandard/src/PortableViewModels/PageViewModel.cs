@@ -16,6 +16,7 @@ using CommonAppBaseNetStandard.EntityServices;
 using CommonAppBaseNetStandard.PlatformServices;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using Xamarin.Forms;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.ViewModels
 {

@@ -16,6 +16,7 @@ using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.UI;
 using Xamarin.Forms;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.ViewModels
 {

@@ -13,6 +13,7 @@ using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.UI;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.ViewModels.EntityLists
 {

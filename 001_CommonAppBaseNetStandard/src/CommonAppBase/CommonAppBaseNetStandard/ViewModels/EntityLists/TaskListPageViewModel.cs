@@ -8,6 +8,7 @@ using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.PlatformServices;
 using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.UI;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.ViewModels.EntityLists
 {

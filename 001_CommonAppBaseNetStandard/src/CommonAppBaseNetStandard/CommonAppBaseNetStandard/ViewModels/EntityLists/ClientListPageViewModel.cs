@@ -10,6 +10,7 @@ using CommonAppBaseNetStandard.UI;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using CommonAppBaseNetStandard.PlatformServices;
 using Xamarin.Forms;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.ViewModels.EntityLists
 {

@@ -12,6 +12,7 @@ using CommonAppBaseNetStandard.UI;
 using CommonAppBaseNetStandard.PlatformServices;
 using SegmentedControl.FormsPlugin.Abstractions;
 using Xamarin.Forms;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.ViewModels.EntityLists
 {
