@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
+using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.PlatformServices;

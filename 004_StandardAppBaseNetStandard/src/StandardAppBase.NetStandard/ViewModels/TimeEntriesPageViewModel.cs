@@ -15,6 +15,7 @@ using Xamarin.Forms;
 using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using Command = Xamarin.Forms.Command;
+using Task = System.Threading.Tasks.Task;
 using SimpleInjector;
 
 namespace StandardAppBase.NetStandard.ViewModels

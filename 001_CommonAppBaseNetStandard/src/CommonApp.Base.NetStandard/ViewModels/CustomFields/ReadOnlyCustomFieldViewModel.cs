@@ -2,7 +2,6 @@ using System;
 
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
-using CommonAppBaseNetStandard.DataObjects.Customization;
 using CommonAppBaseNetStandard.Extensions;
 using CommonAppBaseNetStandard.Model;
 using CommonAppBaseNetStandard.PlatformServices;
