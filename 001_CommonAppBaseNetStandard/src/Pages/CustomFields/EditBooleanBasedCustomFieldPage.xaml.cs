@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using CommonAppBaseNetStandard.Services;
-using CommonAppBaseNetStandard.Constructs;
 using CommonAppBaseNetStandard.ViewModels;
 using CommonAppBaseNetStandard.ViewModels.CustomFields;
 using CommonAppBaseNetStandard.Localization;

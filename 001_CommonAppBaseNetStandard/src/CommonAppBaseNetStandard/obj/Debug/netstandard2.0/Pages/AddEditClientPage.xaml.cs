@@ -10,7 +10,6 @@ namespace CommonAppBaseNetStandard.Pages {
     using Xamarin.Forms.Xaml;
     using CommonAppBaseNetStandard.Pages;
     using CommonAppBaseNetStandard.ViewModels;
-    using CommonAppBaseNetStandard.Helpers.Triggers;
     using CommonAppBaseNetStandard.Extensions;
     using FluentValidation;
     using Plugin.Connectivity;

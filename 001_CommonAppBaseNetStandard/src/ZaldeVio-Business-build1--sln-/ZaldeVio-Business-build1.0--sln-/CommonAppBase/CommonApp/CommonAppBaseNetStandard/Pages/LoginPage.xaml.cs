@@ -1,7 +1,4 @@
 using System;
-using CommonAppBase.Helpers.ContentPageWrapper;
-using CommonAppBaseNetStandard.Resource;
-using CommonAppBaseNetStandard.ResourceHelpers;
 using CommonAppBaseNetStandard.ViewModels;
 using Xamarin.Forms;
 

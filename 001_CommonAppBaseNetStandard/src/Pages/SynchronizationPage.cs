@@ -1,0 +1,11 @@
+using CommonAppBaseNetStandard.ViewModels;
+
+namespace CommonAppBaseNetStandard.Pages
+{
+    public class SynchronizationPage : MVVMContentPage
+    {
+        public SynchronizationPage(PageViewModel viewModel) : base(viewModel)
+        {
+        }
+    }
+}
