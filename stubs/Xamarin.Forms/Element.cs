@@ -143,6 +143,7 @@ namespace Xamarin.Forms
 
 	public class View : VisualElement
 	{
+		public IList<IGestureRecognizer> GestureRecognizers { get; } = new List<IGestureRecognizer>();
 	}
 
 	public abstract class Layout : View

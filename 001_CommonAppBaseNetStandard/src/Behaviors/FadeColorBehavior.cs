@@ -74,7 +74,7 @@ namespace CommonAppBaseNetStandard.Behaviors
                     return false;
                 }
 
-                view.BackgroundColor = HighlightColor.MultiplyAlpha(left / total);
+                view.BackgroundColor = new Color(HighlightColor.R, HighlightColor.G, HighlightColor.B, left / total);
                 return true;
             });
         }

@@ -21,11 +21,6 @@ namespace CommonAppBaseNetStandard.Custom
             BindableProperty.Create(nameof(TagItemTemplate), typeof(DataTemplate), typeof(TagEntryView), null,
                 propertyChanged: (bindable, oldValue, newValue) => ((TagEntryView)bindable).CreateTags());
 
-        public TagEntryView()
-        {
-            Orientation = StackOrientation.Horizontal;
-        }
-
         public IEnumerable TagItems
         {
             get { return (IEnumerable)GetValue(TagItemsProperty); }
