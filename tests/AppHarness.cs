@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using CommonAppBaseNetStandard.Helpers;
+using CommonAppBaseNetStandard.ViewModels;
+using EvroTroServer;
+using StandardApp.Android.V2.Droid;
+using Xamarin.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EvroTro.Tests
+{
+    /// <summary>
+    /// Starts the app as stubs/AndroidHost does (MainActivity: OnCreate, OnStart, OnResume) on an empty data folder in
+    /// a temp directory, against the server stand-in on a free port of 127.0.0.1. Records the pages shown; the
+    /// dialogs read their answers from <see cref="Answer"/>.
+    /// </summary>
+    public sealed class AppHarness : IAsyncDisposable
+    {
+        public ServerHost Server { get; private set; }
+        public string DataPath { get; } = Path.Combine(Path.GetTempPath(), "EvroTroTests-" + Guid.NewGuid().ToString("N"));
+        public List<Page> PagesShown { get; } = new List<Page>();
+        public MainActivity Activity { get; private set; }
+
+        public static async Task<AppHarness> StartAsync(Action<AppHarness> beforeStart = null)
+        {
+            var harness = new AppHarness();
+            harness.Server = await ServerHost.StartAsync(0);
+            Directory.CreateDirectory(harness.DataPath);
+            Environment.SetEnvironmentVariable("EVROTRO_DATA_PATH", harness.DataPath);
+            Environment.SetEnvironmentVariable("EVROTRO_API_URL", harness.Server.BaseUrl);
+            Page.AnyPageAppeared += harness.OnPageAppeared;
+            harness.Answer();
+            beforeStart?.Invoke(harness);
+            harness.Activity = new MainActivity();
+            harness.Activity.PerformCreate(null);
+            harness.Activity.PerformStart();
+            harness.Activity.PerformResume();
+            return harness;
+        }
+
+        /// <summary>Logs in on the login page as a user would (login, password, button) and waits for the page that follows the first synchronisation.</summary>
+        public async Task<Page> LogInAsync(string login = "anna@musterbau.example", string password = "anna-pass")
+        {
+            var viewModel = (LoginPageViewModel)CurrentPage.BindingContext;
+            viewModel.Login = login;
+            viewModel.Password = password;
+            viewModel.OnLoginButtonClickedCommand.Execute(null);
+            return await WaitForPageAsync<TabbedPage>();
+        }
+
+        public async Task<T> WaitForPageAsync<T>(int seconds = 30) where T : Page
+        {
+            for (var waited = 0; waited < seconds * 10; waited++)
+            {
+                if (PagesShown.Count > 0 && CurrentPage is T page)
+                {
+                    return page;
+                }
+                await Task.Delay(100);
+            }
+            throw new TimeoutException("no " + typeof(T).Name + " shown; pages: " + string.Join(", ", PagesShown.ConvertAll(p => p.GetType().Name)));
+        }
+
+        public static T Get<T>() where T : class => DependencyInjectorBase.CreateInstance<T>();
+
+        public Page CurrentPage => PagesShown[PagesShown.Count - 1];
+
+        /// <summary>The lines the next dialogs read, one answer a line; none left = cancel.</summary>
+        public void Answer(params string[] lines) => Console.SetIn(new StringReader(string.Join("\n", lines)));
+
+        private void OnPageAppeared(object sender, EventArgs e) => PagesShown.Add((Page)sender);
+
+        public async ValueTask DisposeAsync()
+        {
+            Page.AnyPageAppeared -= OnPageAppeared;
+            Activity.PerformPause();
+            Activity.PerformStop();
+            await Server.DisposeAsync();
+        }
+    }
+}
