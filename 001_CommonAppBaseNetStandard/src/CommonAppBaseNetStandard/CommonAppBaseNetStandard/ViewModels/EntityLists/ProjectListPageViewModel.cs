@@ -11,6 +11,7 @@ using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.UI;
 using CommonAppBaseNetStandard.PlatformServices;
 using Xamarin.Forms;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.ViewModels.EntityLists
 {
