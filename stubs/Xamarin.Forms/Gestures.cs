@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.Forms' gesture recognizers. With no touch screen, a gesture is raised in code:
 // TapGestureRecognizer.SendTapped, PanGestureRecognizer.SendPanStarted/SendPan/SendPanCompleted (in XF the renderer calls these).
 using System;
-using System.Windows.Input;
 
 namespace Xamarin.Forms
 {
@@ -13,15 +12,10 @@ namespace Xamarin.Forms
 
 	public class TapGestureRecognizer : Element, IGestureRecognizer
 	{
-		public ICommand Command { get; set; }
-		public object CommandParameter { get; set; }
-
 		public event EventHandler Tapped;
 
 		public void SendTapped(View sender)
 		{
-			if (Command != null && Command.CanExecute(CommandParameter))
-				Command.Execute(CommandParameter);
 			Tapped?.Invoke(sender, EventArgs.Empty);
 		}
 	}
