@@ -56,9 +56,10 @@ namespace EvroTro.Tests
         {
             for (var waited = 0; waited < seconds * 10; waited++)
             {
-                if (PagesShown.Count > 0 && CurrentPage is T page)
+                var page = PagesShown.FindLast(p => p is T);
+                if (page != null)
                 {
-                    return page;
+                    return (T)page;
                 }
                 await Task.Delay(100);
             }
