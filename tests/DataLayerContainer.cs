@@ -31,7 +31,7 @@ namespace EvroTro.Tests
         public readonly Container C = new Container();
         public readonly string DataPath = Path.Combine(Path.GetTempPath(), "EvroTroDataTests-" + Guid.NewGuid().ToString("N"));
 
-        public DataLayerContainer()
+        public DataLayerContainer(Action<Container> registerMore = null)
         {
             Directory.CreateDirectory(DataPath);
             var parameters = new TestParameters { DataPath = DataPath };
@@ -57,6 +57,7 @@ namespace EvroTro.Tests
             C.RegisterInstance<IMyUserDialogs>(Dialogs);
             C.Register<IGPSService, DummyGPSService>(Lifestyle.Singleton);
             C.RegisterInstance<IUserReviewService>(new TestUserReviewService());
+            registerMore?.Invoke(C);
 
             C.Options.EnableAutoVerification = false;
             C.Options.ResolveUnregisteredConcreteTypes = true;
