@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -7,6 +8,7 @@ using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.ApiProxies;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.EntityServices;
 using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.MiscServices;
 using CommonAppBaseNetStandard.PlatformServices;
@@ -117,6 +119,34 @@ namespace EvroTro.Tests
             var local = clients.LoadAll(c => c.Name == "Neukunde Weber").Single();
             Assert.Equal(onServer.ID, local.ID);
             Assert.False(local.ChangedSinceLastSynchronization);
+        }
+
+        [Fact]
+        public async Task GetApiKey_with_an_api_key_as_login_accepts_the_key()
+        {
+            var key = _server.Store.Users.Single(u => u.Email == "bernd@musterbau.example").ApiKey;
+
+            var result = await SyncManager.GetApiKey(CancellationToken.None, key, "", null, false);
+
+            Assert.Equal(DomainSynchronizationResultType.Success, result.ResultType);
+            Assert.Equal("bernd@musterbau.example", _app.Get<IAccountSettingsService<AccountSetting>>().Load().UserEmail);
+        }
+
+        [Fact]
+        public async Task A_time_entry_deleted_locally_is_deleted_on_the_server()
+        {
+            await LogInAsAnna();
+            await SyncManager.Synchronize(CancellationToken.None, false);
+            var timeEntries = (TimeEntriesEntityService)_app.Get<ISoftDeleteableEntityService<TimeEntry>>();
+            var id = timeEntries.LoadAll(t => true).First().ID;
+            await timeEntries.DeleteWithConfirmation(new List<int> { id });
+
+            var result = await SyncManager.Synchronize(CancellationToken.None, false);
+
+            Assert.Equal(DomainSynchronizationResultType.Success, result.ResultType);
+            Assert.DoesNotContain(_server.Store.TimeEntries, t => t.ID == id);
+            timeEntries.ShowHiddenEntities = true;
+            Assert.False(timeEntries.Exists(id));
         }
 
         private int[] IdsOf<T>() where T : class, CommonAppBaseNetStandard.DataLayer.IDataObject
