@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using CommonAppBaseNetStandard.Helpers;
+using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.ViewModels;
 using EvroTroServer;
 using StandardApp.Android.V2.Droid;
@@ -24,6 +25,15 @@ namespace EvroTro.Tests
         public string DataPath { get; } = Path.Combine(Path.GetTempPath(), "EvroTroTests-" + Guid.NewGuid().ToString("N"));
         public List<Page> PagesShown { get; } = new List<Page>();
         public MainActivity Activity { get; private set; }
+        private readonly StringWriter _output = new StringWriter();
+        private TextWriter _console;
+        private TextWriter _consoleBefore;
+
+        /// <summary>What the app wrote to the console (dialogs, toasts) since it started.</summary>
+        public string Output
+        {
+            get { lock (_console) return _output.ToString(); }
+        }
 
         public static async Task<AppHarness> StartAsync(Action<AppHarness> beforeStart = null)
         {
@@ -34,12 +44,43 @@ namespace EvroTro.Tests
             Environment.SetEnvironmentVariable("EVROTRO_API_URL", harness.Server.BaseUrl);
             Page.AnyPageAppeared += harness.OnPageAppeared;
             harness.Answer();
+            harness._consoleBefore = Console.Out;
+            harness._console = TextWriter.Synchronized(harness._output);
+            Console.SetOut(harness._console);
             beforeStart?.Invoke(harness);
-            harness.Activity = new MainActivity();
-            harness.Activity.PerformCreate(null);
-            harness.Activity.PerformStart();
-            harness.Activity.PerformResume();
+            harness.Launch();
             return harness;
+        }
+
+        private void Launch()
+        {
+            Activity = new MainActivity();
+            Activity.PerformCreate(null);
+            Activity.PerformStart();
+            Activity.PerformResume();
+        }
+
+        /// <summary>Closes the app and starts it again on the same data folder and server, as a user reopening it.</summary>
+        public async Task RestartAsync()
+        {
+            await CloseAsync();
+            PagesShown.Clear();
+            Launch();
+        }
+
+        // Android ends the process of a closed app; here its pages are taken away (they disappear, so their timers and
+        // automatic synchronisations stop) and a running synchronisation is let finish, so that nothing of it reaches
+        // the container of the next start.
+        private async Task CloseAsync()
+        {
+            Activity.PerformPause();
+            Activity.PerformStop();
+            Application.Current.MainPage = null;
+            while (Get<IDomainSyncManager>().Busy)
+            {
+                await Task.Delay(100);
+            }
+            await Task.Delay(1100);
         }
 
         /// <summary>Logs in on the login page as a user would (login, password, button) and waits for the page that follows the first synchronisation.</summary>
@@ -78,8 +119,8 @@ namespace EvroTro.Tests
         public async ValueTask DisposeAsync()
         {
             Page.AnyPageAppeared -= OnPageAppeared;
-            Activity.PerformPause();
-            Activity.PerformStop();
+            await CloseAsync();
+            Console.SetOut(_consoleBefore);
             await Server.DisposeAsync();
         }
     }

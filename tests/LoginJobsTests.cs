@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
+using CommonAppBaseNetStandard.BusinessLayer;
+using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.Helpers;
+using CommonAppBaseNetStandard.Pages;
+using CommonAppBaseNetStandard.PortableLocalized;
+using CommonAppBaseNetStandard.UI;
+using CommonAppBaseNetStandard.ViewModels;
+using Xamarin.Forms;
+using Xunit;
+
+namespace EvroTro.Tests
+{
+    /// <summary>Jobs 2, 4 and 5 of the start and login (legacy import, support database download, onboarding) and the login's rules.</summary>
+    public class LoginJobsTests
+    {
+        private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();
+
+        [Fact]
+        public async Task Onboarding_a_user_with_team_rights_who_answers_yes_turns_the_team_functions_on_and_gets_the_first_hint()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                app.Answer(PortableResources.Ja);
+
+                await app.LogInAsync();
+
+                Assert.True(Settings.TeamTimeEntryCreationEnabled);
+                Assert.True(Settings.TeamTimeEntryReportsEnabled);
+                await WaitUntil(() => !Settings.OnboardingInProgress);
+                Assert.Contains(PortableResources.You_are_now_logged_in__To_create_a_time_entry__tap_the_plus_button_in_the_right_upper_corner_of_the_screen_, app.Output);
+            }
+        }
+
+        [Fact]
+        public async Task The_login_page_refuses_an_empty_login_and_one_that_is_neither_email_nor_api_key()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
+
+                viewModel.OnLoginButtonClickedCommand.Execute(null);
+                viewModel.Login = "max";
+                viewModel.Password = "secret";
+                viewModel.OnLoginButtonClickedCommand.Execute(null);
+
+                await WaitUntil(() => app.Output.Contains(PortableResources.LoginPageViewModel_OnLoginButtonClicked_The_login_you_entered_is_invalid_));
+                Assert.Contains(PortableResources.Please_enter_your_login, app.Output);
+                Assert.IsType<LoginPage>(app.CurrentPage);
+            }
+        }
+
+        [Fact]
+        public async Task A_wrong_password_at_the_first_login_alerts_wipes_the_data_and_returns_to_the_login_page()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
+                viewModel.Login = "anna@musterbau.example";
+                viewModel.Password = "wrong";
+                viewModel.OnLoginButtonClickedCommand.Execute(null);
+
+                await WaitUntil(() => app.Output.Contains(CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort));
+                await WaitUntil(() => app.CurrentPage is LoginPage);
+                Assert.Null(Settings.ApiKey);
+            }
+        }
+
+        [Fact]
+        public async Task A_refused_login_of_a_logged_in_user_marks_the_credentials_failed_and_the_next_start_asks_to_reenter_them()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                await app.LogInAsync();
+                await AppHarness.Get<INavigation>().PushAsync(AppHarness.Get<ITimeTrackingPageFactory>().CreateLoginPage(false));
+
+                var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
+                viewModel.Login = "anna@musterbau.example";
+                viewModel.Password = "changed-on-the-website";
+                viewModel.OnLoginButtonClickedCommand.Execute(null);
+
+                await WaitUntil(() => app.Output.Contains(CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort));
+                Assert.True(Settings.LoginWithCurrentCredentialsHasFailed);
+                await app.RestartAsync();
+                Assert.Equal(PortableResources.Please_Reenter_credentials, ((LoginPageViewModel)app.CurrentPage.BindingContext).GreetingText);
+            }
+        }
+
+        [Fact]
+        public async Task The_app_asks_for_the_login_again_when_the_last_synchronisation_is_older_than_a_year()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                await app.LogInAsync();
+                await app.RestartAsync();
+                Assert.IsType<TabbedPage>(await app.WaitForPageAsync<TabbedPage>());
+
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.LastClientSideSynchronizationTime = DateTimeProvider.Now.AddYears(-1).AddDays(-1));
+                await app.RestartAsync();
+
+                Assert.IsType<LoginPage>(app.CurrentPage);
+                Assert.Equal(PortableResources.Please_Sign_In_As_Admin, ((LoginPageViewModel)app.CurrentPage.BindingContext).GreetingText);
+            }
+        }
+
+        [Fact]
+        public async Task A_mandatory_upgrade_from_the_server_refuses_the_synchronisation()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                app.Server.Store.Users.Single(u => u.Email == "anna@musterbau.example").Settings.MandatoryUpgrade = true;
+                var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
+                viewModel.Login = "anna@musterbau.example";
+                viewModel.Password = "anna-pass";
+                viewModel.OnLoginButtonClickedCommand.Execute(null);
+
+                await WaitUntil(() => app.Output.Contains(PortableResources.This_app_is_too_old_and_must_be_updated_in_order_to_be_able_to_synchronize_withe_the_EvroTro_server_));
+                await WaitUntil(() => app.CurrentPage is LoginPage);
+                Assert.DoesNotContain(app.PagesShown, p => p is TabbedPage);
+            }
+        }
+
+        internal static async Task WaitUntil(Func<bool> condition, int seconds = 30)
+        {
+            for (var waited = 0; !condition(); waited++)
+            {
+                if (waited > seconds * 10)
+                    throw new TimeoutException("condition not met");
+                await Task.Delay(100);
+            }
+        }
+    }
+}
