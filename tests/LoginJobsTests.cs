@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
@@ -124,6 +126,124 @@ namespace EvroTro.Tests
                 await WaitUntil(() => app.CurrentPage is LoginPage);
                 Assert.DoesNotContain(app.PagesShown, p => p is TabbedPage);
             }
+        }
+
+        [Fact]
+        public async Task The_old_apps_preferences_are_imported_and_the_app_logs_in_with_them_by_itself()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                Assert.IsType<LoginPage>(app.CurrentPage); // no old app's folder on this machine: nothing imported
+                LegacyImportFromFolder.Folder = Path.Combine(app.DataPath, "legacy");
+                Directory.CreateDirectory(LegacyImportFromFolder.Folder);
+                var preferences = Path.Combine(LegacyImportFromFolder.Folder, "preferences.xml");
+                File.WriteAllBytes(preferences, EncryptedAsTheOldAppDid(
+                    "<map><string name=\"UserEmail\">anna@musterbau.example</string><string name=\"Password\">anna-pass</string></map>"));
+
+                Assert.True(AppHarness.Get<LegacyImportFromFolder>().ImportData());
+                await app.RestartAsync();
+
+                await app.WaitForPageAsync<TabbedPage>();
+                Assert.False(File.Exists(preferences));
+                Assert.Equal(app.Server.Store.Users.Single(u => u.Email == "anna@musterbau.example").ApiKey, Settings.ApiKey);
+            }
+        }
+
+        [Fact]
+        public async Task A_support_download_code_as_login_takes_over_the_database_support_prepared()
+        {
+            string usersDatabase;
+            await using (var user = await AppHarness.StartAsync())
+            {
+                await user.LogInAsync();
+                usersDatabase = Path.Combine(user.DataPath, CommonAppBaseNetStandard.SQLiteExtensions.LMTDB.DbPath);
+            }
+            var prepared = usersDatabase + ".prepared";
+            File.Copy(usersDatabase, prepared);
+
+            using (var supportServer = new HttpListener())
+            {
+                var port = FreePort();
+                supportServer.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                supportServer.Start();
+                var serving = ServeAsync(supportServer, "/DebugData/Download?fileCode=123-abcdefghij12", prepared);
+                Environment.SetEnvironmentVariable("EVROTRO_WEB_URL", "http://127.0.0.1:" + port);
+                try
+                {
+                    await using (var app = await AppHarness.StartAsync())
+                    {
+                        var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
+                        viewModel.Login = "123-abcdefghij12";
+                        viewModel.OnLoginButtonClickedCommand.Execute(null);
+
+                        await app.WaitForPageAsync<TabbedPage>();
+                        await serving;
+                        Assert.True(Settings.ClientIsUsingDownloadedDatabase);
+                        Assert.Equal(app.Server.Store.Users.Single(u => u.Email == "anna@musterbau.example").ApiKey, Settings.ApiKey);
+                        Assert.Contains(AppHarness.Get<CommonAppBaseNetStandard.DataLayer.IRepository<TimeEntry>>().LoadAll(), t => t.ID == 40);
+                    }
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("EVROTRO_WEB_URL", null);
+                }
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        // Support's web server: answers the one download request with the prepared file.
+        private static async Task ServeAsync(HttpListener server, string expectedPathAndQuery, string file)
+        {
+            var context = await server.GetContextAsync();
+            var found = context.Request.Url.PathAndQuery == expectedPathAndQuery;
+            context.Response.StatusCode = found ? 200 : 404;
+            if (found)
+            {
+                var bytes = File.ReadAllBytes(file);
+                await context.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
+            }
+            context.Response.Close();
+        }
+
+        // The old app wrote its preferences AES-encrypted; AndroidLegacyDataImportService's key and IV both end up all zero bytes.
+        private static byte[] EncryptedAsTheOldAppDid(string xml)
+        {
+            using (var aes = Aes.Create())
+            {
+                aes.Key = new byte[32];
+                aes.IV = new byte[16];
+                using (var encryptor = aes.CreateEncryptor())
+                {
+                    var plain = Encoding.UTF8.GetBytes(xml);
+                    return encryptor.TransformFinalBlock(plain, 0, plain.Length);
+                }
+            }
+        }
+
+        /// <summary>The app's legacy import, reading the old app's folder from a test folder instead of the device's.</summary>
+        public class LegacyImportFromFolder : SharedLibrary.Android.Services.AndroidLegacyDataImportService
+        {
+            public static string Folder;
+
+            public LegacyImportFromFolder(CommonAppBaseNetStandard.UI.IClientSpecificParameters parameters,
+                CommonAppBaseNetStandard.DataLayer.IRepository<CommonAppBaseNetStandard.DataObjects.Task> tasks,
+                CommonAppBaseNetStandard.DataLayer.IRepository<Project> projects, CommonAppBaseNetStandard.DataLayer.IRepository<Client> clients,
+                CommonAppBaseNetStandard.DataLayer.IRepository<TimeEntry> timeEntries, IAccountSettingsService<AccountSetting> settings,
+                CommonAppBaseNetStandard.MiscServices.ILogger logger, CommonAppBaseNetStandard.DataLayer.IRepository<User> users,
+                CommonAppBaseNetStandard.MiscServices.IAnalyticsService analytics)
+                : base(parameters, tasks, projects, clients, timeEntries, settings, logger, users, analytics)
+            {
+            }
+
+            protected override string LegacyDataPath => Folder;
         }
 
         internal static async Task WaitUntil(Func<bool> condition, int seconds = 30)
