@@ -27,7 +27,7 @@ namespace CommonAppBaseNetStandard.DataObjects
 		[ForeignKey(typeof(Client))]
 		public int? ClientID { get; set; }
 
-		[Ignore, ManyToOne(nameof(ClientID))]
+		[ManyToOne(nameof(ClientID))]
 		public Client Client { get; set; }
 
 		public bool Active { get; set; } = true;

@@ -77,13 +77,13 @@ namespace CommonAppBaseNetStandard.DataObjects
 		[Ignore]
 		public TimeSpan Duration => VirtualEndTime - StartTime;
 
-		[Ignore, ManyToOne(nameof(ProjectID))]
+		[ManyToOne(nameof(ProjectID))]
 		public Project Project { get; set; }
 
-		[Ignore, ManyToOne(nameof(TaskID))]
+		[ManyToOne(nameof(TaskID))]
 		public Task Task { get; set; }
 
-		[Ignore, ManyToOne(nameof(UserID))]
+		[ManyToOne(nameof(UserID))]
 		public User User { get; set; }
 
 		[Ignore]

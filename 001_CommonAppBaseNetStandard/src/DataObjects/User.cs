@@ -31,7 +31,7 @@ namespace CommonAppBaseNetStandard.DataObjects
 		[ForeignKey(typeof(Department))]
 		public int? DepartmentID { get; set; }
 
-		[Ignore, ManyToOne(nameof(DepartmentID))]
+		[ManyToOne(nameof(DepartmentID))]
 		public Department Department { get; set; }
 
 		public bool Active { get; set; } = true;
