@@ -16,6 +16,7 @@ using CommonAppBaseNetStandard.PlatformServices;
 using CommonAppBaseNetStandard.Repositories;
 using CommonAppBaseNetStandard.Services;
 using CommonAppBaseNetStandard.SQLiteExtensions;
+using CommonAppBaseNetStandard.Synchronization;
 using CommonAppBaseNetStandard.UI;
 using CommonAppBaseNetStandard.Validation;
 using SimpleInjector;
@@ -45,9 +46,11 @@ namespace EvroTro.Tests
             C.Register(typeof(IRepository<>), new[] { assembly }, Lifestyle.Singleton);
             C.Register(typeof(IEntityService<>), new[] { assembly });
             C.Register(typeof(ISoftDeleteableEntityService<>), new[] { assembly });
+            C.Register(typeof(ITimeEntriesEntityService), typeof(TimeEntriesEntityService));
             C.Register<AccountSettingsService>(Lifestyle.Singleton);
             C.Register<IAccountSettingsService<AccountSetting>>(() => C.GetInstance<AccountSettingsService>(), Lifestyle.Singleton);
             C.Register<IBookingDeadlineService, BookingDeadlineService>(Lifestyle.Singleton);
+            C.Register<ILMTODataClient>(() => new LMTODataClient(parameters.ApiUrl, parameters.UserAgent, C.GetInstance<AccountSettingsService>(), C.GetInstance<ILogger>()));
             C.Register<IDependencyInjector, TestDependencyInjector>(Lifestyle.Singleton);
             C.Register(() => C.GetInstance<IAccountSettingsService<AccountSetting>>().Load().CustomFields);
 
