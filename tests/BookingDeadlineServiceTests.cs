@@ -8,7 +8,7 @@ using Xunit;
 
 namespace EvroTro.Tests
 {
-    [Collection("data layer")]
+    [Collection("DependencyInjector")]
     public class BookingDeadlineServiceTests : IDisposable
     {
         private readonly DataLayerContainer _di = new DataLayerContainer();

@@ -1,89 +1,50 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Task = System.Threading.Tasks.Task;
-using CommonAppBaseNetStandard.BusinessLayer;
-using CommonAppBaseNetStandard.DataLayer;
-using CommonAppBaseNetStandard.DataObjects;
-using CommonAppBaseNetStandard.EntityServices;
-using CommonAppBaseNetStandard.EntityServices.Base;
+using CommonAppBaseNetStandard.DependencyInjection;
 using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.MiscServices;
 using CommonAppBaseNetStandard.PlatformServices;
-using CommonAppBaseNetStandard.Repositories;
 using CommonAppBaseNetStandard.Services;
 using CommonAppBaseNetStandard.SQLiteExtensions;
-using CommonAppBaseNetStandard.Synchronization;
 using CommonAppBaseNetStandard.UI;
-using CommonAppBaseNetStandard.Validation;
 using SimpleInjector;
 
 namespace EvroTro.Tests
 {
     /// <summary>
-    /// The data layer wired as DependencyInjector wires it (same registrations), on a SQLite file in a
-    /// temp folder; the services the app head registers are replaced by the small fakes below.
+    /// The app's container as DependencyInjector.Init builds it, on a SQLite file in a temp folder; the services the
+    /// app head registers are the small fakes below (and the GPS dummy the app uses).
     /// </summary>
     public sealed class DataLayerContainer : DependencyInjectorBase, IDisposable
     {
-        public readonly Container C = new Container();
         public readonly string DataPath = Path.Combine(Path.GetTempPath(), "EvroTroDataTests-" + Guid.NewGuid().ToString("N"));
+        public readonly TestDialogs Dialogs = new TestDialogs();
 
         public DataLayerContainer()
         {
             Directory.CreateDirectory(DataPath);
-            var parameters = new TestParameters { DataPath = DataPath };
-            var assembly = typeof(ProjectValidator).GetTypeInfo().Assembly;
-
-            C.Register<IClientSpecificParameters>(() => parameters, Lifestyle.Singleton);
-            C.Register<LMTDB, LMTDB>(Lifestyle.Singleton);
-            C.Register<ILMTDB>(() => C.GetInstance<LMTDB>());
-            C.Register(typeof(IEntityValidator<>), new[] { assembly }, Lifestyle.Singleton);
-            C.Register<EntityIDUpdatePublisher>(Lifestyle.Singleton);
-            C.Register(typeof(IRepository<>), new[] { assembly }, Lifestyle.Singleton);
-            C.Register(typeof(IEntityService<>), new[] { assembly });
-            C.Register(typeof(ISoftDeleteableEntityService<>), new[] { assembly });
-            C.Register(typeof(ITimeEntriesEntityService), typeof(TimeEntriesEntityService));
-            C.Register<AccountSettingsService>(Lifestyle.Singleton);
-            C.Register<IAccountSettingsService<AccountSetting>>(() => C.GetInstance<AccountSettingsService>(), Lifestyle.Singleton);
-            C.Register<IBookingDeadlineService, BookingDeadlineService>(Lifestyle.Singleton);
-            C.Register<ILMTODataClient>(() => new LMTODataClient(parameters.ApiUrl, parameters.UserAgent, C.GetInstance<AccountSettingsService>(), C.GetInstance<ILogger>()));
-            C.Register<IDependencyInjector, TestDependencyInjector>(Lifestyle.Singleton);
-            C.Register(() => C.GetInstance<IAccountSettingsService<AccountSetting>>().Load().CustomFields);
-
-            // what the app head registers
-            C.RegisterInstance<ILogger>(new TestLogger());
-            C.RegisterInstance<IAnalyticsService>(new TestAnalytics());
-            C.RegisterInstance<IMyUserDialogs>(Dialogs);
-            C.Register<IGPSService, DummyGPSService>(Lifestyle.Singleton);
-            C.RegisterInstance<IUserReviewService>(new TestUserReviewService());
-
-            C.Options.EnableAutoVerification = false;
-            C.Options.ResolveUnregisteredConcreteTypes = true;
-            Container = C;
-            Instance = this;
-
-            C.GetInstance<LMTDB>().InitDBSchemaIfNecessary();
-            new CommonAppBaseNetStandard.Model.HelpersFactory(C.GetInstance<IAccountSettingsService<AccountSetting>>());
+            DependencyInjector.Init(new TestParameters { DataPath = DataPath }, c =>
+            {
+                c.RegisterInstance<ILogger>(new TestLogger());
+                c.RegisterInstance<IAnalyticsService>(new TestAnalytics());
+                c.RegisterInstance<IMyUserDialogs>(Dialogs);
+                c.RegisterInstance<IBackgroundThreadService>(new TestBackgroundThreadService());
+                c.RegisterInstance<IEmailService>(new TestEmailService());
+                c.Register<IGPSService, DummyGPSService>(Lifestyle.Singleton);
+            });
         }
 
-        public readonly TestDialogs Dialogs = new TestDialogs();
-
-        public T Get<T>() where T : class => C.GetInstance<T>();
+        public T Get<T>() where T : class => CreateInstance<T>();
 
         public void Dispose()
         {
-            C.GetInstance<LMTDB>().Close();
-            C.Dispose();
+            Get<LMTDB>().Close();
+            Container.Dispose();
             Directory.Delete(DataPath, true);
-        }
-
-        private class TestDependencyInjector : IDependencyInjector
-        {
-            public T CreateInstance<T>() where T : class => DependencyInjectorBase.CreateInstance<T>();
         }
     }
 
@@ -123,14 +84,15 @@ namespace EvroTro.Tests
         public void TrackError(Exception exception, IDictionary<string, string> properties = null) { }
     }
 
-    public class TestUserReviewService : IUserReviewService
+    public class TestBackgroundThreadService : IBackgroundThreadService
     {
-        public bool IsSupported => false;
-        public bool ShouldOfferAppReviewProactively => false;
-        public bool ShouldOfferAppReviewInAdminArea => false;
-        public string AppReviewButtonText => null;
-        public void OnTimeEntryCreated() { }
-        public void OnAppReviewButtonClicked() { }
+        public void RunInBackground(Action theAction) => theAction();
+        public void RunOnUIThread(Action theAction) => theAction();
+    }
+
+    public class TestEmailService : IEmailService
+    {
+        public bool SendEmail(string recipient, string subject, string body, string attachmentPath = null, string attachmentFileType = null) => false;
     }
 
     /// <summary>

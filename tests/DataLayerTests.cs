@@ -12,7 +12,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    [Collection("data layer")]
+    [Collection("DependencyInjector")]
     public class DataLayerTests : IDisposable
     {
         private readonly DataLayerContainer _di = new DataLayerContainer();

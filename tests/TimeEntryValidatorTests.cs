@@ -11,7 +11,7 @@ using Xunit;
 
 namespace EvroTro.Tests
 {
-    [Collection("data layer")]
+    [Collection("DependencyInjector")]
     public class TimeEntryValidatorTests : IDisposable
     {
         private readonly DataLayerContainer _di = new DataLayerContainer();
