@@ -2,6 +2,6 @@ namespace CommonAppBaseNetStandard.Enums
 {
     public enum GPSTrackingModes
     {
-        Disabled, Optional, Mandatory, Deactivated = Disabled, Off = Disabled
+        Disabled, Optional, Mandatory
     }
 }

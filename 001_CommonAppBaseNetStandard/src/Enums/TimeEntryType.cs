@@ -2,6 +2,6 @@ namespace CommonAppBaseNetStandard.Enums
 {
     public enum TimeEntryType
     {
-        StopWatch, Duration, StartEnd, UnlimitedDate
+        StopWatch, Duration, StartEnd
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace CommonAppBaseNetStandard.MiscServices
 {
-    public enum LogLevelTypes { Null, Error, Warn, Debug, Trace, Off = Null, Warning = Warn };
+    public enum LogLevelTypes { Null, Error, Warn, Debug, Trace };
 
     /// <summary>
     /// An application wide logger with a file appender quite similar to log4net API
