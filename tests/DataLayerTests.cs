@@ -4,6 +4,10 @@ using System.Threading.Tasks;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.EntityServices;
+using CommonAppBaseNetStandard.Helpers;
+using CommonAppBaseNetStandard.MiscServices;
+using CommonAppBaseNetStandard.Services;
+using CommonAppBaseNetStandard.Synchronization;
 using CommonAppBaseNetStandard.Enums;
 using CommonAppBaseNetStandard.SQLiteExtensions;
 using FluentValidation;
@@ -12,10 +16,12 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    [Collection("DependencyInjector")]
+    [Collection("data layer")]
     public class DataLayerTests : IDisposable
     {
-        private readonly DataLayerContainer _di = new DataLayerContainer();
+        // the time entries service also takes the API client (it is not called here)
+        private readonly DataLayerContainer _di = new DataLayerContainer(c => c.Register<ILMTODataClient>(() =>
+            new LMTODataClient("http://127.0.0.1:1/V1/Api.svc/", "EvroTro tests", c.GetInstance<AccountSettingsService>(), c.GetInstance<ILogger>())));
 
         public void Dispose() => _di.Dispose();
 

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace EvroTro.Tests
 {
-    [Collection("DependencyInjector")]
+    [Collection("data layer")]
     public class TimeEntryValidatorTests : IDisposable
     {
         private readonly DataLayerContainer _di = new DataLayerContainer();
