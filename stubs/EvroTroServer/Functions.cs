@@ -15,7 +15,7 @@ namespace EvroTroServer
     public static class Functions
     {
         // Codes sent as "Code #N" in error messages (the app's ELVIFENErrorCode).
-        public const int EmptyPassword = 1, ApiKeyUnknown = 2, CustomerAccountDisabled = 3, InvalidApiKey = 4,
+        public const int EmptyPassword = 1, ApiKeyUnknown = 2, InvalidApiKey = 3, CustomerAccountDisabled = 4,
                          InvalidLogin = 5, SubdomainRequired = 6, InvalidSubdomain = 10;
 
         // PascalCase wire names; server-only ([NotMapped]) properties stay out of the answers.
