@@ -1,4 +1,5 @@
 using System;
+using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.Enums;
@@ -8,10 +9,9 @@ using Xunit;
 
 namespace EvroTro.Tests
 {
-    [Collection("data layer")]
-    public class BookingDeadlineServiceTests : IDisposable
+    public class BookingDeadlineServiceTests : IAsyncLifetime
     {
-        private readonly DataLayerContainer _di = new DataLayerContainer();
+        private AppHarness _app;
         private readonly INativeDateTimeProvider _systemClock = DateTimeProvider.NativeDateTimeProvider;
 
         private class FixedClock : INativeDateTimeProvider
@@ -20,12 +20,16 @@ namespace EvroTro.Tests
             public string DiagnosticInfo => "fixed";
         }
 
-        public BookingDeadlineServiceTests() => DateTimeProvider.NativeDateTimeProvider = new FixedClock();
-
-        public void Dispose()
+        public async Task InitializeAsync()
         {
+            DateTimeProvider.NativeDateTimeProvider = new FixedClock();
+            _app = await AppHarness.StartAsync();
+        }
+
+        public async Task DisposeAsync()
+        {
+            await _app.DisposeAsync();
             DateTimeProvider.NativeDateTimeProvider = _systemClock;
-            _di.Dispose();
         }
 
         [Theory]
@@ -35,7 +39,7 @@ namespace EvroTro.Tests
         [InlineData(BookingDeadlinePolicies.WeeklyBookingDeadline, "2024-05-13")]   // Monday of the week
         public void ExtrapolatesTheDeadlineOfEachType(BookingDeadlinePolicies type, string expected)
         {
-            var settings = _di.Get<IAccountSettingsService<AccountSetting>>();
+            var settings = AppHarness.Get<IAccountSettingsService<AccountSetting>>();
             settings.Update(s =>
             {
                 s.BookingDeadlineType = type;
@@ -43,7 +47,7 @@ namespace EvroTro.Tests
                 s.LastClientSideSynchronizationTime = new DateTime(2024, 5, 10, 8, 0, 0);
             });
 
-            var deadline = _di.Get<IBookingDeadlineService>().ExtrapolatedBookingDeadline;
+            var deadline = AppHarness.Get<IBookingDeadlineService>().ExtrapolatedBookingDeadline;
 
             Assert.Equal(expected == null ? (DateTime?)null : DateTime.Parse(expected), deadline);
         }

@@ -16,21 +16,20 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    [Collection("data layer")]
-    public class DataLayerTests : IDisposable
+    public class DataLayerTests : IAsyncLifetime
     {
-        // the time entries service also takes the API client (it is not called here)
-        private readonly DataLayerContainer _di = new DataLayerContainer(c => c.Register<ILMTODataClient>(() =>
-            new LMTODataClient("http://127.0.0.1:1/V1/Api.svc/", "EvroTro tests", c.GetInstance<AccountSettingsService>(), c.GetInstance<ILogger>())));
+        private AppHarness _app;
 
-        public void Dispose() => _di.Dispose();
+        public async Task InitializeAsync() => _app = await AppHarness.StartAsync();
+
+        public async Task DisposeAsync() => await _app.DisposeAsync();
 
         private class TableName { public string name { get; set; } }
 
         [Fact]
         public void SchemaIsCreatedWithForeignKeysAndSurvivesARestart()
         {
-            var db = _di.Get<LMTDB>();
+            var db = AppHarness.Get<LMTDB>();
             var tables = db.Query<TableName>("select name from sqlite_master where type='table'").Select(t => t.name).ToList();
             Assert.Subset(tables.ToHashSet(), new[] { "DBSchema", "Department", "Client", "Project", "Task", "User", "TimeEntry", "AccountSettingsTableRow" }.ToHashSet());
             Assert.Contains("REFERENCES project(ID)", db.ExecuteScalar<string>("select sql from sqlite_master where name='TimeEntry'"));
@@ -42,12 +41,12 @@ namespace EvroTro.Tests
         [Fact]
         public async Task ClientProjectTaskAndTimeEntryAreAddedChangedAndDeletedThroughTheirServices()
         {
-            var clients = _di.Get<IEntityService<Client>>();
-            var projects = _di.Get<IEntityService<Project>>();
-            var tasks = _di.Get<IEntityService<CommonAppBaseNetStandard.DataObjects.Task>>();
-            var users = _di.Get<IEntityService<User>>();
-            var timeEntries = _di.Get<TimeEntriesEntityService>();
-            _di.Get<IAccountSettingsService<AccountSetting>>().Update(s => { s.UserID = -1; s.TimeEntryHistorySizeDays = 30; });
+            var clients = AppHarness.Get<IEntityService<Client>>();
+            var projects = AppHarness.Get<IEntityService<Project>>();
+            var tasks = AppHarness.Get<IEntityService<CommonAppBaseNetStandard.DataObjects.Task>>();
+            var users = AppHarness.Get<IEntityService<User>>();
+            var timeEntries = AppHarness.Get<TimeEntriesEntityService>();
+            AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => { s.UserID = -1; s.TimeEntryHistorySizeDays = 30; });
 
             var client = new Client { Name = "Acme" };
             var project = new Project { Name = "Website" };
@@ -93,6 +92,7 @@ namespace EvroTro.Tests
             // a project that time entries still reference cannot be deleted
             Assert.Throws<ValidationException>(() => projects.Delete(project.ID, false));
 
+            _app.Answer("1");
             await timeEntries.DeleteWithConfirmation(new[] { timeEntry.ID });
             projects.Delete(project.ID, false);
             tasks.Delete(task.ID, false);

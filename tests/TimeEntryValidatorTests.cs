@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;
@@ -11,12 +12,13 @@ using Xunit;
 
 namespace EvroTro.Tests
 {
-    [Collection("data layer")]
-    public class TimeEntryValidatorTests : IDisposable
+    public class TimeEntryValidatorTests : IAsyncLifetime
     {
-        private readonly DataLayerContainer _di = new DataLayerContainer();
+        private AppHarness _app;
 
-        public void Dispose() => _di.Dispose();
+        public async Task InitializeAsync() => _app = await AppHarness.StartAsync();
+
+        public async Task DisposeAsync() => await _app.DisposeAsync();
 
         // a new start/end entry of yesterday 9:00-10:00, valid under the default settings
         private static TimeEntry Entry() => new TimeEntry
@@ -27,8 +29,8 @@ namespace EvroTro.Tests
 
         private string[] Errors(TimeEntry entry, Action<AccountSetting> settings)
         {
-            _di.Get<IAccountSettingsService<AccountSetting>>().Update(s => { s.TimeEntryHistorySizeDays = 30; settings(s); });
-            return _di.Get<IEntityValidator<TimeEntry>>().Validate(entry).Errors.Select(e => e.ErrorMessage).ToArray();
+            AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => { s.TimeEntryHistorySizeDays = 30; settings(s); });
+            return AppHarness.Get<IEntityValidator<TimeEntry>>().Validate(entry).Errors.Select(e => e.ErrorMessage).ToArray();
         }
 
         [Fact]
