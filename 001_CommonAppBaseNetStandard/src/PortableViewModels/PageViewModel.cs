@@ -16,6 +16,7 @@ using CommonAppBaseNetStandard.EntityServices;
 using CommonAppBaseNetStandard.PlatformServices;
 using CommonAppBaseNetStandard.EntityServices.Base;
 using Xamarin.Forms;
+using Task = System.Threading.Tasks.Task;
 
 namespace CommonAppBaseNetStandard.ViewModels
 {
@@ -128,7 +129,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 			ShowSyncResult(syncResult, doNotWarnOnErrors);
 		}
 
-		private void ShowSyncResult(SynchronizationResult result, bool doNotWarnOnErrors = false, 
+		protected void ShowSyncResult(SynchronizationResult result, bool doNotWarnOnErrors = false, 
             bool doNotNotifyOnSuccess = false, bool useModalNotifications = false)
 		{
 			switch (result.ResultType)

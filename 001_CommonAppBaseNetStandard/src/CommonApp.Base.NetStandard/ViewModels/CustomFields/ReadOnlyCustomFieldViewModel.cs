@@ -2,14 +2,12 @@ using System;
 
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
-using CommonAppBaseNetStandard.DataObjects.Customization;
 using CommonAppBaseNetStandard.Extensions;
 using CommonAppBaseNetStandard.Model;
 using CommonAppBaseNetStandard.PlatformServices;
 using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.SyncManagers;
 using CommonAppBaseNetStandard.UI;
-using CommonAppBaseNetStandard.UI.Controls;
 using CommonAppBaseNetStandard.EntityServices.Base;
 
 using Xamarin.Forms;
