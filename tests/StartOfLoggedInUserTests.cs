@@ -24,7 +24,7 @@ namespace EvroTro.Tests
                 {
                     s.CompanyID = 1;
                     s.UserID = 2;
-                    s.ApiKey = "1-anna0key0musterbau";
+                    s.ApiKey = "1-anna0key0musterbau7D";
                     s.LastClientSideSynchronizationTime = DateTimeProvider.Now;
                 });
 
