@@ -76,15 +76,17 @@ namespace EvroTro.Tests
             Activity.PerformPause();
             Activity.PerformStop();
             Application.Current.MainPage = null;
-            while (Get<IDomainSyncManager>().Busy)
+            for (var waited = 0; Get<IDomainSyncManager>().Busy; waited++)
             {
+                if (waited > 300)
+                    throw new TimeoutException("the synchronisation did not finish");
                 await Task.Delay(100);
             }
             await Task.Delay(1100);
         }
 
         /// <summary>Logs in on the login page as a user would (login, password, button) and waits for the page that follows the first synchronisation.</summary>
-        public async Task<Page> LogInAsync(string login = "anna@musterbau.example", string password = "anna-pass")
+        public async Task<TabbedPage> LogInAsync(string login = "anna@musterbau.example", string password = "anna-pass")
         {
             var viewModel = (LoginPageViewModel)CurrentPage.BindingContext;
             viewModel.Login = login;

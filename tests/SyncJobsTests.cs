@@ -1,0 +1,223 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using CommonAppBaseNetStandard.BusinessLayer;
+using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.EntityServices;
+using CommonAppBaseNetStandard.Extensions;
+using CommonAppBaseNetStandard.Helpers;
+using CommonAppBaseNetStandard.Pages;
+using CommonAppBaseNetStandard.PortableLocalized;
+using CommonAppBaseNetStandard.Services;
+using CommonAppBaseNetStandard.Services.Notifications.Policies;
+using CommonAppBaseNetStandard.UI;
+using CommonAppBaseNetStandard.ViewModels;
+using Plugin.Connectivity;
+using StandardAppBase.NetStandard.Pages;
+using StandardAppBase.NetStandard.ViewModels;
+using Xamarin.Forms;
+using Xunit;
+using static EvroTro.Tests.LoginJobsTests;
+using Task = System.Threading.Tasks.Task;
+
+namespace EvroTro.Tests
+{
+    /// <summary>Jobs 7, 8, 10–13: automatic and background synchronisation, notifications, synchronisation errors.</summary>
+    public class SyncJobsTests
+    {
+        private static IAccountSettingsService<AccountSetting> SettingsService => AppHarness.Get<IAccountSettingsService<AccountSetting>>();
+
+        private static TimeEntriesEntityService TimeEntries => AppHarness.Get<TimeEntriesEntityService>();
+
+        private static bool ClientIsInDatabase(string name) => AppHarness.Get<IEntityService<Client>>().LoadAll(c => c.Name == name).Any();
+
+        private static void AddClientOnServer(AppHarness app, string name)
+        {
+            var store = app.Server.Store;
+            lock (store.Lock)
+                store.Clients.Add(new EvroTroServer.Client { ID = store.NewId(), CompanyID = 1, Name = name, Comment = "", Active = true, LastChangeTime = store.Stamp() });
+        }
+
+        // As if the app had last synchronised that long ago.
+        private static void LastSynchronisedAgo(TimeSpan ago) => SettingsService.Update(s =>
+        {
+            s.LastClientSideSynchronizationTime = DateTimeProvider.Now - ago;
+            s.LastAutoSynchronizationAttemptedClientSideTime = DateTimeProvider.Now - ago;
+        });
+
+        [Fact]
+        public async Task Coming_back_to_the_time_entries_tab_synchronises_by_itself_when_the_last_attempt_is_older_than_ten_minutes()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                AddClientOnServer(app, "Neukunde Auto");
+                LastSynchronisedAgo(TimeSpan.FromMinutes(11));
+
+                tabs.CurrentPage = tabs.Children.OfType<AdministrationPage>().Single();
+                tabs.CurrentPage = tabs.Children.OfType<TimeEntriesPage>().Single();
+
+                await WaitUntil(() => ClientIsInDatabase("Neukunde Auto"));
+            }
+        }
+
+        [Fact]
+        public async Task With_local_entries_and_no_synchronisation_for_more_than_eight_days_no_new_entry_can_be_added_until_one_succeeds()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                await AddLocalTimeEntry(userId: 2, comment: "lokal");
+                LastSynchronisedAgo(TimeSpan.FromDays(9));
+                CrossConnectivity.Offline = true;
+                try
+                {
+                    var timeEntriesPage = tabs.Children.OfType<TimeEntriesPage>().Single();
+                    ((TimeEntriesPageViewModel)timeEntriesPage.BindingContext).AddCommand.Execute(null);
+
+                    await WaitUntil(() => app.Output.Contains(PortableResources.You_do_not_seem_to_be_online__Please_check_your_internet_connection_and_try_again_));
+                    Assert.Contains(string.Format(CommonAppBaseNetStandard.Localized.Admin.Diese_App_wurde_bereits_sehr_mehr_als__0__Tagen_nicht_mehr_mit_der_EvroTro_Webseite_synchronisiert__Bis_zu_einer_erfolgreichen_Synchronisation_kann_daher_kein_weiterer_Zeiteintrag_erstellt_werden_, 8), app.Output);
+                    Assert.DoesNotContain(app.PagesShown, p => p is AddOrEditTimeEntryPage);
+                }
+                finally
+                {
+                    CrossConnectivity.Offline = false;
+                }
+            }
+        }
+
+        [Fact]
+        public async Task The_background_synchronisation_downloads_the_servers_changes_and_fails_quietly_offline()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                AddClientOnServer(app, "Neukunde Hintergrund");
+                SettingsService.Update(s => s.LastClientSideSynchronizationTime = DateTimeProvider.Now.AddMinutes(-11));
+                var administration = (AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext;
+
+                administration.DebugBackgroundRefreshCommand.Execute(null);
+
+                Assert.True(ClientIsInDatabase("Neukunde Hintergrund"));
+                CrossConnectivity.Offline = true;
+                try
+                {
+                    Assert.False(BackgroundSynchronizationService.PerformBackgroundSynchronization());
+                }
+                finally
+                {
+                    CrossConnectivity.Offline = false;
+                }
+            }
+        }
+
+        [Fact]
+        public async Task The_login_again_policy_takes_the_user_to_the_login_page_after_a_synchronisation_with_failed_credentials()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                // Nothing in the first commit adds the policies to the notifications service; here the test adds this one.
+                AppHarness.Get<INotificationsService>().Policies.Add(new LoginAgainOnAPIKeyInvalidatedPolicy(1, SettingsService, AppHarness.Get<INavigation>(), AppHarness.Get<ITimeTrackingPageFactory>()));
+                SettingsService.Update(s => s.LoginWithCurrentCredentialsHasFailed = true);
+                var timeEntries = (TimeEntriesPageViewModel)tabs.Children.OfType<TimeEntriesPage>().Single().BindingContext;
+
+                timeEntries.RefreshCommand.Execute(null);
+
+                await app.WaitForPageAsync<LoginPage>();
+                Assert.Contains(PortableResources.Invalid_API_key__Please_re_enter_your_login_and_password_, app.Output);
+            }
+        }
+
+        [Fact]
+        public async Task A_change_the_server_refuses_is_listed_as_synchronisation_error_and_a_retry_uploads_it_once_the_server_accepts()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var (tabs, entry) = await ChangeTheServerRefusesAsync(app);
+                var administration = (AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext;
+
+                administration.ViewSyncErrorsCommand.Execute(null);
+                var errors = (SynchronizationErrorsPageViewModel)(await app.WaitForPageAsync<SynchronizationErrorsPage>()).BindingContext;
+
+                Assert.Equal(entry.ID, errors.ListItems.Single().TimeEntry.ID);
+                Assert.Equal(PortableResources.The_following_time_entry_could_not_be_uploaded_, errors.SyncStatusText);
+                Anna(app).Settings.CanWriteTimeEntriesForAllUsers = true;
+                errors.ForceSync();
+                await WaitUntil(() => !errors.ListItems.Any());
+                Assert.Equal("von Anna korrigiert", app.Server.Store.TimeEntries.Single(t => t.ID == entry.ID).Comment);
+            }
+        }
+
+        [Fact]
+        public async Task Exporting_the_synchronisation_errors_shares_a_csv_file_with_the_refused_entry()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                await ChangeTheServerRefusesAsync(app);
+                await AppHarness.Get<INavigation>().PushAsync(AppHarness.Get<ITimeTrackingPageFactory>().CreateSynchronizationErrorsPage());
+                var errors = (SynchronizationErrorsPageViewModel)(await app.WaitForPageAsync<SynchronizationErrorsPage>()).BindingContext;
+
+                errors.ExportCommand.Execute(null);
+
+                var shared = Path.Combine(app.DataPath, "outbox", PortableResources.SynchronizationErrors_csv);
+                await WaitUntil(() => File.Exists(shared));
+                var lines = File.ReadAllLines(shared);
+                Assert.StartsWith("FirstName;LastName;Client;Project;Task;", lines[0]);
+                Assert.StartsWith("Bernd;Bauer;Stadtwerke Nord;Umspannwerk Ost;Montage;", lines[1]);
+            }
+        }
+
+        [Fact]
+        public async Task Discarding_the_refused_changes_of_an_entry_takes_the_servers_version_at_the_next_synchronisation()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var (tabs, entry) = await ChangeTheServerRefusesAsync(app);
+                await AppHarness.Get<INavigation>().PushAsync(AppHarness.Get<ITimeTrackingPageFactory>().CreateTimeEntryDetailsPage(entry.ID, entry.ClientSideID.Value, false));
+                var details = (TimeEntryDetailsViewModel)(await app.WaitForPageAsync<TimeEntryDetailsPage>()).BindingContext;
+                Assert.True(details.DiscardChangesButtonVisible);
+
+                app.Answer("1");
+                details.DiscardChangesCommand.Execute(null);
+                await WaitUntil(() => !(app.CurrentPage is TimeEntryDetailsPage));
+                ((AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext).ForceSyncCommand.Execute(null);
+
+                await WaitUntil(() => TimeEntries.Load(entry.ID, false).Comment == "");
+                Assert.Null(TimeEntries.Load(entry.ID, false).LastSyncError);
+            }
+        }
+
+        private static EvroTroServer.User Anna(AppHarness app) => app.Server.Store.Users.Single(u => u.Email == "anna@musterbau.example");
+
+        // Anna, with the team functions on, corrects Bernd's entry; before she synchronises, the website takes her right to
+        // write others' entries away, so the server refuses the upload (403) and the entry keeps the error.
+        private static async Task<(TabbedPage, TimeEntry)> ChangeTheServerRefusesAsync(AppHarness app)
+        {
+            app.Answer(PortableResources.Ja);
+            var tabs = await app.LogInAsync();
+            var entry = TimeEntries.Load(41, false);
+            entry.Comment = "von Anna korrigiert";
+            entry.ChangedSinceLastSynchronization = true;
+            await TimeEntries.RunInTransaction(() => TimeEntries.UpdateAsync(entry));
+            Anna(app).Settings.CanWriteTimeEntriesForAllUsers = false;
+
+            ((AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext).ForceSyncCommand.Execute(null);
+
+            await WaitUntil(() => TimeEntries.Load(41, false).LastSyncError != null);
+            return (tabs, TimeEntries.Load(41, false));
+        }
+
+        private static async Task AddLocalTimeEntry(int userId, string comment)
+        {
+            var start = DateTimeProvider.Now.AddHours(-2).RoundDownToMinute();
+            var entry = new TimeEntry
+            {
+                ClientSideID = Guid.NewGuid(), ProjectID = 30, TaskID = 21, UserID = userId, Type = CommonAppBaseNetStandard.Enums.TimeEntryType.StartEnd,
+                StartTime = start, EndTime = start.AddHours(1), Comment = comment, Billable = true
+            };
+            await TimeEntries.RunInTransaction(() => TimeEntries.AddAsync(entry));
+        }
+    }
+}
