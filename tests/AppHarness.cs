@@ -81,6 +81,7 @@ namespace EvroTro.Tests
             Activity.PerformPause();
             Activity.PerformStop();
             await Server.DisposeAsync();
+            try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
     }
 }
