@@ -75,6 +75,8 @@ namespace CommonAppBaseNetStandard.ViewModels
 
         protected override async System.Threading.Tasks.Task<IEnumerable<TimeEntry>> SaveTimeEntries()
         {
+            // a synchronization may have replaced the app's negative ID with the server's meanwhile
+            TimeEntry.ID = TimeEntriesService.Load(TimeEntry.ID, TimeEntry.ClientSideID).ID;
             SerializeTimeEntryType(TimeEntry);
             SerializeStartAndEndTimes(TimeEntry);
             TimeEntry.ChangedSinceLastSynchronization = true;
