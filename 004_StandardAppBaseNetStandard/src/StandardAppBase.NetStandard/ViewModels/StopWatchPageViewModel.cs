@@ -119,7 +119,11 @@ namespace StandardAppBase.NetStandard.ViewModels
             await ProtectFromDoubleClickAsync(async () =>
             {
                 await DoWithTransactionAndValidationErrorHandling(
-                    async () => { await TimeEntriesService.DeleteWithConfirmation(new List<int> { TimeEntry.ID }); });
+                    async () =>
+                    {
+                        var toDelete = TimeEntriesService.Load(TimeEntry.ID, TimeEntry.ClientSideID).ID;
+                        await TimeEntriesService.DeleteWithConfirmation(new List<int> { toDelete });
+                    });
                 await RefreshStopWatch();
             });
         }
