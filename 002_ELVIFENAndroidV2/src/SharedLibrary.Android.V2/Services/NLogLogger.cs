@@ -37,13 +37,13 @@ namespace SharedLibrary.Android.Services
                 case LogLevelTypes.Error:
                     nLogLevel = LogLevel.Error;
                     break;
-                case LogLevelTypes.Null:
+                case LogLevelTypes.Off:
                     nLogLevel = LogLevel.Off;
                     break;
                 case LogLevelTypes.Debug:
                     nLogLevel = LogLevel.Debug;
                     break;
-                case LogLevelTypes.Warn:
+                case LogLevelTypes.Warning:
                     nLogLevel = LogLevel.Warn;
                     break;
             }
@@ -77,7 +77,7 @@ namespace SharedLibrary.Android.Services
 
         public override void Warn(string text)
         {
-            if (Verbosity >= LogLevelTypes.Warn)
+            if (Verbosity >= LogLevelTypes.Warning)
             {
                 Logger.Warn("*** WARNING: " + text);
             }
