@@ -1,38 +1,39 @@
 using System.Linq;
+using System.Threading.Tasks;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
-using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.UI;
 using CommonAppBaseNetStandard.ViewModels;
 using Xamarin.Forms;
 using Xunit;
+using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
 	public class AddEditClientPageViewModelTests
 	{
 		[Fact]
-		public async System.Threading.Tasks.Task Saving_a_new_client_stores_it_in_the_database_and_returns_to_the_previous_page()
+		public async Task Saving_a_new_client_stores_it_in_the_database_and_returns_to_the_previous_page()
 		{
-			using (var app = new StartedApp())
+			await using (var app = await AppHarness.StartAsync())
 			{
-				var navigation = DependencyInjectorBase.CreateInstance<INavigation>();
+				var navigation = AppHarness.Get<INavigation>();
 				int? newClientID = null;
-				var page = DependencyInjectorBase.CreateInstance<ITimeTrackingPageFactory>().CreateAddClientPage(false, id => newClientID = id);
+				var page = AppHarness.Get<ITimeTrackingPageFactory>().CreateAddClientPage(false, id => newClientID = id);
 				await navigation.PushAsync(page);
 				var viewModel = Assert.IsType<AddEditClientPageViewModel>(page.BindingContext);
 
 				viewModel.ClientName = "Acme Ltd";
 				viewModel.Comment = "Key account";
 				viewModel.SaveCommand.Execute(null);
-				StartedApp.WaitFor(() => newClientID != null);
+				for (var waited = 0; waited < 100 && (newClientID == null || navigation.NavigationStack.Contains(page)); waited++)
+					await Task.Delay(100);
 
-				var client = DependencyInjectorBase.CreateInstance<IEntityService<Client>>().LoadAll().Single();
+				var client = AppHarness.Get<IEntityService<Client>>().LoadAll().Single();
 				Assert.Equal("Acme Ltd", client.Name);
 				Assert.Equal("Key account", client.Comment);
 				Assert.Equal(newClientID, client.ID);
 				Assert.True(client.ID < 0);
-				StartedApp.WaitFor(() => navigation.NavigationStack.Count == 1);
 				Assert.DoesNotContain(page, navigation.NavigationStack);
 			}
 		}

@@ -1,6 +1,9 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using CommonAppBaseNetStandard.Pages;
 using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.ViewModels;
-using Xamarin.Forms;
 using Xunit;
 
 namespace EvroTro.Tests
@@ -8,27 +11,44 @@ namespace EvroTro.Tests
 	public class LoginPageViewModelTests
 	{
 		[Fact]
-		public void Refuses_an_empty_login_and_an_invalid_one_with_an_error_message()
+		public async Task Refuses_an_empty_login_and_an_invalid_one_with_an_error_message()
 		{
-			using (var app = new StartedApp())
+			var console = new StringWriter();
+			var originalOut = Console.Out;
+			Console.SetOut(TextWriter.Synchronized(console));
+			try
 			{
-				var loginPage = ((NavigationPage)app.MainPage).CurrentPage;
-				var viewModel = Assert.IsType<LoginPageViewModel>(loginPage.BindingContext);
+				await using (var app = await AppHarness.StartAsync())
+				{
+					var loginPage = Assert.IsType<LoginPage>(app.CurrentPage);
+					var viewModel = Assert.IsType<LoginPageViewModel>(loginPage.BindingContext);
 
-				viewModel.Login = "";
-				viewModel.OnLoginButtonClickedCommand.Execute(null);
-				StartedApp.WaitFor(() => app.ConsoleOutput.Contains("[Error] " + PortableResources.Please_enter_your_login));
-				Assert.Contains("[Error] " + PortableResources.Please_enter_your_login, app.ConsoleOutput);
+					viewModel.Login = "";
+					viewModel.OnLoginButtonClickedCommand.Execute(null);
+					var emptyLogin = "[Error] " + PortableResources.Please_enter_your_login;
+					await WaitForAsync(() => console.ToString().Contains(emptyLogin));
+					Assert.Contains(emptyLogin, console.ToString());
 
-				viewModel.Login = "max";
-				viewModel.Password = "secret";
-				viewModel.OnLoginButtonClickedCommand.Execute(null);
-				var invalidLogin = "[Error] " + PortableResources.LoginPageViewModel_OnLoginButtonClicked_The_login_you_entered_is_invalid_;
-				StartedApp.WaitFor(() => app.ConsoleOutput.Contains(invalidLogin));
-				Assert.Contains(invalidLogin, app.ConsoleOutput);
+					viewModel.Login = "max";
+					viewModel.Password = "secret";
+					viewModel.OnLoginButtonClickedCommand.Execute(null);
+					var invalidLogin = "[Error] " + PortableResources.LoginPageViewModel_OnLoginButtonClicked_The_login_you_entered_is_invalid_;
+					await WaitForAsync(() => console.ToString().Contains(invalidLogin));
+					Assert.Contains(invalidLogin, console.ToString());
 
-				Assert.Same(loginPage, ((NavigationPage)app.MainPage).CurrentPage);
+					Assert.Same(loginPage, app.CurrentPage);
+				}
 			}
+			finally
+			{
+				Console.SetOut(originalOut);
+			}
+		}
+
+		private static async Task WaitForAsync(Func<bool> condition)
+		{
+			for (var waited = 0; waited < 100 && !condition(); waited++)
+				await Task.Delay(100);
 		}
 	}
 }
