@@ -37,13 +37,13 @@ namespace SharedLibrary.Android.Services
                 case LogLevelTypes.Error:
                     nLogLevel = LogLevel.Error;
                     break;
-                case LogLevelTypes.Off:
+                case LogLevelTypes.Null:
                     nLogLevel = LogLevel.Off;
                     break;
                 case LogLevelTypes.Debug:
                     nLogLevel = LogLevel.Debug;
                     break;
-                case LogLevelTypes.Warning:
+                case LogLevelTypes.Warn:
                     nLogLevel = LogLevel.Warn;
                     break;
             }
@@ -77,7 +77,7 @@ namespace SharedLibrary.Android.Services
 
         public override void Warn(string text)
         {
-            if (Verbosity >= LogLevelTypes.Warning)
+            if (Verbosity >= LogLevelTypes.Warn)
             {
                 Logger.Warn("*** WARNING: " + text);
             }
