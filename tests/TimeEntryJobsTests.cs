@@ -1,0 +1,344 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using CommonAppBaseNetStandard.DataLayer;
+using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.Enums;
+using CommonAppBaseNetStandard.Localized;
+using CommonAppBaseNetStandard.Pages;
+using CommonAppBaseNetStandard.PortableLocalized;
+using CommonAppBaseNetStandard.ViewModels;
+using CommonAppBaseNetStandard.ViewModels.EntityLists;
+using StandardAppBase.NetStandard.Pages;
+using StandardAppBase.NetStandard.ViewModels;
+using Xamarin.Forms;
+using Xunit;
+using Task = System.Threading.Tasks.Task;
+
+namespace EvroTro.Tests
+{
+    /// <summary>
+    /// Jobs 14–29 of gaps/E-jobs.md (time entries), driven through the app as it is joined: the tabbed page's
+    /// time-entries and stop-watch tabs, the pages they push and their view models' commands.
+    /// Seed (stubs/EvroTroServer/seed.json): anna's entry 40 three days ago 08:00–12:00 (project 30, task 20);
+    /// bernd's entries 41 (two days ago) and 42 (yesterday).
+    /// </summary>
+    public class TimeEntryJobsTests : IDisposable
+    {
+        private readonly TextWriter _console = Console.Out;
+        private readonly StringWriter _printed = new StringWriter();
+
+        public TimeEntryJobsTests() => Console.SetOut(TextWriter.Synchronized(_printed));
+
+        public void Dispose() => Console.SetOut(_console);
+
+        private string Printed => _printed.ToString();
+
+        // --- helpers: log in, take a tab, tap a row as the XAML's ItemTapped handler does, wait for async commands ---
+
+        private static async Task<(AppHarness app, TimeEntriesPageViewModel list, TimeEntriesPage page)> LogInAsync(string login = "anna@musterbau.example", string password = "anna-pass",
+            bool teamFunctions = false, Action<EvroTroServer.Store> server = null)
+        {
+            var app = await AppHarness.StartAsync(h => server?.Invoke(h.Server.Store));
+            if (teamFunctions)
+            {
+                app.Answer("1"); // onboarding: "also for your staff?" -> Ja
+            }
+            var tabs = (TabbedPage)await app.LogInAsync(login, password);
+            var page = tabs.Children.OfType<TimeEntriesPage>().Single();
+            return (app, (TimeEntriesPageViewModel)page.BindingContext, page);
+        }
+
+        private static void Tap(Page page, object item) =>
+            page.GetType().GetMethod("ListView_OnItemTapped", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(page, new object[] { page, new ItemTappedEventArgs(null, item) });
+
+        private static async Task Until(Func<bool> condition, int seconds = 10)
+        {
+            for (var i = 0; i < seconds * 20 && !condition(); i++)
+            {
+                await Task.Delay(50);
+            }
+            Assert.True(condition(), "condition not reached in time");
+        }
+
+        private static async Task<T> Pushed<T>(AppHarness app, Action tap) where T : Page
+        {
+            var count = app.PagesShown.Count;
+            tap();
+            await Until(() => app.PagesShown.Skip(count).OfType<T>().Any());
+            return app.PagesShown.Skip(count).OfType<T>().Last();
+        }
+
+        private static TimeEntry[] LocalEntries() => AppHarness.Get<IRepository<TimeEntry>>().LoadAll().ToArray();
+
+        private static async Task ShowDay(TimeEntriesPageViewModel list, int daysAgo)
+        {
+            list.Date = DateTime.Today.AddDays(-daysAgo);
+            await Until(() => list.ListItems.Any());
+        }
+
+        private static async Task<TimeEntryDetailsViewModel> OpenDetailsAsync(AppHarness app, TimeEntriesPageViewModel list, TimeEntriesPage page, int id)
+        {
+            var details = await Pushed<TimeEntryDetailsPage>(app, () => Tap(page, list.ListItems.OfType<TimeEntryViewModel>().Single(r => r.ID == id)));
+            return (TimeEntryDetailsViewModel)details.BindingContext;
+        }
+
+        private static async Task<AddTimeEntryPageViewModel> OpenAddPageWithProjectAndTaskAsync(AppHarness app, TimeEntriesPageViewModel list, int projectID = 30, int taskID = 21)
+        {
+            var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
+            var projectPage = await Pushed<ProjectListPage>(app, () => add.SelectProjectCommand.Execute(null));
+            var projects = (ProjectListPageViewModel)projectPage.BindingContext;
+            await Until(() => projects.ListItems.Any());
+            Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == projectID));
+            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+            var taskPage = await Pushed<TaskListPage>(app, () => add.SelectTaskCommand.Execute(null));
+            var tasks = (TaskListPageViewModel)taskPage.BindingContext;
+            await Until(() => tasks.ListItems.Any());
+            Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == taskID));
+            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+            return add;
+        }
+
+        private static async Task SaveAndReturnToListAsync(AppHarness app, System.Windows.Input.ICommand save)
+        {
+            var count = app.PagesShown.Count;
+            save.Execute(null);
+            await Until(() => app.PagesShown.Skip(count).OfType<TimeEntriesPage>().Any());
+        }
+
+
+        private static DatePicker DatePickerOf(TimeEntriesPage page) =>
+            (DatePicker)typeof(TimeEntriesPage).GetField("DatePicker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+
+        // 14. List the time entries of a day (and move between days)
+        [Fact]
+        public async Task Job14_the_list_shows_a_days_entries_and_swiping_moves_between_days()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                Assert.Equal(DateTime.Today, list.Date);
+                Assert.IsType<BlankStateTimeEntryViewModel>(list.ListItems.Single());
+                Assert.False(list.FilterGridVisible); // single user: no own/everybody filter
+
+                for (var day = 1; day <= 3; day++)
+                {
+                    page.onRightSwipe(null);
+                    await Until(() => list.Date == DateTime.Today.AddDays(-day));
+                }
+
+                var row = list.ListItems.OfType<TimeEntryViewModel>().Single();
+                Assert.Equal(40, row.ID);
+                Assert.Equal("Umspannwerk Ost", row.MainText);
+                Assert.Equal("Planung", row.BottomText);
+                Assert.Equal(new TimeSpan(4, 0, 0), row.Duration);
+                Assert.True(list.TotalDurationVisible);
+
+                page.onLeftSwipe(null);
+                await Until(() => list.Date == DateTime.Today.AddDays(-2));
+                Assert.IsType<BlankStateTimeEntryViewModel>(list.ListItems.Single()); // bernd's entry 41 is not downloaded for a single user
+            }
+        }
+
+        // 15. Pick a day (calendar / date picker)
+        [Fact]
+        public async Task Job15_the_calendar_button_opens_the_date_picker_and_the_picked_day_is_shown()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                list.ShowCalendarCommand.Execute(null);
+                await Until(() => DatePickerOf(page).IsFocused);
+
+                list.DatePropertyForDatePicker = DateTime.Today.AddDays(-3);
+
+                Assert.Equal(40, list.ListItems.OfType<TimeEntryViewModel>().Single().ID);
+            }
+        }
+
+        [Fact]
+        public async Task Job15_a_day_before_the_cached_history_shows_the_too_far_in_the_past_text()
+        {
+            var (app, list, _) = await LogInAsync();
+            await using (app)
+            {
+                list.DatePropertyForDatePicker = DateTime.Today.AddYears(-1);
+
+                var earliest = AppHarness.Get<CommonAppBaseNetStandard.BusinessLayer.IAccountSettingsService<AccountSetting>>().Load().EarliestDayWithCachedTimeEntries;
+                var blank = (BlankStateTimeEntryViewModel)list.ListItems.Single();
+                Assert.Equal(string.Format(PortableResources.This_app_cannot_display__create_or_edit_time_entries_for_this_day_since_it_is_too_far_in_the_past__The_earliest_day_currently_allowed_is__0_D_, earliest), blank.GlobalErrorText);
+            }
+        }
+
+        [Fact]
+        public async Task Job15_on_Android_the_third_one_day_jump_in_the_date_picker_suggests_swiping()
+        {
+            var (app, list, _) = await LogInAsync();
+            await using (app)
+            {
+                var hint = PortableResources.Sie_moechten_den_naechsten_oder_den_vorherigen_Tag_anzeigen__Wischen_Sie_einfach_mit_dem_Finger_nach_links_oder_rechts_ueber_die_Zeiteintragsliste_;
+                list.DatePropertyForDatePicker = list.Date.AddDays(-1);
+                list.DatePropertyForDatePicker = list.Date.AddDays(-1);
+                Assert.DoesNotContain(hint, Printed);
+
+                list.DatePropertyForDatePicker = list.Date.AddDays(-1);
+                list.DatePropertyForDatePicker = list.Date.AddDays(-1);
+
+                Assert.Single(Printed.Split(hint).Skip(1));
+                Assert.Equal(DateTime.Today.AddDays(-4), list.Date);
+            }
+        }
+
+        // 16. Show own vs. everybody's time entries (filter)
+        [Fact]
+        public async Task Job16_the_filter_switches_between_everybodys_and_own_entries()
+        {
+            var (app, list, _) = await LogInAsync(teamFunctions: true);
+            await using (app)
+            {
+                Assert.True(list.FilterGridVisible);
+                await ShowDay(list, 2);
+                Assert.True(list.TimeEntriesAreFiltered); // own entries first
+                Assert.Equal(PortableResources.You_have_no_time_entries_for_this_day, ((BlankStateTimeEntryViewModel)list.ListItems.Single()).GlobalErrorText);
+                Assert.StartsWith(PortableResources.Eigene_Zeiteintraege, list.TimeEntriesFilterText);
+
+                list.ToggleFilterCommand.Execute(null);
+
+                Assert.False(list.TimeEntriesAreFiltered);
+                var row = list.ListItems.OfType<TimeEntryViewModel>().Single();
+                Assert.Equal((41, "Bernd Bauer"), (row.ID, row.TopText));
+                Assert.StartsWith(PortableResources.Zeiteintraege_aller_Mitarbeiter, list.TimeEntriesFilterText);
+            }
+        }
+
+        // 17. View the details of a time entry
+        [Fact]
+        public async Task Job17_tapping_an_entry_shows_its_details_with_edit_and_delete()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 3);
+
+                var details = await OpenDetailsAsync(app, list, page, 40);
+
+                Assert.Equal("Stadtwerke Nord / Umspannwerk Ost", details.ProjectDescription);
+                Assert.Equal("Planung", details.TaskDescription);
+                Assert.Equal("Begehung", details.Comment);
+                Assert.True(details.EditButtonVisible);
+                Assert.True(details.DeleteButtonIsVisible);
+                Assert.True(details.InsertBreakIsVisible);
+                Assert.True(details.CopyButtonVisible);
+                Assert.False(details.TimeEntryNotWriteableExplanationIsVisible);
+            }
+        }
+
+        [Fact]
+        public async Task Job17_19_an_entry_before_the_booking_deadline_shows_why_and_cannot_be_edited()
+        {
+            var (app, list, page) = await LogInAsync(server: store =>
+            {
+                var anna = store.Users.Single(u => u.ID == 2).Settings;
+                anna.BookingDeadlineType = (int)BookingDeadlinePolicies.FixedBookingDeadline;
+                anna.CurrentBookingDeadline = DateTime.Today;
+            });
+            await using (app)
+            {
+                await ShowDay(list, 3);
+                var details = await OpenDetailsAsync(app, list, page, 40);
+                var explanation = string.Format(PortableResources.This_time_entry_is_earlier_than_the_booking_deadline_and_can_only_be_deleted_by_administrator_by_using_the_EvroTro_website_, DateTime.Today);
+                Assert.True(details.TimeEntryNotWriteableExplanationIsVisible);
+                Assert.Equal(explanation, details.TimeEntryNotWriteableExplanation);
+                Assert.False(details.EditButtonVisible);
+                Assert.False(details.DeleteButtonIsVisible);
+
+                var pages = app.PagesShown.Count;
+                details.EditCommand.Execute(null);
+                await Until(() => Printed.Contains(explanation));
+                Assert.Equal(pages, app.PagesShown.Count);
+            }
+        }
+
+        // 18. Add a time entry (from–to, duration, or stop-watch type)
+        [Fact]
+        public async Task Job18_an_added_from_to_entry_lands_in_the_database_and_after_the_sync_on_the_server()
+        {
+            var (app, list, _) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 1);
+                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                Assert.Equal("Stadtwerke Nord / Umspannwerk Ost", add.ProjectDescription);
+                Assert.Equal("Montage", add.TaskDescription);
+                add.SelectedTimeEntryTypeIndex = 0;
+                var yesterday = DateTime.Today.AddDays(-1);
+                add.CompositeStartDateTime = yesterday.AddHours(7);
+                add.CompositeEndDateTime = yesterday.AddHours(8.5);
+                Assert.Equal("1:30", add.DurationString);
+
+                await SaveAndReturnToListAsync(app, add.SaveCommand);
+
+                var local = LocalEntries().Single(t => t.TaskID == 21);
+                Assert.Equal((30, 2, TimeEntryType.StartEnd, yesterday.AddHours(7), (DateTime?)yesterday.AddHours(8.5)), (local.ProjectID, local.UserID, local.Type, local.StartTime, local.EndTime));
+                await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == local.ClientSideID));
+                var onServer = app.Server.Store.TimeEntries.Single(t => t.ClientSideID == local.ClientSideID);
+                Assert.Equal((30, 21, 2, yesterday.AddHours(7), (DateTime?)yesterday.AddHours(8.5)), (onServer.ProjectID, onServer.TaskID.Value, onServer.UserID, onServer.StartTime, onServer.EndTime));
+                await Until(() => LocalEntries().Single(t => t.ClientSideID == local.ClientSideID).ID == onServer.ID);
+                Assert.Contains(list.ListItems, r => r.ID == local.ID || r.ID == onServer.ID);
+            }
+        }
+
+        [Fact]
+        public async Task Job18_an_added_duration_entry_starts_at_midnight_and_a_stop_watch_entry_keeps_running()
+        {
+            var (app, list, _) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 1);
+                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                add.SelectedTimeEntryTypeIndex = 1; // Dauer
+                add.ComputedDuration = new TimeSpan(2, 30, 0);
+                await SaveAndReturnToListAsync(app, add.SaveCommand);
+
+                var duration = LocalEntries().Single(t => t.TaskID == 21);
+                Assert.Equal((TimeEntryType.Duration, DateTime.Today.AddDays(-1), (DateTime?)DateTime.Today.AddDays(-1).AddHours(2.5)), (duration.Type, duration.StartTime, duration.EndTime));
+
+                list.Date = DateTime.Today;
+                add = await OpenAddPageWithProjectAndTaskAsync(app, list, 31, 22);
+                add.SelectedTimeEntryTypeIndex = 2; // Stoppuhr
+                await SaveAndReturnToListAsync(app, add.SaveCommand);
+
+                var stopWatch = LocalEntries().Single(t => t.TaskID == 22);
+                Assert.Equal(TimeEntryType.StopWatch, stopWatch.Type);
+                Assert.Null(stopWatch.EndTime);
+                Assert.True((DateTime.Now - stopWatch.StartTime).Duration() < TimeSpan.FromMinutes(1));
+                Assert.Equal(TimeEntryType.StopWatch, AppHarness.Get<CommonAppBaseNetStandard.BusinessLayer.IAccountSettingsService<AccountSetting>>().Load().LastTimeEntryType);
+            }
+        }
+
+        [Fact]
+        public async Task Job18_saving_without_a_task_shows_the_validation_error_and_stays_on_the_page()
+        {
+            var (app, list, _) = await LogInAsync();
+            await using (app)
+            {
+                var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
+                var projectPage = await Pushed<ProjectListPage>(app, () => add.SelectProjectCommand.Execute(null));
+                var projects = (ProjectListPageViewModel)projectPage.BindingContext;
+                await Until(() => projects.ListItems.Any());
+                Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == 30));
+                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+
+                add.SaveCommand.Execute(null);
+
+                await Until(() => Printed.Contains(Time.Bitte_waehlen_Sie_eine_Taetigkeit));
+                Assert.IsType<AddOrEditTimeEntryPage>(app.CurrentPage);
+                Assert.Equal(new[] { 40 }, LocalEntries().Select(t => t.ID));
+            }
+        }
+        //TESTS
+    }
+}
