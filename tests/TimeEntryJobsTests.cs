@@ -339,6 +339,299 @@ namespace EvroTro.Tests
                 Assert.Equal(new[] { 40 }, LocalEntries().Select(t => t.ID));
             }
         }
+
+        // 19. Edit a time entry
+        [Fact]
+        public async Task Job19_an_edited_entry_is_saved_and_uploaded()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 3);
+                var details = await OpenDetailsAsync(app, list, page, 40);
+                var edit = (EditTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => details.EditCommand.Execute(null))).BindingContext;
+                Assert.Equal(DateTime.Today.AddDays(-3).AddHours(8), edit.CompositeStartDateTime);
+
+                edit.CompositeEndDateTime = DateTime.Today.AddDays(-3).AddHours(13);
+                await SaveAndReturnToListAsync(app, edit.SaveCommand);
+
+                Assert.Equal(DateTime.Today.AddDays(-3).AddHours(13), LocalEntries().Single(t => t.ID == 40).EndTime);
+                await Until(() => app.Server.Store.TimeEntries.Single(t => t.ID == 40).EndTime == DateTime.Today.AddDays(-3).AddHours(13));
+            }
+        }
+
+        // 20. Delete a time entry
+        [Fact]
+        public async Task Job20_delete_asks_first_and_removes_the_entry_here_and_on_the_server()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 3);
+                var details = await OpenDetailsAsync(app, list, page, 40);
+                var question = PortableResources.Do_you_really_want_to_delete_this_time_entry_;
+
+                app.Answer(PortableResources.Cancel);
+                details.DeleteCommand.Execute(null);
+                await Until(() => Printed.Contains(question));
+                await Task.Delay(300);
+                Assert.False(LocalEntries().Single(t => t.ID == 40).Deleted);
+
+                app.Answer(PortableResources.Proceed);
+                await Pushed<TimeEntriesPage>(app, () => details.DeleteCommand.Execute(null));
+
+                Assert.Contains(PortableResources.The_time_entry_has_been_deleted_, Printed);
+                Assert.IsType<BlankStateTimeEntryViewModel>(list.ListItems.Single());
+                await Until(() => app.Server.Store.TimeEntries.All(t => t.ID != 40));
+                await Until(() => LocalEntries().All(t => t.ID != 40));
+            }
+        }
+
+        // 21. Insert a break
+        [Fact]
+        public async Task Job21_inserting_a_break_splits_the_entry_in_two()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 3);
+                var details = await OpenDetailsAsync(app, list, page, 40);
+                var breakPage = (InsertBreakViewModel)(await Pushed<InsertBreakPage>(app, () => details.InsertBreakCommand.Execute(null))).BindingContext;
+                var day = DateTime.Today.AddDays(-3);
+                Assert.Equal((day.AddHours(9.5), day.AddHours(10.5)), (breakPage.StartDateTime, breakPage.EndDateTime)); // the middle hour
+
+                await SaveAndReturnToListAsync(app, breakPage.SaveCommand);
+
+                var entries = LocalEntries().Where(t => t.StartTime.Date == day).OrderBy(t => t.StartTime).Select(t => (t.StartTime, t.EndTime, t.ProjectID, t.TaskID)).ToArray();
+                Assert.Equal(new[] { (day.AddHours(8), (DateTime?)day.AddHours(9.5), 30, 20), (day.AddHours(10.5), (DateTime?)day.AddHours(12), 30, 20) }, entries);
+                Assert.Equal(day.AddHours(9.5), AppHarness.Get<CommonAppBaseNetStandard.BusinessLayer.IAccountSettingsService<AccountSetting>>().Load().LastBreakStartTime);
+            }
+        }
+
+        [Fact]
+        public async Task Job21_a_break_ending_before_it_starts_is_refused()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 3);
+                var details = await OpenDetailsAsync(app, list, page, 40);
+                var breakPage = (InsertBreakViewModel)(await Pushed<InsertBreakPage>(app, () => details.InsertBreakCommand.Execute(null))).BindingContext;
+                breakPage.EndTime = new TimeSpan(9, 0, 0);
+
+                breakPage.SaveCommand.Execute(null);
+
+                await Until(() => Printed.Contains(Time.Der_Pausenbeginn_muss_vor_dem_Pausenende_liegen_));
+                Assert.IsType<InsertBreakPage>(app.CurrentPage);
+                Assert.Single(LocalEntries());
+            }
+        }
+
+        // 22. Copy a time entry as a new running stop watch
+        [Fact]
+        public async Task Job22_copy_as_timer_starts_a_stop_watch_with_the_same_project_and_task()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 3);
+                var details = await OpenDetailsAsync(app, list, page, 40);
+
+                await Pushed<TimeEntriesPage>(app, () => details.CopyCommand.Execute(null));
+
+                var timer = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch);
+                Assert.Equal((2, 30, 20, (DateTime?)null), (timer.UserID, timer.ProjectID, timer.TaskID, timer.EndTime));
+                Assert.True((DateTime.Now - timer.StartTime).Duration() < TimeSpan.FromMinutes(1));
+                await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == timer.ClientSideID && t.TypeID == 0 && t.EndTime == null));
+            }
+        }
+
+        private static async Task<StopWatchPageViewModel> OpenStopWatchTabWithProjectAndTaskAsync(AppHarness app, TimeEntriesPage listPage)
+        {
+            var tabs = (TabbedPage)listPage.Parent;
+            var stopWatchPage = tabs.Children.OfType<StopWatchPage>().Single();
+            tabs.CurrentPage = stopWatchPage;
+            await Until(() => app.CurrentPage == stopWatchPage);
+            var stopWatch = (StopWatchPageViewModel)stopWatchPage.BindingContext;
+            var projectPage = await Pushed<ProjectListPage>(app, () => stopWatch.SelectProjectCommand.Execute(null));
+            var projects = (ProjectListPageViewModel)projectPage.BindingContext;
+            await Until(() => projects.ListItems.Any());
+            Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == 31));
+            await Until(() => app.CurrentPage == stopWatchPage);
+            var taskPage = await Pushed<TaskListPage>(app, () => stopWatch.SelectTaskCommand.Execute(null));
+            var tasks = (TaskListPageViewModel)taskPage.BindingContext;
+            await Until(() => tasks.ListItems.Any());
+            Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == 21));
+            await Until(() => app.CurrentPage == stopWatchPage);
+            return stopWatch;
+        }
+
+        // 23. Start / stop the stop watch – offline mode (anna: UseOfflineStopWatch)
+        [Fact]
+        public async Task Job23_the_offline_stop_watch_starts_and_stops_in_the_database()
+        {
+            var (app, _, page) = await LogInAsync();
+            await using (app)
+            {
+                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
+                Assert.False(stopWatch.StopWatchIsRunning);
+                Assert.Equal(Time.Stoppuhr_starten, stopWatch.SaveButtonText);
+
+                stopWatch.SaveCommand.Execute(null);
+                await Until(() => stopWatch.StopWatchIsRunning);
+
+                var running = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch);
+                Assert.Equal((2, 31, 21, (DateTime?)null), (running.UserID, running.ProjectID, running.TaskID, running.EndTime));
+                Assert.Equal(Time.Stoppuhr_anhalten, stopWatch.SaveButtonText);
+
+                stopWatch.SaveCommand.Execute(null);
+                await Until(() => !stopWatch.StopWatchIsRunning);
+
+                var stopped = LocalEntries().Single(t => t.ClientSideID == running.ClientSideID);
+                Assert.Equal(TimeEntryType.StartEnd, stopped.Type);
+                Assert.Equal(stopped.StartTime, stopped.EndTime); // stopped within the same minute: rounded to 0 minutes
+                Assert.Equal(0, stopped.StartTime.Second);
+            }
+        }
+
+        [Fact]
+        public async Task Job23_stopping_one_of_several_running_timers_asks_whether_to_stop_all()
+        {
+            var (app, list, page) = await LogInAsync(teamFunctions: true);
+            await using (app)
+            {
+                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
+                var users = (UserListPageViewModel)userPage.BindingContext;
+                await Until(() => users.ListItems.Any());
+                Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
+                await Until(() => users.SelectedUsers.Count == 2);
+                users.ConfirmCommand.Execute(null);
+                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                add.SelectedTimeEntryTypeIndex = 2;
+                await SaveAndReturnToListAsync(app, add.SaveCommand);
+                Assert.Equal(new[] { 2, 3 }, LocalEntries().Where(t => t.Type == TimeEntryType.StopWatch).Select(t => t.UserID).OrderBy(i => i));
+
+                var details = await OpenDetailsAsync(app, list, page, LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch && t.UserID == 2).ID);
+                Assert.True(details.StopWatchRunning);
+                app.Answer(PortableResources.Stop_all_timers);
+                await Pushed<TimeEntriesPage>(app, () => details.StopCommand.Execute(null));
+
+                Assert.Contains(PortableResources.Would_you_like_to_halt_just_this_timer_or_all_currently_stopwatch_timers_in_this_app_, Printed);
+                Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
+            }
+        }
+
+        // 24. Start / stop the stop watch – online mode (bernd: the server keeps the stop watch)
+        [Fact]
+        public async Task Job24_the_online_stop_watch_runs_on_the_server()
+        {
+            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
+            await using (app)
+            {
+                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
+                Assert.False(stopWatch.StopWatchIsRunning);
+
+                stopWatch.SaveCommand.Execute(null);
+                await Until(() => stopWatch.StopWatchIsRunning);
+
+                var running = app.Server.Store.TimeEntries.Single(t => t.UserID == 3 && t.TypeID == 0);
+                Assert.Equal((31, 21, (DateTime?)null), (running.ProjectID, running.TaskID.Value, running.EndTime));
+                Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
+
+                stopWatch.SaveCommand.Execute(null);
+                await Until(() => !stopWatch.StopWatchIsRunning);
+
+                Assert.NotNull(running.EndTime);
+                Assert.NotEqual(0, running.TypeID);
+            }
+        }
+
+        // 25. Choose project, task and team (users) for a time entry
+        [Fact]
+        public async Task Job25_an_entry_for_the_chosen_team_is_saved_once_per_user_and_the_list_shows_everybody()
+        {
+            var (app, list, _) = await LogInAsync(teamFunctions: true);
+            await using (app)
+            {
+                Assert.True(list.TimeEntriesAreFiltered);
+                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
+                var users = (UserListPageViewModel)userPage.BindingContext;
+                await Until(() => users.ListItems.Any());
+                Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
+                await Until(() => users.SelectedUsers.Count == 2);
+                users.ConfirmCommand.Execute(null);
+                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                Assert.Equal("A. Admin, B. Bauer", add.UsersDescription);
+                add.SelectedTimeEntryTypeIndex = 1;
+
+                await SaveAndReturnToListAsync(app, add.SaveCommand);
+
+                Assert.Equal(new[] { 2, 3 }, LocalEntries().Where(t => t.Type == TimeEntryType.Duration).Select(t => t.UserID).OrderBy(i => i));
+                Assert.False(list.TimeEntriesAreFiltered); // switched to everybody's entries to show the colleague's one
+                Assert.Equal(2, list.ListItems.OfType<TimeEntryViewModel>().Count());
+            }
+        }
+
+        [Fact]
+        public async Task Job25_a_project_search_without_match_says_so()
+        {
+            var (app, list, _) = await LogInAsync();
+            await using (app)
+            {
+                var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
+                var projects = (ProjectListPageViewModel)(await Pushed<ProjectListPage>(app, () => add.SelectProjectCommand.Execute(null))).BindingContext;
+                await Until(() => projects.ListItems.Any());
+
+                projects.SearchString = "zzz";
+
+                await Until(() => !projects.ListItems.Any());
+                Assert.Equal(string.Format(PortableResources.No_projects_or_clients_are_matching___0__, "zzz"), projects.EmptyListLabelText);
+            }
+        }
+
+        // 26. Edit the comment of a time entry
+        [Fact]
+        public async Task Job26_the_comment_page_sets_the_comment_that_is_saved_with_the_entry()
+        {
+            var (app, list, _) = await LogInAsync();
+            await using (app)
+            {
+                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                add.SelectedTimeEntryTypeIndex = 1;
+                var comment = (EditCommentPageViewModel)(await Pushed<EditCommentPage>(app, () => add.EditCommentCommand.Execute(null))).BindingContext;
+                comment.Comment = "Kabel verlegt";
+                comment.SaveCommand.Execute(null);
+                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                Assert.Equal("Kabel verlegt", add.Comment);
+
+                await SaveAndReturnToListAsync(app, add.SaveCommand);
+
+                Assert.Equal("Kabel verlegt", LocalEntries().Single(t => t.TaskID == 21).Comment);
+            }
+        }
+
+        [Fact]
+        public async Task Job26_a_comment_with_angle_brackets_is_refused_when_saving()
+        {
+            var (app, list, _) = await LogInAsync();
+            await using (app)
+            {
+                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                add.SelectedTimeEntryTypeIndex = 1;
+                var comment = (EditCommentPageViewModel)(await Pushed<EditCommentPage>(app, () => add.EditCommentCommand.Execute(null))).BindingContext;
+                comment.Comment = "<b>fertig</b>";
+                comment.SaveCommand.Execute(null);
+                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+
+                add.SaveCommand.Execute(null);
+
+                await Until(() => Printed.Contains(Time.Der_Kommentar_darf_keine_spitzen_Klammern_enthalten));
+                Assert.IsType<AddOrEditTimeEntryPage>(app.CurrentPage);
+                Assert.Single(LocalEntries());
+            }
+        }
         //TESTS
     }
 }

@@ -130,7 +130,7 @@ namespace StandardAppBase.NetStandard.ViewModels
 
             if (runningStopWatch != null)
             {
-                TimeEntry = TimeEntriesService.Load(runningStopWatch.ID, runningStopWatch.ClientSideID);
+                TimeEntry = TimeEntriesService.Exists(runningStopWatch.ID) ? TimeEntriesService.Load(runningStopWatch.ID, runningStopWatch.ClientSideID) : runningStopWatch; // online stop watches live on the server only
                 RebuildCustomFieldViewModels();
                 CompositeStartDateTime = TimeEntry.StartTime;
                 StopWatchStartTimeIsOverridden = true;
