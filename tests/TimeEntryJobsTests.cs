@@ -380,7 +380,7 @@ namespace EvroTro.Tests
                 app.Answer(PortableResources.Proceed);
                 await Pushed<TimeEntriesPage>(app, () => details.DeleteCommand.Execute(null));
 
-                Assert.Contains(PortableResources.The_time_entry_has_been_deleted_, Printed);
+                await Until(() => Printed.Contains(PortableResources.The_time_entry_has_been_deleted_));
                 Assert.IsType<BlankStateTimeEntryViewModel>(list.ListItems.Single());
                 await Until(() => app.Server.Store.TimeEntries.All(t => t.ID != 40));
                 await Until(() => LocalEntries().All(t => t.ID != 40));
@@ -632,6 +632,98 @@ namespace EvroTro.Tests
                 Assert.Single(LocalEntries());
             }
         }
-        //TESTS
+
+        // 27. Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them
+        private const string CustomFields = "{\"TimeEntry1\":{\"CustomFieldType\":6,\"Description\":\"Kilometer\",\"Required\":false}," +
+                                            "\"TimeEntry2\":{\"CustomFieldType\":8,\"Description\":\"Zuschlag\",\"ComboBoxOptions\":[\"kein\",\"Nacht\"]}}";
+
+        [Fact]
+        public async Task Job27_custom_field_values_are_edited_on_their_pages_and_saved_with_the_entry()
+        {
+            var (app, list, _) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.CustomFieldsConfiguration = CustomFields);
+            await using (app)
+            {
+                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                add.SelectedTimeEntryTypeIndex = 1;
+                Assert.True(add.Custom1IsConfigured);
+                Assert.True(add.Custom2IsConfigured);
+                Assert.False(add.Custom3IsConfigured);
+
+                var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
+                number.Value = "12";
+                number.SaveCommand.Execute(null);
+                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+
+                var combo = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditComboBoxCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditComboBoxCustomFieldPage>(app, () => add.Custom2EditCustomFieldCommand.Execute(null))).BindingContext;
+                Assert.Equal(new[] { "kein", "Nacht" }, combo.ListItems);
+                combo.Value = "Nacht"; // choosing an option saves it
+                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                Assert.Equal("Nacht", add.Custom2Value);
+
+                await SaveAndReturnToListAsync(app, add.SaveCommand);
+
+                var saved = LocalEntries().Single(t => t.TaskID == 21);
+                Assert.Equal(12f, float.Parse(saved.Custom1, System.Globalization.CultureInfo.InvariantCulture));
+                Assert.Equal("Nacht", saved.Custom2);
+                await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == saved.ClientSideID && t.Custom2 == "Nacht"));
+            }
+        }
+
+        [Fact]
+        public async Task Job27_a_number_with_three_decimals_is_refused_on_the_custom_field_page()
+        {
+            var (app, list, _) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.CustomFieldsConfiguration = CustomFields);
+            await using (app)
+            {
+                var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
+                var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
+                number.Value = "12,345";
+
+                number.SaveCommand.Execute(null);
+
+                await Until(() => Printed.Contains(string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer")));
+                Assert.IsType<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app.CurrentPage);
+            }
+        }
+
+        // 28. NFC chip card: MainActivity registers DummyNfcService, which keeps no handler and never reports a card.
+        // What the app does with a scanned card is AddEditTimeEntryPageViewModelBase.OnTagScanned, the handler it registers.
+        [Fact]
+        public async Task Job28_a_chip_card_of_no_user_is_refused_and_the_team_stays_the_same()
+        {
+            var (app, list, _) = await LogInAsync(teamFunctions: true);
+            await using (app)
+            {
+                var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
+                Assert.IsType<CommonAppBaseNetStandard.Services.DummyNfcService>(AppHarness.Get<CommonAppBaseNetStandard.PlatformServices.INfcService>());
+                var team = add.UsersDescription;
+
+                add.OnTagScanned(null, new CommonAppBaseNetStandard.PlatformServices.NfcTag { Id = new byte[] { 4, 9, 9 } });
+
+                await Until(() => Printed.Contains(string.Format(PortableResources.Diese_Chipkarte_ist_keinem_Mitarbeiter_der_Firma__0__zugeordnet_, "Muster Bau GmbH")));
+                Assert.Equal(team, add.UsersDescription);
+            }
+        }
+
+        // 29. GPS: MainActivity registers DummyGPSService (no position: UpdatePositionAsync throws, GetCachedPositionWithMaxAge
+        // returns no task). The standard app turns GPS tracking off after each account-settings sync, even when the
+        // server asks for Mandatory, so stop watches are saved without asking the GPS service.
+        [Fact]
+        public async Task Job29_the_standard_app_keeps_gps_off_and_starts_stop_watches_without_a_position()
+        {
+            var (app, _, page) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.GPSTrackingMode = (int)GPSTrackingModes.Mandatory);
+            await using (app)
+            {
+                Assert.Equal(GPSTrackingModes.Disabled, AppHarness.Get<CommonAppBaseNetStandard.BusinessLayer.IAccountSettingsService<AccountSetting>>().Load().GPSTrackingMode);
+                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
+
+                stopWatch.SaveCommand.Execute(null);
+                await Until(() => stopWatch.StopWatchIsRunning);
+
+                var running = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch);
+                Assert.Equal((0d, 0d), (running.StartTimeLatitude, running.StartTimeLongitude));
+                Assert.Equal((int)StopWatchCertificationStatus.Certified, running.StopWatchCertificationStatus); // started now by a certified client
+            }
+        }
     }
 }
