@@ -1,0 +1,166 @@
+using System;
+using System.Linq;
+using CommonAppBaseNetStandard.BusinessLayer;
+using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.Pages;
+using CommonAppBaseNetStandard.PortableLocalized;
+using CommonAppBaseNetStandard.ViewModels;
+using CommonAppBaseNetStandard.ViewModels.EntityLists;
+using StandardAppBase.NetStandard.ViewModels;
+using Xamarin.Forms;
+using Xunit;
+using Task = System.Threading.Tasks.Task;
+
+namespace EvroTro.Tests
+{
+    /// <summary>Jobs 36 (users / team), 37 (administration hub), 38 (settings) and 39 (log out), from the administration tab.</summary>
+    public class AdministrationJobsTests
+    {
+        private static async System.Threading.Tasks.Task<AdmininistrationPageViewModel> OpenAdministrationAsync(AppHarness app, string login = "anna@musterbau.example", string password = "anna-pass")
+        {
+            var tabs = (TabbedPage)await app.LogInAsync(login, password);
+            return (AdmininistrationPageViewModel)tabs.Children[2].BindingContext;
+        }
+
+        private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();
+
+        private static INavigation Navigation => AppHarness.Get<INavigation>();
+
+        [Fact]
+        public async Task The_administration_hub_opens_each_of_its_pages()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var admin = await OpenAdministrationAsync(app);
+                Assert.True(admin.ClientAdministrationAllowed && admin.ProjectAdministrationAllowed && admin.TaskAdministrationAllowed);
+                Assert.False(admin.AnySyncErrors);
+
+                foreach (var open in new Action[] { () => admin.ViewClientsCommand.Execute(null), () => admin.ViewProjectsCommand.Execute(null),
+                                                    () => admin.ViewTasksCommand.Execute(null), () => admin.ViewUsersCommand.Execute(null),
+                                                    () => admin.ViewSyncErrorsCommand.Execute(null), () => admin.ViewSettingsCommand.Execute(null),
+                                                    () => admin.SupportCommand.Execute(null) })
+                {
+                    open();
+                    await ConsoleCapture.Until(() => Navigation.NavigationStack.Count == 2, "the page pushed");
+                    await Navigation.PopAsync();
+                }
+
+                Assert.Equal(new[] { typeof(ClientListPage), typeof(ProjectListPage), typeof(TaskListPage), typeof(UserListPage),
+                                     typeof(SynchronizationErrorsPage), typeof(SettingsPage), typeof(FeedbackAndSupportPage) },
+                             app.PagesShown.Where(p => !(p is TabbedPage) && p.GetType().Assembly == typeof(ClientListPage).Assembly && !(p is LoginPage) && !(p is SynchronizationPage)).Select(p => p.GetType()));
+            }
+        }
+
+        [Fact]
+        public async Task A_member_without_administration_rights_may_not_add_clients_projects_or_tasks()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var admin = await OpenAdministrationAsync(app, "bernd@musterbau.example", "bernd-pass");
+
+                Assert.False(admin.ClientAdministrationAllowed || admin.ProjectAdministrationAllowed || admin.TaskAdministrationAllowed);
+                admin.ViewClientsCommand.Execute(null);
+                var clients = (ClientListPageViewModel)(await app.WaitForPageAsync<ClientListPage>()).BindingContext;
+                Assert.False(clients.AddEntityVisible);
+                Assert.DoesNotContain(((Page)app.CurrentPage).ToolbarItems, t => t.Text == "Add");
+            }
+        }
+
+        [Fact]
+        public async Task The_team_chosen_in_the_user_list_is_remembered_and_an_empty_team_is_refused()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            using (var console = new ConsoleCapture())
+            {
+                var admin = await OpenAdministrationAsync(app);
+                admin.ViewUsersCommand.Execute(null);
+                var users = (UserListPageViewModel)(await app.WaitForPageAsync<UserListPage>()).BindingContext;
+                await ConsoleCapture.Until(() => users.UsersListRefreshed, "the user list");
+                Assert.Equal("Bauleitung", users.ListItems.Single().DepartmentName);
+                Assert.Equal(new[] { "Anna Admin", "Bernd Bauer" }, users.ListItems.Single().Select(u => u.Name));
+
+                foreach (var selected in users.ListItems.Single().Where(u => u.Selected).ToList())
+                {
+                    await users.ItemTapped(null, new ItemTappedEventArgs(null, selected));
+                }
+                users.ConfirmCommand.Execute(null);
+                await console.WaitForAsync(PortableResources.Please_select_at_least_one_user);
+                Assert.IsType<UserListPage>(Navigation.NavigationStack.Last());
+
+                await users.ItemTapped(null, new ItemTappedEventArgs(null, users.ListItems.Single().Single(u => u.Name == "Bernd Bauer")));
+                users.ConfirmCommand.Execute(null);
+
+                await ConsoleCapture.Until(() => Navigation.NavigationStack.Count == 1, "the user list popped");
+                Assert.Equal(new[] { 3 }, Settings.LastSelectedUserIDs);
+            }
+        }
+
+        [Fact]
+        public async Task A_member_who_may_write_only_for_himself_sees_only_himself_in_the_user_list()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var admin = await OpenAdministrationAsync(app, "bernd@musterbau.example", "bernd-pass");
+                admin.ViewUsersCommand.Execute(null);
+                var users = (UserListPageViewModel)(await app.WaitForPageAsync<UserListPage>()).BindingContext;
+                await ConsoleCapture.Until(() => users.UsersListRefreshed, "the user list");
+
+                Assert.Equal(new[] { "Bernd Bauer" }, users.ListItems.SelectMany(g => g).Select(u => u.Name));
+            }
+        }
+
+        [Fact]
+        public async Task Settings_refuse_a_too_small_history_and_turning_team_reports_on_resynchronises_the_teams_time_entries()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            using (var console = new ConsoleCapture())
+            {
+                var admin = await OpenAdministrationAsync(app);
+                admin.ViewSettingsCommand.Execute(null);
+                var settings = (SettingsPageViewModel)(await app.WaitForPageAsync<SettingsPage>()).BindingContext;
+                Assert.Equal(string.Format(PortableResources.You_are_currently_logged_in_at__0__as__1___2_, "Muster Bau GmbH", "Anna", "Admin"), settings.LoginInfo);
+                Assert.True(settings.ShowOfferReportsForOtherUsersSetting);
+                Assert.DoesNotContain(AppHarness.Get<IEntityService<TimeEntry>>().LoadAll(t => true), t => t.UserID == 3);
+
+                app.Answer("3");
+                settings.SelectCacheSizeCommand.Execute(null);
+                await console.WaitForAsync(PortableResources.Please_enter_a_number_between_5_and_100_);
+
+                settings.TeamTimeEntryReportsEnabled = true;
+                app.PagesShown.Clear();
+                await Navigation.PopAsync();
+
+                await app.WaitForPageAsync<SynchronizationPage>();
+                await ConsoleCapture.Until(() => AppHarness.Get<IEntityService<TimeEntry>>().LoadAll(t => t.UserID == 3).Count() == 2, "the team's time entries in the app");
+                Assert.True(Settings.TeamTimeEntryReportsEnabled);
+            }
+        }
+
+        [Fact]
+        public async Task Logging_out_asks_first_then_deletes_all_local_data_and_shows_the_login_page()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            using (var console = new ConsoleCapture())
+            {
+                var admin = await OpenAdministrationAsync(app);
+                admin.ViewSettingsCommand.Execute(null);
+                var settings = (SettingsPageViewModel)(await app.WaitForPageAsync<SettingsPage>()).BindingContext;
+
+                app.Answer();
+                settings.LogoutCommand.Execute(null);
+                await console.WaitForAsync(PortableResources.Do_you_really_want_to_log_out_);
+                await Task.Delay(500);
+                Assert.True(AppHarness.Get<IEntityService<Client>>().Exists(10));
+                Assert.IsType<SettingsPage>(app.CurrentPage);
+
+                app.Answer("1");
+                app.PagesShown.Clear();
+                settings.LogoutCommand.Execute(null);
+
+                await app.WaitForPageAsync<LoginPage>();
+                Assert.Empty(AppHarness.Get<IEntityService<Client>>().LoadAll(c => true));
+                Assert.Null(Settings.ApiKey);
+            }
+        }
+    }
+}
