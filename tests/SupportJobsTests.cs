@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using CommonAppBaseNetStandard.BusinessLayer;
+using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.Pages;
+using CommonAppBaseNetStandard.PortableLocalized;
+using CommonAppBaseNetStandard.UI;
+using CommonAppBaseNetStandard.ViewModels;
+using StandardAppBase.NetStandard.ViewModels;
+using Xamarin.Forms;
+using Xunit;
+using Task = System.Threading.Tasks.Task;
+
+namespace EvroTro.Tests
+{
+    /// <summary>Jobs 40 (feedback and support e-mail), 41 (upload the database to support) and 42 (forced full re-sync), on the feedback and support page.</summary>
+    public class SupportJobsTests
+    {
+        private static async System.Threading.Tasks.Task<FeedbackAndSupportPageViewModel> OpenSupportPageAsync(AppHarness app)
+        {
+            var tabs = (TabbedPage)await app.LogInAsync();
+            ((AdmininistrationPageViewModel)tabs.Children[2].BindingContext).SupportCommand.Execute(null);
+            return (FeedbackAndSupportPageViewModel)(await app.WaitForPageAsync<FeedbackAndSupportPage>()).BindingContext;
+        }
+
+        private static string[] Outbox(AppHarness app)
+        {
+            var folder = Path.Combine(app.DataPath, "outbox");
+            return Directory.Exists(folder) ? Directory.GetFiles(folder, "*.eml").Select(File.ReadAllText).ToArray() : new string[0];
+        }
+
+        [Fact]
+        public async Task Feedback_writes_an_email_to_support_with_the_apps_user_agent_as_subject()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var support = await OpenSupportPageAsync(app);
+                Assert.StartsWith(AppHarness.Get<IClientSpecificParameters>().UserAgent, support.VersionInfo);
+
+                support.SendFeedbackCommand.Execute(null);
+
+                var mail = Outbox(app).Single();
+                Assert.Contains("To: " + PortableResources.SupportEmailAddress, mail);
+                Assert.Contains("Subject: " + AppHarness.Get<IClientSpecificParameters>().UserAgent, mail);
+            }
+        }
+
+        [Fact]
+        public async Task Reporting_sync_errors_mails_the_log_with_the_entities_that_failed_to_upload()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var support = await OpenSupportPageAsync(app);
+                var clients = AppHarness.Get<IEntityService<Client>>();
+                var client = clients.Load(11);
+                client.LastSyncError = "Code #7 refused";
+                await clients.UpdateAsyncWithoutValidation(client);
+
+                support.ReportSyncErrorsCommand.Execute(null);
+
+                await ConsoleCapture.Until(() => Outbox(app).Any(), "the e-mail in the outbox");
+                var mail = Outbox(app).Single();
+                Assert.Contains("name=log.txt", mail);
+                var log = File.ReadAllText(Path.Combine(app.DataPath, "log.txt"));
+                Assert.Contains(PortableResources.Unsynchronized_Clients, log);
+                Assert.Contains("Code #7 refused", log);
+            }
+        }
+
+        [Fact]
+        public async Task Declining_the_database_upload_asks_for_a_description_by_email_instead()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            using (var console = new ConsoleCapture())
+            {
+                var support = await OpenSupportPageAsync(app);
+
+                app.Answer(PortableResources.No);
+                support.UploadDBCommand.Execute(null);
+
+                await console.WaitForAsync(PortableResources.In_the_next_step__please_describe_the_technical_problem_you_are_experiencing_as_detailed_as_possible_);
+                await ConsoleCapture.Until(() => Outbox(app).Any(), "the e-mail in the outbox");
+                Assert.IsType<FeedbackAndSupportPage>(AppHarness.Get<INavigation>().NavigationStack.Last());
+            }
+        }
+
+        [Fact]
+        public async Task Uploading_the_database_shows_the_upload_page_and_then_the_support_servers_answer()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            using (var console = new ConsoleCapture())
+            {
+                var support = await OpenSupportPageAsync(app);
+
+                app.Answer(PortableResources.Yes);
+                app.PagesShown.Clear();
+                support.UploadDBCommand.Execute(null);
+
+                var page = await app.WaitForPageAsync<SynchronizationPage>();
+                Assert.IsType<DBUploadPageViewModel>(page.BindingContext);
+                // the answer of the support server (stubs/EvroTroServer has no /DebugData/Upload yet: it answers 404)
+                await console.WaitForAsync(PortableResources.FeedbackAndSupportPageViewModel_UploadDBButtonClicked_You_should_only_use_this_button_if_you_were_explicitly_asked_to_do_so_by_EvroTro_support__);
+                await ConsoleCapture.Until(() => console.Text.Split(PortableResources.FeedbackAndSupportPageViewModel_UploadDBButtonClicked_You_should_only_use_this_button_if_you_were_explicitly_asked_to_do_so_by_EvroTro_support__)[1].Contains("[Alert]"), "the answer shown");
+                Assert.False(AppHarness.Get<INavigation>().ModalStack.Any());
+            }
+        }
+
+        [Fact]
+        public async Task The_fourth_tap_forces_a_full_resynchronisation_that_restores_lost_local_data()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            using (var console = new ConsoleCapture())
+            {
+                var support = await OpenSupportPageAsync(app);
+                var tasks = AppHarness.Get<IEntityService<CommonAppBaseNetStandard.DataObjects.Task>>();
+                tasks.Delete(22, true);
+                var lastSync = AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load().LastSynchronizationTimeOnServer;
+
+                for (var tap = 0; tap < 3; tap++)
+                {
+                    support.ForceFullSyncCommand.Execute(null);
+                }
+                await Task.Delay(500);
+                Assert.Equal(lastSync, AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load().LastSynchronizationTimeOnServer);
+                Assert.False(tasks.Exists(22));
+
+                support.ForceFullSyncCommand.Execute(null);
+
+                await ConsoleCapture.Until(() => tasks.Exists(22), "the task downloaded again");
+                Assert.Contains("GetChangesDigest?LastSynchronizationTime=2009-01-01", console.Text);
+            }
+        }
+    }
+}
