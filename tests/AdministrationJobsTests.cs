@@ -137,6 +137,34 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task A_longer_history_chosen_in_the_settings_downloads_the_older_time_entries()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var store = app.Server.Store;
+                var day = DateTime.Today.AddDays(-120);
+                var old = new EvroTroServer.TimeEntry { ID = store.NewId(), CompanyID = 1, UserID = 2, ProjectID = 30, TaskID = 20, Comment = "Alt", Billable = true, TypeID = 2,
+                                                        ClientSideID = Guid.NewGuid(), StartTime = day.AddHours(8), EndTime = day.AddHours(9), LastChangeTime = store.Stamp() };
+                lock (store.Lock)
+                {
+                    store.TimeEntries.Add(old);
+                }
+                var admin = await OpenAdministrationAsync(app);
+                Assert.False(AppHarness.Get<IEntityService<TimeEntry>>().Exists(old.ID));
+                admin.ViewSettingsCommand.Execute(null);
+                var settings = (SettingsPageViewModel)(await app.WaitForPageAsync<SettingsPage>()).BindingContext;
+
+                app.Answer("150");
+                settings.SelectCacheSizeCommand.Execute(null);
+                await ConsoleCapture.Until(() => settings.CacheSizeValue.StartsWith("150 "), "the new history size");
+                await Navigation.PopAsync();
+
+                await ConsoleCapture.Until(() => AppHarness.Get<IEntityService<TimeEntry>>().Exists(old.ID), "the older time entry in the app");
+                Assert.Equal(150, Settings.TimeEntryHistorySizeDays);
+            }
+        }
+
+        [Fact]
         public async Task Logging_out_asks_first_then_deletes_all_local_data_and_shows_the_login_page()
         {
             await using (var app = await AppHarness.StartAsync())

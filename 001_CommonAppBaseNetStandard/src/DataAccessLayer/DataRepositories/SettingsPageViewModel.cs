@@ -105,7 +105,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 		private void ForceResyncIfRequiredByNewSettings()
 		{
 			var accountSettings = _accountSettingsService.Load();
-			if ((_newTimeEntryHistorySizeDays > accountSettings.OverriddenTimeEntryHistoryDays) 
+			if ((_newTimeEntryHistorySizeDays > (accountSettings.OverriddenTimeEntryHistoryDays ?? accountSettings.TimeEntryHistorySizeDays)) 
 				||
 				(!accountSettings.TeamTimeEntriesShouldBeDownloaded &&
 				 (this.TeamTimeEntryReportsEnabled || this.TeamTimeEntryCreationEnabled)))
