@@ -173,10 +173,14 @@ namespace EvroTro.Tests
                 var admin = await OpenAdministrationAsync(app);
                 admin.ViewSettingsCommand.Execute(null);
                 var settings = (SettingsPageViewModel)(await app.WaitForPageAsync<SettingsPage>()).BindingContext;
+                var unsent = new TimeEntry { UserID = 2, ProjectID = 30, TaskID = 21, Comment = "", Billable = true, TypeID = 2, ClientSideID = Guid.NewGuid(),
+                                             StartTime = DateTime.Today.AddHours(7), EndTime = DateTime.Today.AddHours(8) };
+                await AppHarness.Get<IEntityService<TimeEntry>>().AddAsync(unsent);
 
                 app.Answer();
                 settings.LogoutCommand.Execute(null);
-                await console.WaitForAsync(PortableResources.Do_you_really_want_to_log_out_);
+                await console.WaitForAsync(PortableResources.Do_you_really_want_to_log_out_ + Environment.NewLine +
+                                           string.Format(PortableResources._0__time_entries_which_have_not_yet_been_transmitted_to_the_EvroTro_server_will_be_deleted_, 1));
                 await Task.Delay(500);
                 Assert.True(AppHarness.Get<IEntityService<Client>>().Exists(10));
                 Assert.IsType<SettingsPage>(app.CurrentPage);
@@ -187,6 +191,7 @@ namespace EvroTro.Tests
 
                 await app.WaitForPageAsync<LoginPage>();
                 Assert.Empty(AppHarness.Get<IEntityService<Client>>().LoadAll(c => true));
+                Assert.Empty(AppHarness.Get<IEntityService<TimeEntry>>().LoadAll(t => true));
                 Assert.Null(Settings.ApiKey);
             }
         }
