@@ -141,7 +141,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task A_second_client_with_the_same_name_is_refused_and_not_stored()
+        public async Task A_client_without_a_name_or_with_a_name_already_taken_is_refused_and_not_stored()
         {
             await using (var app = await AppHarness.StartAsync())
             using (var console = new ConsoleCapture())
@@ -149,11 +149,14 @@ namespace EvroTro.Tests
                 var list = await OpenClientListAsync(app);
                 var page = await OpenAddClientPageAsync(app, list);
 
+                page.SaveCommand.Execute(null);
+                await console.WaitForAsync(Admin.Bitte_geben_Sie_einen_Kundennamen_ein_);
+
                 page.ClientName = "Stadtwerke Nord";
                 page.SaveCommand.Execute(null);
 
                 await console.WaitForAsync(Admin.Es_gibt_bereits_einen_Kunden_mit_dem_gleichen_Namen_);
-                Assert.Single(AppHarness.Get<IEntityService<Client>>().LoadAll(c => c.Name == "Stadtwerke Nord"));
+                Assert.Equal(3, AppHarness.Get<IEntityService<Client>>().LoadAll(c => true).Count());
                 Assert.IsType<AddEditClientPage>(app.CurrentPage);
             }
         }
