@@ -37,9 +37,16 @@ namespace EvroTro.Tests
         {
             for (var waited = 0; waited < seconds * 10; waited++)
             {
-                if (condition())
+                try
                 {
-                    return;
+                    if (condition())
+                    {
+                        return;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                    // a list the app was just refilling on its UI thread: look again
                 }
                 await Task.Delay(100);
             }
