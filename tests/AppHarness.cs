@@ -82,6 +82,7 @@ namespace EvroTro.Tests
             Activity.PerformPause();
             Activity.PerformStop();
             await Server.DisposeAsync();
+            try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
     }
 }
