@@ -100,6 +100,29 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task A_client_added_from_the_client_picker_of_a_project_is_chosen_for_it_and_both_pages_close()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = (TabbedPage)await app.LogInAsync();
+                ((AdmininistrationPageViewModel)tabs.Children[2].BindingContext).ViewProjectsCommand.Execute(null);
+                var projects = (ProjectListPageViewModel)(await app.WaitForPageAsync<ProjectListPage>()).BindingContext;
+                projects.AddCommand.Execute(null);
+                var project = (AddEditProjectPageViewModel)(await app.WaitForPageAsync<AddEditProjectPage>()).BindingContext;
+                project.ClientRowTappedCommand.Execute(null);
+                var picker = (ClientListPageViewModel)(await app.WaitForPageAsync<ClientListPage>()).BindingContext;
+                var page = await OpenAddClientPageAsync(app, picker);
+
+                page.ClientName = "Bauherr Krause";
+                page.SaveCommand.Execute(null);
+
+                await ConsoleCapture.Until(() => Equals(project.ClientName, "Bauherr Krause"), "the new client chosen for the project");
+                await ConsoleCapture.Until(() => AppHarness.Get<INavigation>().NavigationStack.Last() is AddEditProjectPage, "the project page shown again");
+                Assert.Equal(3, AppHarness.Get<INavigation>().NavigationStack.Count);
+            }
+        }
+
+        [Fact]
         public async Task A_client_not_yet_uploaded_is_deleted_from_the_database()
         {
             await using (var app = await AppHarness.StartAsync())
