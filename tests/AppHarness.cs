@@ -32,7 +32,6 @@ namespace EvroTro.Tests
             Directory.CreateDirectory(harness.DataPath);
             Environment.SetEnvironmentVariable("EVROTRO_DATA_PATH", harness.DataPath);
             Environment.SetEnvironmentVariable("EVROTRO_API_URL", harness.Server.BaseUrl);
-            Environment.SetEnvironmentVariable("EVROTRO_WEB_URL", new Uri(harness.Server.BaseUrl).GetLeftPart(UriPartial.Authority));
             Page.AnyPageAppeared += harness.OnPageAppeared;
             harness.Answer();
             beforeStart?.Invoke(harness);

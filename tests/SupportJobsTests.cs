@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.Pages;
@@ -86,24 +89,58 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Uploading_the_database_shows_the_upload_page_and_then_the_support_servers_answer()
+        public async Task Uploading_the_database_sends_it_to_the_support_server_and_shows_its_answer()
         {
-            await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
+            using (var supportServer = new HttpListener())
             {
-                var support = await OpenSupportPageAsync(app);
+                var port = FreePort();
+                supportServer.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                supportServer.Start();
+                Environment.SetEnvironmentVariable("EVROTRO_WEB_URL", "http://127.0.0.1:" + port);
+                try
+                {
+                    await using (var app = await AppHarness.StartAsync())
+                    using (var console = new ConsoleCapture())
+                    {
+                        var support = await OpenSupportPageAsync(app);
+                        var receiving = supportServer.GetContextAsync();
 
-                app.Answer(PortableResources.Yes);
-                app.PagesShown.Clear();
-                support.UploadDBCommand.Execute(null);
+                        app.Answer(PortableResources.Yes);
+                        app.PagesShown.Clear();
+                        support.UploadDBCommand.Execute(null);
 
-                var page = await app.WaitForPageAsync<SynchronizationPage>();
-                Assert.IsType<DBUploadPageViewModel>(page.BindingContext);
-                // the answer of the support server (stubs/EvroTroServer has no /DebugData/Upload yet: it answers 404)
-                await console.WaitForAsync(PortableResources.FeedbackAndSupportPageViewModel_UploadDBButtonClicked_You_should_only_use_this_button_if_you_were_explicitly_asked_to_do_so_by_EvroTro_support__);
-                await ConsoleCapture.Until(() => console.Text.Split(PortableResources.FeedbackAndSupportPageViewModel_UploadDBButtonClicked_You_should_only_use_this_button_if_you_were_explicitly_asked_to_do_so_by_EvroTro_support__)[1].Contains("[Alert]"), "the answer shown");
-                Assert.False(AppHarness.Get<INavigation>().ModalStack.Any());
+                        var page = await app.WaitForPageAsync<SynchronizationPage>();
+                        Assert.IsType<DBUploadPageViewModel>(page.BindingContext);
+                        var request = await receiving;
+                        Assert.Equal("POST", request.Request.HttpMethod);
+                        Assert.Equal("/DebugData/Upload/2", request.Request.Url.AbsolutePath);
+                        Assert.Equal("DB Upload", request.Request.Headers["X-Description"]);
+                        using (var body = new StreamReader(request.Request.InputStream))
+                        {
+                            Assert.Contains("SQLite format 3", await body.ReadToEndAsync());
+                        }
+                        var answer = Encoding.UTF8.GetBytes("Received, ticket 4711");
+                        await request.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
+                        request.Response.Close();
+
+                        await console.WaitForAsync("[Alert] Received, ticket 4711");
+                        Assert.False(AppHarness.Get<INavigation>().ModalStack.Any());
+                    }
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("EVROTRO_WEB_URL", null);
+                }
             }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         [Fact]
