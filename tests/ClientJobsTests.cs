@@ -144,7 +144,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Editing_a_client_renames_it_in_the_database()
+        public async Task Editing_a_client_renames_it_in_the_database_and_on_the_server()
         {
             await using (var app = await AppHarness.StartAsync())
             {
@@ -160,6 +160,10 @@ namespace EvroTro.Tests
                 var client = AppHarness.Get<IEntityService<Client>>().Load(11);
                 Assert.Equal("Familie Schulz-Meier", client.Name);
                 Assert.True(client.ChangedSinceLastSynchronization);
+
+                list.RefreshCommand.Execute(null);
+
+                await ConsoleCapture.Until(() => app.Server.Store.Clients.Single(c => c.ID == 11).Name == "Familie Schulz-Meier", "the new name on the server");
             }
         }
 
