@@ -124,6 +124,7 @@ namespace EvroTro.Tests
             await CloseAsync();
             Console.SetOut(_consoleBefore);
             await Server.DisposeAsync();
+            try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
     }
 }

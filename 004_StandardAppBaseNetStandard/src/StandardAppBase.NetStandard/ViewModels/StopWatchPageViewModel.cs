@@ -119,7 +119,11 @@ namespace StandardAppBase.NetStandard.ViewModels
             await ProtectFromDoubleClickAsync(async () =>
             {
                 await DoWithTransactionAndValidationErrorHandling(
-                    async () => { await TimeEntriesService.DeleteWithConfirmation(new List<int> { TimeEntry.ID }); });
+                    async () =>
+                    {
+                        var toDelete = TimeEntriesService.Load(TimeEntry.ID, TimeEntry.ClientSideID).ID;
+                        await TimeEntriesService.DeleteWithConfirmation(new List<int> { toDelete });
+                    });
                 await RefreshStopWatch();
             });
         }
@@ -130,7 +134,7 @@ namespace StandardAppBase.NetStandard.ViewModels
 
             if (runningStopWatch != null)
             {
-                TimeEntry = TimeEntriesService.Load(runningStopWatch.ID, runningStopWatch.ClientSideID);
+                TimeEntry = TimeEntriesService.Exists(runningStopWatch.ID) ? TimeEntriesService.Load(runningStopWatch.ID, runningStopWatch.ClientSideID) : runningStopWatch; // online stop watches live on the server only
                 RebuildCustomFieldViewModels();
                 CompositeStartDateTime = TimeEntry.StartTime;
                 StopWatchStartTimeIsOverridden = true;
