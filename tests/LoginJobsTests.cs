@@ -152,14 +152,12 @@ namespace EvroTro.Tests
         [Fact]
         public async Task A_support_download_code_as_login_takes_over_the_database_support_prepared()
         {
-            string usersDatabase;
+            var prepared = Path.Combine(Path.GetTempPath(), "EvroTroSupport-" + Guid.NewGuid().ToString("N") + ".sqlite");
             await using (var user = await AppHarness.StartAsync())
             {
                 await user.LogInAsync();
-                usersDatabase = Path.Combine(user.DataPath, CommonAppBaseNetStandard.SQLiteExtensions.LMTDB.DbPath);
+                AppHarness.Get<CommonAppBaseNetStandard.SQLiteExtensions.LMTDB>().Backup(prepared);
             }
-            var prepared = usersDatabase + ".prepared";
-            File.Copy(usersDatabase, prepared);
 
             using (var supportServer = new HttpListener())
             {
@@ -186,6 +184,7 @@ namespace EvroTro.Tests
                 finally
                 {
                     Environment.SetEnvironmentVariable("EVROTRO_WEB_URL", null);
+                    File.Delete(prepared);
                 }
             }
         }

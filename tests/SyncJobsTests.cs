@@ -63,6 +63,50 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task Pulling_down_the_time_entries_list_synchronises_and_reports_success()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                AddClientOnServer(app, "Neukunde Zug");
+                var timeEntries = (TimeEntriesPageViewModel)tabs.Children.OfType<TimeEntriesPage>().Single().BindingContext;
+
+                timeEntries.RefreshCommand.Execute(null);
+
+                await WaitUntil(() => app.Output.Contains(PortableResources.Data_synchronization_with_EvroTro_servers_was_successful_));
+                Assert.True(ClientIsInDatabase("Neukunde Zug"));
+            }
+        }
+
+        [Fact]
+        public async Task Failing_automatic_synchronisations_alert_at_most_once_a_day()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                CrossConnectivity.Offline = true;
+                try
+                {
+                    for (var comingBack = 0; comingBack < 2; comingBack++)
+                    {
+                        LastSynchronisedAgo(TimeSpan.FromMinutes(11));
+                        tabs.CurrentPage = tabs.Children.OfType<AdministrationPage>().Single();
+                        tabs.CurrentPage = tabs.Children.OfType<TimeEntriesPage>().Single();
+                        await WaitUntil(() => SettingsService.Load().LastAutoSynchronizationAttemptedClientSideTime > DateTimeProvider.Now.AddMinutes(-1) && !AppHarness.Get<CommonAppBaseNetStandard.SyncManagers.IDomainSyncManager>().Busy);
+                        await Task.Delay(300);
+                    }
+
+                    var offline = PortableResources.You_do_not_seem_to_be_online__Please_check_your_internet_connection_and_try_again_;
+                    Assert.Single(app.Output.Split('\n'), line => line.Contains(offline));
+                }
+                finally
+                {
+                    CrossConnectivity.Offline = false;
+                }
+            }
+        }
+
+        [Fact]
         public async Task With_local_entries_and_no_synchronisation_for_more_than_eight_days_no_new_entry_can_be_added_until_one_succeeds()
         {
             await using (var app = await AppHarness.StartAsync())
