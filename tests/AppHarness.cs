@@ -26,13 +26,12 @@ namespace EvroTro.Tests
         public List<Page> PagesShown { get; } = new List<Page>();
         public MainActivity Activity { get; private set; }
         private readonly StringWriter _output = new StringWriter();
-        private TextWriter _console;
         private TextWriter _consoleBefore;
 
         /// <summary>What the app wrote to the console (dialogs, toasts) since it started.</summary>
         public string Output
         {
-            get { lock (_console) return _output.ToString(); }
+            get { lock (_output) return _output.ToString(); }
         }
 
         public static async Task<AppHarness> StartAsync(Action<AppHarness> beforeStart = null)
@@ -45,8 +44,7 @@ namespace EvroTro.Tests
             Page.AnyPageAppeared += harness.OnPageAppeared;
             harness.Answer();
             harness._consoleBefore = Console.Out;
-            harness._console = TextWriter.Synchronized(harness._output);
-            Console.SetOut(harness._console);
+            Console.SetOut(new Tee(harness._output, harness._consoleBefore));
             beforeStart?.Invoke(harness);
             harness.Launch();
             return harness;
@@ -116,13 +114,33 @@ namespace EvroTro.Tests
 
         private void OnPageAppeared(object sender, EventArgs e) => PagesShown.Add((Page)sender);
 
+        // writes what the app prints into Output and on to the console (or a capture) that was there before
+        private sealed class Tee : TextWriter
+        {
+            private readonly StringWriter _output;
+            private readonly TextWriter _next;
+
+            public Tee(StringWriter output, TextWriter next)
+            {
+                _output = output;
+                _next = next;
+            }
+
+            public override System.Text.Encoding Encoding => System.Text.Encoding.UTF8;
+
+            public override void Write(char value)
+            {
+                lock (_output) _output.Write(value);
+                _next.Write(value);
+            }
+        }
+
         public async ValueTask DisposeAsync()
         {
             Page.AnyPageAppeared -= OnPageAppeared;
             await CloseAsync();
             Console.SetOut(_consoleBefore);
             await Server.DisposeAsync();
-            try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
     }
 }
