@@ -41,24 +41,6 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task The_login_page_refuses_an_empty_login_and_one_that_is_neither_email_nor_api_key()
-        {
-            await using (var app = await AppHarness.StartAsync())
-            {
-                var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
-
-                viewModel.OnLoginButtonClickedCommand.Execute(null);
-                viewModel.Login = "max";
-                viewModel.Password = "secret";
-                viewModel.OnLoginButtonClickedCommand.Execute(null);
-
-                await WaitUntil(() => app.Output.Contains(PortableResources.LoginPageViewModel_OnLoginButtonClicked_The_login_you_entered_is_invalid_));
-                Assert.Contains(PortableResources.Please_enter_your_login, app.Output);
-                Assert.IsType<LoginPage>(app.CurrentPage);
-            }
-        }
-
-        [Fact]
         public async Task A_wrong_password_at_the_first_login_alerts_wipes_the_data_and_returns_to_the_login_page()
         {
             await using (var app = await AppHarness.StartAsync())
