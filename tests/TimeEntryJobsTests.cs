@@ -25,17 +25,8 @@ namespace EvroTro.Tests
     /// Seed (stubs/EvroTroServer/seed.json): anna's entry 40 three days ago 08:00–12:00 (project 30, task 20);
     /// bernd's entries 41 (two days ago) and 42 (yesterday).
     /// </summary>
-    public class TimeEntryJobsTests : IDisposable
+    public class TimeEntryJobsTests
     {
-        private readonly TextWriter _console = Console.Out;
-        private readonly StringWriter _printed = new StringWriter();
-
-        public TimeEntryJobsTests() => Console.SetOut(TextWriter.Synchronized(_printed));
-
-        public void Dispose() => Console.SetOut(_console);
-
-        private string Printed => _printed.ToString();
-
         // --- helpers: log in, take a tab, tap a row as the XAML's ItemTapped handler does, wait for async commands ---
 
         private static async Task<(AppHarness app, TimeEntriesPageViewModel list, TimeEntriesPage page)> LogInAsync(string login = "anna@musterbau.example", string password = "anna-pass",
@@ -182,12 +173,12 @@ namespace EvroTro.Tests
                 var hint = PortableResources.Sie_moechten_den_naechsten_oder_den_vorherigen_Tag_anzeigen__Wischen_Sie_einfach_mit_dem_Finger_nach_links_oder_rechts_ueber_die_Zeiteintragsliste_;
                 list.DatePropertyForDatePicker = list.Date.AddDays(-1);
                 list.DatePropertyForDatePicker = list.Date.AddDays(-1);
-                Assert.DoesNotContain(hint, Printed);
+                Assert.DoesNotContain(hint, app.Output);
 
                 list.DatePropertyForDatePicker = list.Date.AddDays(-1);
                 list.DatePropertyForDatePicker = list.Date.AddDays(-1);
 
-                Assert.Single(Printed.Split(hint).Skip(1));
+                Assert.Single(app.Output.Split(hint).Skip(1));
                 Assert.Equal(DateTime.Today.AddDays(-4), list.Date);
             }
         }
@@ -257,7 +248,7 @@ namespace EvroTro.Tests
 
                 var pages = app.PagesShown.Count;
                 details.EditCommand.Execute(null);
-                await Until(() => Printed.Contains(explanation));
+                await Until(() => app.Output.Contains(explanation));
                 Assert.Equal(pages, app.PagesShown.Count);
             }
         }
@@ -334,7 +325,7 @@ namespace EvroTro.Tests
 
                 add.SaveCommand.Execute(null);
 
-                await Until(() => Printed.Contains(Time.Bitte_waehlen_Sie_eine_Taetigkeit));
+                await Until(() => app.Output.Contains(Time.Bitte_waehlen_Sie_eine_Taetigkeit));
                 Assert.IsType<AddOrEditTimeEntryPage>(app.CurrentPage);
                 Assert.Equal(new[] { 40 }, LocalEntries().Select(t => t.ID));
             }
@@ -373,14 +364,14 @@ namespace EvroTro.Tests
 
                 app.Answer(PortableResources.Cancel);
                 details.DeleteCommand.Execute(null);
-                await Until(() => Printed.Contains(question));
+                await Until(() => app.Output.Contains(question));
                 await Task.Delay(300);
                 Assert.False(LocalEntries().Single(t => t.ID == 40).Deleted);
 
                 app.Answer(PortableResources.Proceed);
                 await Pushed<TimeEntriesPage>(app, () => details.DeleteCommand.Execute(null));
 
-                await Until(() => Printed.Contains(PortableResources.The_time_entry_has_been_deleted_));
+                await Until(() => app.Output.Contains(PortableResources.The_time_entry_has_been_deleted_));
                 Assert.IsType<BlankStateTimeEntryViewModel>(list.ListItems.Single());
                 await Until(() => app.Server.Store.TimeEntries.All(t => t.ID != 40));
                 await Until(() => LocalEntries().All(t => t.ID != 40));
@@ -421,7 +412,7 @@ namespace EvroTro.Tests
 
                 breakPage.SaveCommand.Execute(null);
 
-                await Until(() => Printed.Contains(Time.Der_Pausenbeginn_muss_vor_dem_Pausenende_liegen_));
+                await Until(() => app.Output.Contains(Time.Der_Pausenbeginn_muss_vor_dem_Pausenende_liegen_));
                 Assert.IsType<InsertBreakPage>(app.CurrentPage);
                 Assert.Single(LocalEntries());
             }
@@ -517,7 +508,7 @@ namespace EvroTro.Tests
                 app.Answer(PortableResources.Stop_all_timers);
                 await Pushed<TimeEntriesPage>(app, () => details.StopCommand.Execute(null));
 
-                Assert.Contains(PortableResources.Would_you_like_to_halt_just_this_timer_or_all_currently_stopwatch_timers_in_this_app_, Printed);
+                Assert.Contains(PortableResources.Would_you_like_to_halt_just_this_timer_or_all_currently_stopwatch_timers_in_this_app_, app.Output);
                 Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
             }
         }
@@ -627,7 +618,7 @@ namespace EvroTro.Tests
 
                 add.SaveCommand.Execute(null);
 
-                await Until(() => Printed.Contains(Time.Der_Kommentar_darf_keine_spitzen_Klammern_enthalten));
+                await Until(() => app.Output.Contains(Time.Der_Kommentar_darf_keine_spitzen_Klammern_enthalten));
                 Assert.IsType<AddOrEditTimeEntryPage>(app.CurrentPage);
                 Assert.Single(LocalEntries());
             }
@@ -681,7 +672,7 @@ namespace EvroTro.Tests
 
                 number.SaveCommand.Execute(null);
 
-                await Until(() => Printed.Contains(string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer")));
+                await Until(() => app.Output.Contains(string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer")));
                 Assert.IsType<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app.CurrentPage);
             }
         }
@@ -700,7 +691,7 @@ namespace EvroTro.Tests
 
                 add.OnTagScanned(null, new CommonAppBaseNetStandard.PlatformServices.NfcTag { Id = new byte[] { 4, 9, 9 } });
 
-                await Until(() => Printed.Contains(string.Format(PortableResources.Diese_Chipkarte_ist_keinem_Mitarbeiter_der_Firma__0__zugeordnet_, "Muster Bau GmbH")));
+                await Until(() => app.Output.Contains(string.Format(PortableResources.Diese_Chipkarte_ist_keinem_Mitarbeiter_der_Firma__0__zugeordnet_, "Muster Bau GmbH")));
                 Assert.Equal(team, add.UsersDescription);
             }
         }
