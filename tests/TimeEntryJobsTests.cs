@@ -77,20 +77,41 @@ namespace EvroTro.Tests
             return (TimeEntryDetailsViewModel)details.BindingContext;
         }
 
-        private static async Task<AddTimeEntryPageViewModel> OpenAddPageWithProjectAndTaskAsync(AppHarness app, TimeEntriesPageViewModel list, int projectID = 30, int taskID = 21)
+        private static async Task PickProjectAndTaskAsync(AppHarness app, AddEditTimeEntryPageViewModelBase entry, int projectID, int? taskID)
         {
-            var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
-            var projectPage = await Pushed<ProjectListPage>(app, () => add.SelectProjectCommand.Execute(null));
+            var entryPage = app.CurrentPage;
+            var projectPage = await Pushed<ProjectListPage>(app, () => entry.SelectProjectCommand.Execute(null));
             var projects = (ProjectListPageViewModel)projectPage.BindingContext;
             await Until(() => projects.ListItems.Any());
             Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == projectID));
-            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
-            var taskPage = await Pushed<TaskListPage>(app, () => add.SelectTaskCommand.Execute(null));
-            var tasks = (TaskListPageViewModel)taskPage.BindingContext;
-            await Until(() => tasks.ListItems.Any());
-            Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == taskID));
-            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+            await Until(() => app.CurrentPage == entryPage);
+            if (taskID != null)
+            {
+                var taskPage = await Pushed<TaskListPage>(app, () => entry.SelectTaskCommand.Execute(null));
+                var tasks = (TaskListPageViewModel)taskPage.BindingContext;
+                await Until(() => tasks.ListItems.Any());
+                Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == taskID));
+                await Until(() => app.CurrentPage == entryPage);
+            }
+        }
+
+        private static async Task<AddTimeEntryPageViewModel> OpenAddPageAsync(AppHarness app, TimeEntriesPageViewModel list, int projectID = 30, int? taskID = 21)
+        {
+            var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
+            await PickProjectAndTaskAsync(app, add, projectID, taskID);
             return add;
+        }
+
+        // adds bernd to the team on the user list page (job 36's picker)
+        private static async Task AddBerndToTheTeamAsync(AppHarness app, AddTimeEntryPageViewModel add)
+        {
+            var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
+            var users = (UserListPageViewModel)userPage.BindingContext;
+            await Until(() => users.ListItems.Any());
+            Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
+            await Until(() => users.SelectedUsers.Count == 2);
+            users.ConfirmCommand.Execute(null);
+            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
         }
 
         private static async Task SaveAndReturnToListAsync(AppHarness app, System.Windows.Input.ICommand save)
@@ -99,7 +120,6 @@ namespace EvroTro.Tests
             save.Execute(null);
             await Until(() => app.PagesShown.Skip(count).OfType<TimeEntriesPage>().Any());
         }
-
 
         private static DatePicker DatePickerOf(TimeEntriesPage page) =>
             (DatePicker)typeof(TimeEntriesPage).GetField("DatePicker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
@@ -261,7 +281,7 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 1);
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 Assert.Equal("Stadtwerke Nord / Umspannwerk Ost", add.ProjectDescription);
                 Assert.Equal("Montage", add.TaskDescription);
                 add.SelectedTimeEntryTypeIndex = 0;
@@ -289,7 +309,7 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 1);
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 add.SelectedTimeEntryTypeIndex = 1; // Dauer
                 add.ComputedDuration = new TimeSpan(2, 30, 0);
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
@@ -298,7 +318,7 @@ namespace EvroTro.Tests
                 Assert.Equal((TimeEntryType.Duration, DateTime.Today.AddDays(-1), (DateTime?)DateTime.Today.AddDays(-1).AddHours(2.5)), (duration.Type, duration.StartTime, duration.EndTime));
 
                 list.Date = DateTime.Today;
-                add = await OpenAddPageWithProjectAndTaskAsync(app, list, 31, 22);
+                add = await OpenAddPageAsync(app, list, 31, 22);
                 add.SelectedTimeEntryTypeIndex = 2; // Stoppuhr
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
 
@@ -316,12 +336,7 @@ namespace EvroTro.Tests
             var (app, list, _) = await LogInAsync();
             await using (app)
             {
-                var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
-                var projectPage = await Pushed<ProjectListPage>(app, () => add.SelectProjectCommand.Execute(null));
-                var projects = (ProjectListPageViewModel)projectPage.BindingContext;
-                await Until(() => projects.ListItems.Any());
-                Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == 30));
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                var add = await OpenAddPageAsync(app, list, taskID: null);
 
                 add.SaveCommand.Execute(null);
 
@@ -444,16 +459,7 @@ namespace EvroTro.Tests
             tabs.CurrentPage = stopWatchPage;
             await Until(() => app.CurrentPage == stopWatchPage);
             var stopWatch = (StopWatchPageViewModel)stopWatchPage.BindingContext;
-            var projectPage = await Pushed<ProjectListPage>(app, () => stopWatch.SelectProjectCommand.Execute(null));
-            var projects = (ProjectListPageViewModel)projectPage.BindingContext;
-            await Until(() => projects.ListItems.Any());
-            Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == 31));
-            await Until(() => app.CurrentPage == stopWatchPage);
-            var taskPage = await Pushed<TaskListPage>(app, () => stopWatch.SelectTaskCommand.Execute(null));
-            var tasks = (TaskListPageViewModel)taskPage.BindingContext;
-            await Until(() => tasks.ListItems.Any());
-            Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == 21));
-            await Until(() => app.CurrentPage == stopWatchPage);
+            await PickProjectAndTaskAsync(app, stopWatch, 31, 21);
             return stopWatch;
         }
 
@@ -491,14 +497,8 @@ namespace EvroTro.Tests
             var (app, list, page) = await LogInAsync(teamFunctions: true);
             await using (app)
             {
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
-                var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
-                var users = (UserListPageViewModel)userPage.BindingContext;
-                await Until(() => users.ListItems.Any());
-                Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
-                await Until(() => users.SelectedUsers.Count == 2);
-                users.ConfirmCommand.Execute(null);
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                var add = await OpenAddPageAsync(app, list);
+                await AddBerndToTheTeamAsync(app, add);
                 add.SelectedTimeEntryTypeIndex = 2;
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
                 Assert.Equal(new[] { 2, 3 }, LocalEntries().Where(t => t.Type == TimeEntryType.StopWatch).Select(t => t.UserID).OrderBy(i => i));
@@ -546,14 +546,8 @@ namespace EvroTro.Tests
             await using (app)
             {
                 Assert.True(list.TimeEntriesAreFiltered);
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
-                var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
-                var users = (UserListPageViewModel)userPage.BindingContext;
-                await Until(() => users.ListItems.Any());
-                Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
-                await Until(() => users.SelectedUsers.Count == 2);
-                users.ConfirmCommand.Execute(null);
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                var add = await OpenAddPageAsync(app, list);
+                await AddBerndToTheTeamAsync(app, add);
                 Assert.Equal("A. Admin, B. Bauer", add.UsersDescription);
                 add.SelectedTimeEntryTypeIndex = 1;
 
@@ -589,7 +583,7 @@ namespace EvroTro.Tests
             var (app, list, _) = await LogInAsync();
             await using (app)
             {
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 add.SelectedTimeEntryTypeIndex = 1;
                 var comment = (EditCommentPageViewModel)(await Pushed<EditCommentPage>(app, () => add.EditCommentCommand.Execute(null))).BindingContext;
                 comment.Comment = "Kabel verlegt";
@@ -609,7 +603,7 @@ namespace EvroTro.Tests
             var (app, list, _) = await LogInAsync();
             await using (app)
             {
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 add.SelectedTimeEntryTypeIndex = 1;
                 var comment = (EditCommentPageViewModel)(await Pushed<EditCommentPage>(app, () => add.EditCommentCommand.Execute(null))).BindingContext;
                 comment.Comment = "<b>fertig</b>";
@@ -634,7 +628,7 @@ namespace EvroTro.Tests
             var (app, list, _) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.CustomFieldsConfiguration = CustomFields);
             await using (app)
             {
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 add.SelectedTimeEntryTypeIndex = 1;
                 Assert.True(add.Custom1IsConfigured);
                 Assert.True(add.Custom2IsConfigured);
