@@ -492,6 +492,27 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task Job20_23_a_running_stop_watch_is_deleted_from_the_stop_watch_tabs_toolbar()
+        {
+            var (app, _, page) = await LogInAsync();
+            await using (app)
+            {
+                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
+                stopWatch.SaveCommand.Execute(null);
+                await Until(() => stopWatch.StopWatchIsRunning);
+                var stopWatchPage = (StopWatchPage)app.CurrentPage;
+                var delete = stopWatchPage.ToolbarItems.Single(); // shown while the stop watch runs
+
+                app.Answer(PortableResources.Proceed);
+                delete.Activate();
+
+                await Until(() => !stopWatch.StopWatchIsRunning);
+                Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
+                Assert.Empty(stopWatchPage.ToolbarItems);
+            }
+        }
+
+        [Fact]
         public async Task Job23_stopping_one_of_several_running_timers_asks_whether_to_stop_all()
         {
             var (app, list, page) = await LogInAsync(teamFunctions: true);
@@ -535,6 +556,24 @@ namespace EvroTro.Tests
 
                 Assert.NotNull(running.EndTime);
                 Assert.NotEqual(0, running.TypeID);
+            }
+        }
+
+        [Fact]
+        public async Task Job24_the_online_stop_watch_does_not_start_when_the_server_cannot_be_reached()
+        {
+            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
+            await using (app)
+            {
+                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
+                var errorsBefore = app.Output.Split("[Error]").Length;
+                await app.Server.App.StopAsync(); // as in airplane mode: every request fails
+
+                stopWatch.SaveCommand.Execute(null);
+
+                await Until(() => app.Output.Split("[Error]").Length > errorsBefore);
+                Assert.False(stopWatch.StopWatchIsRunning);
+                Assert.DoesNotContain(app.Server.Store.TimeEntries, t => t.UserID == 3 && t.TypeID == 0);
             }
         }
 
@@ -620,7 +659,8 @@ namespace EvroTro.Tests
 
         // 27. Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them
         private const string CustomFields = "{\"TimeEntry1\":{\"CustomFieldType\":6,\"Description\":\"Kilometer\",\"Required\":false}," +
-                                            "\"TimeEntry2\":{\"CustomFieldType\":8,\"Description\":\"Zuschlag\",\"ComboBoxOptions\":[\"kein\",\"Nacht\"]}}";
+                                            "\"TimeEntry2\":{\"CustomFieldType\":8,\"Description\":\"Zuschlag\",\"ComboBoxOptions\":[\"kein\",\"Nacht\"]}," +
+                                            "\"TimeEntry3\":{\"CustomFieldType\":1,\"Description\":\"Werkzeug\"}}";
 
         [Fact]
         public async Task Job27_custom_field_values_are_edited_on_their_pages_and_saved_with_the_entry()
@@ -632,7 +672,12 @@ namespace EvroTro.Tests
                 add.SelectedTimeEntryTypeIndex = 1;
                 Assert.True(add.Custom1IsConfigured);
                 Assert.True(add.Custom2IsConfigured);
-                Assert.False(add.Custom3IsConfigured);
+                Assert.False(add.Custom4IsConfigured);
+                Assert.True(add.Custom3HasBooleanValue);
+                var pages = app.PagesShown.Count;
+                add.Custom3EditCustomFieldCommand.Execute(null); // a yes/no field has no page: it is switched in place
+                add.Custom3BooleanValue = true;
+                Assert.Equal(pages, app.PagesShown.Count);
 
                 var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
                 number.Value = "12";
@@ -650,6 +695,7 @@ namespace EvroTro.Tests
                 var saved = LocalEntries().Single(t => t.TaskID == 21);
                 Assert.Equal(12f, float.Parse(saved.Custom1, System.Globalization.CultureInfo.InvariantCulture));
                 Assert.Equal("Nacht", saved.Custom2);
+                Assert.Equal("1", saved.Custom3);
                 await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == saved.ClientSideID && t.Custom2 == "Nacht"));
             }
         }
