@@ -19,6 +19,7 @@ namespace EvroTro.Tests
         private static async System.Threading.Tasks.Task<AdmininistrationPageViewModel> OpenAdministrationAsync(AppHarness app, string login = "anna@musterbau.example", string password = "anna-pass")
         {
             var tabs = (TabbedPage)await app.LogInAsync(login, password);
+            tabs.CurrentPage = tabs.Children[2];
             return (AdmininistrationPageViewModel)tabs.Children[2].BindingContext;
         }
 
@@ -32,6 +33,8 @@ namespace EvroTro.Tests
             await using (var app = await AppHarness.StartAsync())
             {
                 var admin = await OpenAdministrationAsync(app);
+                Assert.Equal(PortableResources.Administration, app.PagesShown.OfType<TabbedPage>().Last().Title);
+                Assert.Equal(AccountSetting.LastSelectedTabIndexType.Admin, Settings.LastSelectedTabType);
                 Assert.True(admin.ClientAdministrationAllowed && admin.ProjectAdministrationAllowed && admin.TaskAdministrationAllowed);
                 Assert.False(admin.AnySyncErrors);
 
@@ -41,7 +44,7 @@ namespace EvroTro.Tests
                                                     () => admin.SupportCommand.Execute(null) })
                 {
                     open();
-                    await ConsoleCapture.Until(() => Navigation.NavigationStack.Count == 2, "the page pushed");
+                    await Poll.Until(() => Navigation.NavigationStack.Count == 2, "the page pushed");
                     await Navigation.PopAsync();
                 }
 
@@ -70,12 +73,11 @@ namespace EvroTro.Tests
         public async Task The_team_chosen_in_the_user_list_is_remembered_and_an_empty_team_is_refused()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var admin = await OpenAdministrationAsync(app);
                 admin.ViewUsersCommand.Execute(null);
                 var users = (UserListPageViewModel)(await app.WaitForPageAsync<UserListPage>()).BindingContext;
-                await ConsoleCapture.Until(() => users.UsersListRefreshed, "the user list");
+                await Poll.Until(() => users.UsersListRefreshed, "the user list");
                 Assert.Equal("Bauleitung", users.ListItems.Single().DepartmentName);
                 Assert.Equal(new[] { "Anna Admin", "Bernd Bauer" }, users.ListItems.Single().Select(u => u.Name));
 
@@ -84,13 +86,13 @@ namespace EvroTro.Tests
                     await users.ItemTapped(null, new ItemTappedEventArgs(null, selected));
                 }
                 users.ConfirmCommand.Execute(null);
-                await console.WaitForAsync(PortableResources.Please_select_at_least_one_user);
+                await Poll.ForOutput(app, PortableResources.Please_select_at_least_one_user);
                 Assert.IsType<UserListPage>(Navigation.NavigationStack.Last());
 
                 await users.ItemTapped(null, new ItemTappedEventArgs(null, users.ListItems.Single().Single(u => u.Name == "Bernd Bauer")));
                 users.ConfirmCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => Navigation.NavigationStack.Count == 1, "the user list popped");
+                await Poll.Until(() => Navigation.NavigationStack.Count == 1, "the user list popped");
                 Assert.Equal(new[] { 3 }, Settings.LastSelectedUserIDs);
             }
         }
@@ -103,7 +105,7 @@ namespace EvroTro.Tests
                 var admin = await OpenAdministrationAsync(app, "bernd@musterbau.example", "bernd-pass");
                 admin.ViewUsersCommand.Execute(null);
                 var users = (UserListPageViewModel)(await app.WaitForPageAsync<UserListPage>()).BindingContext;
-                await ConsoleCapture.Until(() => users.UsersListRefreshed, "the user list");
+                await Poll.Until(() => users.UsersListRefreshed, "the user list");
 
                 Assert.Equal(new[] { "Bernd Bauer" }, users.ListItems.SelectMany(g => g).Select(u => u.Name));
             }
@@ -113,7 +115,6 @@ namespace EvroTro.Tests
         public async Task Settings_refuse_a_too_small_history_and_turning_team_reports_on_resynchronises_the_teams_time_entries()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var admin = await OpenAdministrationAsync(app);
                 admin.ViewSettingsCommand.Execute(null);
@@ -124,14 +125,14 @@ namespace EvroTro.Tests
 
                 app.Answer("3");
                 settings.SelectCacheSizeCommand.Execute(null);
-                await console.WaitForAsync(PortableResources.Please_enter_a_number_between_5_and_100_);
+                await Poll.ForOutput(app, PortableResources.Please_enter_a_number_between_5_and_100_);
 
                 settings.TeamTimeEntryReportsEnabled = true;
                 app.PagesShown.Clear();
                 await Navigation.PopAsync();
 
                 await app.WaitForPageAsync<SynchronizationPage>();
-                await ConsoleCapture.Until(() => AppHarness.Get<IEntityService<TimeEntry>>().LoadAll(t => t.UserID == 3).Count() == 2, "the team's time entries in the app");
+                await Poll.Until(() => AppHarness.Get<IEntityService<TimeEntry>>().LoadAll(t => t.UserID == 3).Count() == 2, "the team's time entries in the app");
                 Assert.True(Settings.TeamTimeEntryReportsEnabled);
             }
         }
@@ -156,10 +157,10 @@ namespace EvroTro.Tests
 
                 app.Answer("150");
                 settings.SelectCacheSizeCommand.Execute(null);
-                await ConsoleCapture.Until(() => settings.CacheSizeValue.StartsWith("150 "), "the new history size");
+                await Poll.Until(() => settings.CacheSizeValue.StartsWith("150 "), "the new history size");
                 await Navigation.PopAsync();
 
-                await ConsoleCapture.Until(() => AppHarness.Get<IEntityService<TimeEntry>>().Exists(old.ID), "the older time entry in the app");
+                await Poll.Until(() => AppHarness.Get<IEntityService<TimeEntry>>().Exists(old.ID), "the older time entry in the app");
                 Assert.Equal(150, Settings.TimeEntryHistorySizeDays);
             }
         }
@@ -168,7 +169,6 @@ namespace EvroTro.Tests
         public async Task Logging_out_asks_first_then_deletes_all_local_data_and_shows_the_login_page()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var admin = await OpenAdministrationAsync(app);
                 admin.ViewSettingsCommand.Execute(null);
@@ -179,7 +179,7 @@ namespace EvroTro.Tests
 
                 app.Answer();
                 settings.LogoutCommand.Execute(null);
-                await console.WaitForAsync(PortableResources.Do_you_really_want_to_log_out_ + Environment.NewLine +
+                await Poll.ForOutput(app, PortableResources.Do_you_really_want_to_log_out_ + Environment.NewLine +
                                            string.Format(PortableResources._0__time_entries_which_have_not_yet_been_transmitted_to_the_EvroTro_server_will_be_deleted_, 1));
                 await Task.Delay(500);
                 Assert.True(AppHarness.Get<IEntityService<Client>>().Exists(10));

@@ -23,7 +23,7 @@ namespace EvroTro.Tests
             var tabs = (TabbedPage)await app.LogInAsync();
             ((AdmininistrationPageViewModel)tabs.Children[2].BindingContext).ViewClientsCommand.Execute(null);
             var list = (ClientListPageViewModel)(await app.WaitForPageAsync<ClientListPage>()).BindingContext;
-            await ConsoleCapture.Until(() => !list.LoadingData && list.ListItems.Any(), "the client list");
+            await Poll.Until(() => !list.LoadingData && list.ListItems.Any(), "the client list");
             return list;
         }
 
@@ -46,11 +46,11 @@ namespace EvroTro.Tests
                 Assert.True(list.AddEntityVisible);
 
                 list.SearchString = "NORD";
-                await ConsoleCapture.Until(() => Names(list).Length == 1, "the search result");
+                await Poll.Until(() => Names(list).Length == 1, "the search result");
                 Assert.Equal("Stadtwerke Nord", Names(list).Single());
 
                 list.SearchString = "Weber";
-                await ConsoleCapture.Until(() => Names(list).Length == 0, "an empty search result");
+                await Poll.Until(() => Names(list).Length == 0, "an empty search result");
                 Assert.Equal(string.Format(PortableResources.No_clients_are_matching___0__, "Weber"), list.EmptyListLabelText);
             }
         }
@@ -59,13 +59,12 @@ namespace EvroTro.Tests
         public async Task Deleting_a_client_that_has_projects_is_refused_with_an_alert()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var list = await OpenClientListAsync(app);
 
                 list.Delete(10);
 
-                await console.WaitForAsync(PortableResources.It_is_not_possible_to_delete_this_client_from_this_app_since_there_is_at_least_one_time_entry_assigned_to_it_already__You_can_still_rename_the_client_though_);
+                await Poll.ForOutput(app, PortableResources.It_is_not_possible_to_delete_this_client_from_this_app_since_there_is_at_least_one_time_entry_assigned_to_it_already__You_can_still_rename_the_client_though_);
                 Assert.True(AppHarness.Get<IEntityService<Client>>().Exists(10));
             }
         }
@@ -74,7 +73,6 @@ namespace EvroTro.Tests
         public async Task A_client_added_on_its_page_is_stored_uploaded_on_sync_and_can_then_no_longer_be_deleted_in_the_app()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var list = await OpenClientListAsync(app);
                 var page = await OpenAddClientPageAsync(app, list);
@@ -83,19 +81,19 @@ namespace EvroTro.Tests
                 page.ClientName = "Neukunde Weber";
                 page.SaveCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => Names(list).Contains("Neukunde Weber"), "the new client in the list");
+                await Poll.Until(() => Names(list).Contains("Neukunde Weber"), "the new client in the list");
                 var local = AppHarness.Get<IEntityService<Client>>().LoadAll(c => c.Name == "Neukunde Weber").Single();
                 Assert.True(local.ID < 0);
 
                 list.RefreshCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => app.Server.Store.Clients.Any(c => c.Name == "Neukunde Weber"), "the client on the server");
+                await Poll.Until(() => app.Server.Store.Clients.Any(c => c.Name == "Neukunde Weber"), "the client on the server");
                 var onServer = app.Server.Store.Clients.Single(c => c.Name == "Neukunde Weber");
-                await ConsoleCapture.Until(() => AppHarness.Get<IEntityService<Client>>().Exists(onServer.ID), "the server's ID in the app");
+                await Poll.Until(() => AppHarness.Get<IEntityService<Client>>().Exists(onServer.ID), "the server's ID in the app");
 
                 list.Delete(onServer.ID);
 
-                await console.WaitForAsync(PortableResources.It_is_not_possible_to_delete_this_client_in_this_app_since_it_has_already_been_uploaded_to_the_LogMyTime_Website__You_might_still_be_be_able_to_delete_it_if_you_go_to_the_Website_though_);
+                await Poll.ForOutput(app, PortableResources.It_is_not_possible_to_delete_this_client_in_this_app_since_it_has_already_been_uploaded_to_the_LogMyTime_Website__You_might_still_be_be_able_to_delete_it_if_you_go_to_the_Website_though_);
             }
         }
 
@@ -116,8 +114,8 @@ namespace EvroTro.Tests
                 page.ClientName = "Bauherr Krause";
                 page.SaveCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => Equals(project.ClientName, "Bauherr Krause"), "the new client chosen for the project");
-                await ConsoleCapture.Until(() => AppHarness.Get<INavigation>().NavigationStack.Last() is AddEditProjectPage, "the project page shown again");
+                await Poll.Until(() => Equals(project.ClientName, "Bauherr Krause"), "the new client chosen for the project");
+                await Poll.Until(() => AppHarness.Get<INavigation>().NavigationStack.Last() is AddEditProjectPage, "the project page shown again");
                 Assert.Equal(3, AppHarness.Get<INavigation>().NavigationStack.Count);
             }
         }
@@ -126,20 +124,19 @@ namespace EvroTro.Tests
         public async Task A_client_not_yet_uploaded_is_deleted_from_the_database()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var list = await OpenClientListAsync(app);
                 var page = await OpenAddClientPageAsync(app, list);
                 page.ClientName = "Probekunde";
                 page.SaveCommand.Execute(null);
-                await ConsoleCapture.Until(() => Names(list).Contains("Probekunde"), "the new client in the list");
+                await Poll.Until(() => Names(list).Contains("Probekunde"), "the new client in the list");
                 var id = AppHarness.Get<IEntityService<Client>>().LoadAll(c => c.Name == "Probekunde").Single().ID;
 
                 list.Delete(id);
 
-                await console.WaitForAsync(PortableResources.The_client_has_been_successfully_deleted_);
+                await Poll.ForOutput(app, PortableResources.The_client_has_been_successfully_deleted_);
                 Assert.False(AppHarness.Get<IEntityService<Client>>().Exists(id));
-                await ConsoleCapture.Until(() => !Names(list).Contains("Probekunde"), "the list without the client");
+                await Poll.Until(() => !Names(list).Contains("Probekunde"), "the list without the client");
             }
         }
 
@@ -156,14 +153,14 @@ namespace EvroTro.Tests
                 page.ClientName = "Familie Schulz-Meier";
                 page.SaveCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => Names(list).Contains("Familie Schulz-Meier"), "the renamed client in the list");
+                await Poll.Until(() => Names(list).Contains("Familie Schulz-Meier"), "the renamed client in the list");
                 var client = AppHarness.Get<IEntityService<Client>>().Load(11);
                 Assert.Equal("Familie Schulz-Meier", client.Name);
                 Assert.True(client.ChangedSinceLastSynchronization);
 
                 list.RefreshCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => app.Server.Store.Clients.Single(c => c.ID == 11).Name == "Familie Schulz-Meier", "the new name on the server");
+                await Poll.Until(() => app.Server.Store.Clients.Single(c => c.ID == 11).Name == "Familie Schulz-Meier", "the new name on the server");
             }
         }
 
@@ -171,18 +168,17 @@ namespace EvroTro.Tests
         public async Task A_client_without_a_name_or_with_a_name_already_taken_is_refused_and_not_stored()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var list = await OpenClientListAsync(app);
                 var page = await OpenAddClientPageAsync(app, list);
 
                 page.SaveCommand.Execute(null);
-                await console.WaitForAsync(Admin.Bitte_geben_Sie_einen_Kundennamen_ein_);
+                await Poll.ForOutput(app, Admin.Bitte_geben_Sie_einen_Kundennamen_ein_);
 
                 page.ClientName = "Stadtwerke Nord";
                 page.SaveCommand.Execute(null);
 
-                await console.WaitForAsync(Admin.Es_gibt_bereits_einen_Kunden_mit_dem_gleichen_Namen_);
+                await Poll.ForOutput(app, Admin.Es_gibt_bereits_einen_Kunden_mit_dem_gleichen_Namen_);
                 Assert.Equal(3, AppHarness.Get<IEntityService<Client>>().LoadAll(c => true).Count());
                 Assert.IsType<AddEditClientPage>(app.CurrentPage);
             }
@@ -204,11 +200,11 @@ namespace EvroTro.Tests
                 var page = await OpenAddClientPageAsync(app, list);
                 page.ClientName = "Weber KG";
                 page.SaveCommand.Execute(null);
-                await ConsoleCapture.Until(() => Names(list).Contains("Weber KG"), "the new client in the list");
+                await Poll.Until(() => Names(list).Contains("Weber KG"), "the new client in the list");
 
                 list.RefreshCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => AppHarness.Get<IEntityService<Client>>().Exists(old.ID), "the server's client ID in the app");
+                await Poll.Until(() => AppHarness.Get<IEntityService<Client>>().Exists(old.ID), "the server's client ID in the app");
                 Assert.Single(store.Clients, c => c.Name == "Weber KG");
                 Assert.Empty(AppHarness.Get<IEntityService<Client>>().LoadAll(c => c.ID < 0));
             }

@@ -27,7 +27,7 @@ namespace EvroTro.Tests
         {
             (await OpenAdministrationAsync(app)).ViewProjectsCommand.Execute(null);
             var list = (ProjectListPageViewModel)(await app.WaitForPageAsync<ProjectListPage>()).BindingContext;
-            await ConsoleCapture.Until(() => !list.LoadingData && list.ListItems.Any(), "the project list");
+            await Poll.Until(() => !list.LoadingData && list.ListItems.Any(), "the project list");
             return list;
         }
 
@@ -35,7 +35,7 @@ namespace EvroTro.Tests
         {
             (await OpenAdministrationAsync(app)).ViewTasksCommand.Execute(null);
             var list = (TaskListPageViewModel)(await app.WaitForPageAsync<TaskListPage>()).BindingContext;
-            await ConsoleCapture.Until(() => !list.LoadingData && list.ListItems.Any(), "the task list");
+            await Poll.Until(() => !list.LoadingData && list.ListItems.Any(), "the task list");
             return list;
         }
 
@@ -47,18 +47,17 @@ namespace EvroTro.Tests
         public async Task The_project_list_groups_projects_by_client_and_refuses_to_delete_one_with_time_entries()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var list = await OpenProjectListAsync(app);
                 Assert.Equal(new[] { "Familie Schulz", "Stadtwerke Nord" }, list.ListItems.Select(g => g.ClientName));
 
                 list.SearchString = "stadtwerke";
-                await ConsoleCapture.Until(() => Names(list).Length == 1, "the search result");
+                await Poll.Until(() => Names(list).Length == 1, "the search result");
                 Assert.Equal("Umspannwerk Ost", Names(list).Single());
 
                 list.Delete(30);
 
-                await console.WaitForAsync(PortableResources.It_is_not_possible_to_delete_this_project_from_this_app_since_there_is_at_least_one_time_entry_assigned_to_it_already__You_can_still_rename_the_project_or_reassign_it_to_a_different_client_though_);
+                await Poll.ForOutput(app, PortableResources.It_is_not_possible_to_delete_this_project_from_this_app_since_there_is_at_least_one_time_entry_assigned_to_it_already__You_can_still_rename_the_project_or_reassign_it_to_a_different_client_though_);
                 Assert.True(AppHarness.Get<IEntityService<Project>>().Exists(30));
             }
         }
@@ -75,17 +74,17 @@ namespace EvroTro.Tests
 
                 page.ClientRowTappedCommand.Execute(null);
                 var picker = (ClientListPageViewModel)(await app.WaitForPageAsync<ClientListPage>()).BindingContext;
-                await ConsoleCapture.Until(() => !picker.LoadingData && picker.ListItems.Any(), "the client picker");
+                await Poll.Until(() => !picker.LoadingData && picker.ListItems.Any(), "the client picker");
                 await picker.ItemTapped(null, new ItemTappedEventArgs(null, picker.ListItems.SelectMany(g => g).Single(c => c.Name == "Stadtwerke Nord")));
                 Assert.Equal("Stadtwerke Nord", page.ClientName);
                 page.SaveCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => Names(list).Contains("Neubau Halle 3"), "the new project in the list");
+                await Poll.Until(() => Names(list).Contains("Neubau Halle 3"), "the new project in the list");
                 Assert.Equal(10, AppHarness.Get<IEntityService<Project>>().LoadAll(p => p.Name == "Neubau Halle 3").Single().ClientID);
 
                 list.RefreshCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => app.Server.Store.Projects.Any(p => p.Name == "Neubau Halle 3"), "the project on the server");
+                await Poll.Until(() => app.Server.Store.Projects.Any(p => p.Name == "Neubau Halle 3"), "the project on the server");
                 Assert.Equal(10, app.Server.Store.Projects.Single(p => p.Name == "Neubau Halle 3").ClientID);
             }
         }
@@ -94,7 +93,6 @@ namespace EvroTro.Tests
         public async Task A_project_given_the_name_of_another_project_of_the_same_client_is_refused()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var list = await OpenProjectListAsync(app);
                 await list.ItemTapped(null, new ItemTappedEventArgs(null, list.ListItems.SelectMany(g => g).Single(p => p.Item.ID == 31)));
@@ -103,11 +101,11 @@ namespace EvroTro.Tests
                 page.ProjectName = "Umspannwerk Ost";
                 page.ClientRowTappedCommand.Execute(null);
                 var picker = (ClientListPageViewModel)(await app.WaitForPageAsync<ClientListPage>()).BindingContext;
-                await ConsoleCapture.Until(() => !picker.LoadingData && picker.ListItems.Any(), "the client picker");
+                await Poll.Until(() => !picker.LoadingData && picker.ListItems.Any(), "the client picker");
                 await picker.ItemTapped(null, new ItemTappedEventArgs(null, picker.ListItems.SelectMany(g => g).Single(c => c.ID == 10)));
                 page.SaveCommand.Execute(null);
 
-                await console.WaitForAsync(Admin.Es_gibt_bereits_ein_Projekt_mit_dem_gleichen_Namen);
+                await Poll.ForOutput(app, Admin.Es_gibt_bereits_ein_Projekt_mit_dem_gleichen_Namen);
                 var stored = AppHarness.Get<IEntityService<Project>>().Load(31);
                 Assert.Equal("Badsanierung Schulz", stored.Name);
                 Assert.Equal(11, stored.ClientID);
@@ -118,18 +116,17 @@ namespace EvroTro.Tests
         public async Task The_task_list_says_when_no_task_matches_and_refuses_to_delete_a_task_in_use()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var list = await OpenTaskListAsync(app);
                 Assert.Equal(new[] { "Fahrzeit", "Montage", "Planung" }, Descriptions(list));
 
                 list.SearchString = "Statik";
-                await ConsoleCapture.Until(() => Descriptions(list).Length == 0, "an empty search result");
+                await Poll.Until(() => Descriptions(list).Length == 0, "an empty search result");
                 Assert.Equal(string.Format(PortableResources.No_tasks_are_matching___0__, "Statik"), list.EmptyListLabelText);
 
                 list.Delete(20);
 
-                await console.WaitForAsync(PortableResources.It_is_not_possible_to_delete_this_task_from_this_app_since_there_is_at_least_one_time_entry_assigned_to_it_already__You_can_still_rename_the_task_though_);
+                await Poll.ForOutput(app, PortableResources.It_is_not_possible_to_delete_this_task_from_this_app_since_there_is_at_least_one_time_entry_assigned_to_it_already__You_can_still_rename_the_task_though_);
                 Assert.True(AppHarness.Get<IEntityService<CommonAppBaseNetStandard.DataObjects.Task>>().Exists(20));
             }
         }
@@ -138,7 +135,6 @@ namespace EvroTro.Tests
         public async Task A_task_added_in_the_administration_is_stored_and_a_one_letter_description_is_refused()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var list = await OpenTaskListAsync(app);
                 list.AddCommand.Execute(null);
@@ -147,12 +143,12 @@ namespace EvroTro.Tests
 
                 page.TaskName = "X";
                 page.SaveCommand.Execute(null);
-                await console.WaitForAsync(Admin.Die_Taetigkeit_muss_1_bis_50_Zeichen_lang_sein_);
+                await Poll.ForOutput(app, Admin.Die_Taetigkeit_muss_1_bis_50_Zeichen_lang_sein_);
 
                 page.TaskName = "Abnahme";
                 page.SaveCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => Descriptions(list).Contains("Abnahme"), "the new task in the list");
+                await Poll.Until(() => Descriptions(list).Contains("Abnahme"), "the new task in the list");
                 var task = AppHarness.Get<IEntityService<CommonAppBaseNetStandard.DataObjects.Task>>().LoadAll(t => t.Description == "Abnahme").Single();
                 Assert.True(task.ID < 0 && task.Billable);
             }
@@ -168,7 +164,7 @@ namespace EvroTro.Tests
                 var pickerPage = AppHarness.Get<ITimeTrackingPageFactory>().CreateTaskListPage(0, id => picked = id, false, 31);
                 await AppHarness.Get<INavigation>().PushAsync(pickerPage);
                 var picker = (TaskListPageViewModel)pickerPage.BindingContext;
-                await ConsoleCapture.Until(() => !picker.LoadingData && picker.ListItems.Any(), "the task picker");
+                await Poll.Until(() => !picker.LoadingData && picker.ListItems.Any(), "the task picker");
                 Assert.Equal(new[] { "Fahrzeit", "Montage" }, Descriptions(picker));
 
                 picker.AddCommand.Execute(null);
@@ -176,11 +172,11 @@ namespace EvroTro.Tests
                 page.TaskName = "Fliesen legen";
                 page.SaveCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => picked.HasValue, "the picked task");
+                await Poll.Until(() => picked.HasValue, "the picked task");
                 var task = AppHarness.Get<IEntityService<CommonAppBaseNetStandard.DataObjects.Task>>().Load(picked.Value);
                 Assert.Equal("Fliesen legen", task.Description);
                 Assert.Equal("21,22," + task.ID, AppHarness.Get<IEntityService<Project>>().Load(31).AssignedTasks);
-                await ConsoleCapture.Until(() => AppHarness.Get<INavigation>().NavigationStack.Count == 1, "the picker and the add page popped");
+                await Poll.Until(() => AppHarness.Get<INavigation>().NavigationStack.Count == 1, "the picker and the add page popped");
             }
         }
     }

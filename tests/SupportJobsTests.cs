@@ -62,7 +62,7 @@ namespace EvroTro.Tests
 
                 support.ReportSyncErrorsCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => Outbox(app).Any(), "the e-mail in the outbox");
+                await Poll.Until(() => Outbox(app).Any(), "the e-mail in the outbox");
                 var mail = Outbox(app).Single();
                 Assert.Contains("name=log.txt", mail);
                 var log = File.ReadAllText(Path.Combine(app.DataPath, "log.txt"));
@@ -75,15 +75,14 @@ namespace EvroTro.Tests
         public async Task Declining_the_database_upload_asks_for_a_description_by_email_instead()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var support = await OpenSupportPageAsync(app);
 
                 app.Answer(PortableResources.No);
                 support.UploadDBCommand.Execute(null);
 
-                await console.WaitForAsync(PortableResources.In_the_next_step__please_describe_the_technical_problem_you_are_experiencing_as_detailed_as_possible_);
-                await ConsoleCapture.Until(() => Outbox(app).Any(), "the e-mail in the outbox");
+                await Poll.ForOutput(app, PortableResources.In_the_next_step__please_describe_the_technical_problem_you_are_experiencing_as_detailed_as_possible_);
+                await Poll.Until(() => Outbox(app).Any(), "the e-mail in the outbox");
                 Assert.IsType<FeedbackAndSupportPage>(AppHarness.Get<INavigation>().NavigationStack.Last());
             }
         }
@@ -100,7 +99,6 @@ namespace EvroTro.Tests
                 try
                 {
                     await using (var app = await AppHarness.StartAsync())
-                    using (var console = new ConsoleCapture())
                     {
                         var support = await OpenSupportPageAsync(app);
                         var receiving = supportServer.GetContextAsync();
@@ -123,7 +121,7 @@ namespace EvroTro.Tests
                         await request.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
                         request.Response.Close();
 
-                        await console.WaitForAsync("[Alert] Received, ticket 4711");
+                        await Poll.ForOutput(app, "[Alert] Received, ticket 4711");
                         Assert.False(AppHarness.Get<INavigation>().ModalStack.Any());
                     }
                 }
@@ -147,7 +145,6 @@ namespace EvroTro.Tests
         public async Task The_fourth_tap_forces_a_full_resynchronisation_that_restores_lost_local_data()
         {
             await using (var app = await AppHarness.StartAsync())
-            using (var console = new ConsoleCapture())
             {
                 var support = await OpenSupportPageAsync(app);
                 var tasks = AppHarness.Get<IEntityService<CommonAppBaseNetStandard.DataObjects.Task>>();
@@ -164,8 +161,8 @@ namespace EvroTro.Tests
 
                 support.ForceFullSyncCommand.Execute(null);
 
-                await ConsoleCapture.Until(() => tasks.Exists(22), "the task downloaded again");
-                Assert.Contains("GetChangesDigest?LastSynchronizationTime=2009-01-01", console.Text);
+                await Poll.Until(() => tasks.Exists(22), "the task downloaded again");
+                Assert.Contains("GetChangesDigest?LastSynchronizationTime=2009-01-01", app.Output);
             }
         }
     }
