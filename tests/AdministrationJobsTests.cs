@@ -38,6 +38,7 @@ namespace EvroTro.Tests
                 Assert.True(admin.ClientAdministrationAllowed && admin.ProjectAdministrationAllowed && admin.TaskAdministrationAllowed);
                 Assert.False(admin.AnySyncErrors);
 
+                var pushed = new System.Collections.Generic.List<Type>();
                 foreach (var open in new Action[] { () => admin.ViewClientsCommand.Execute(null), () => admin.ViewProjectsCommand.Execute(null),
                                                     () => admin.ViewTasksCommand.Execute(null), () => admin.ViewUsersCommand.Execute(null),
                                                     () => admin.ViewSyncErrorsCommand.Execute(null), () => admin.ViewSettingsCommand.Execute(null),
@@ -45,12 +46,13 @@ namespace EvroTro.Tests
                 {
                     open();
                     await Poll.Until(() => Navigation.NavigationStack.Count == 2, "the page pushed");
+                    pushed.Add(Navigation.NavigationStack[1].GetType());
                     await Navigation.PopAsync();
                 }
 
                 Assert.Equal(new[] { typeof(ClientListPage), typeof(ProjectListPage), typeof(TaskListPage), typeof(UserListPage),
                                      typeof(SynchronizationErrorsPage), typeof(SettingsPage), typeof(FeedbackAndSupportPage) },
-                             app.PagesShown.Where(p => !(p is TabbedPage) && p.GetType().Assembly == typeof(ClientListPage).Assembly && !(p is LoginPage) && !(p is SynchronizationPage)).Select(p => p.GetType()));
+                             pushed);
             }
         }
 
