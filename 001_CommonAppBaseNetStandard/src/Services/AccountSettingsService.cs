@@ -45,29 +45,33 @@ namespace CommonAppBaseNetStandard.Services
 
         public void Save(AccountSetting setting)
         {
+            AccountSettingsTableRow row;
             lock (_lock)
             {
                 if (_row == null)
                     _row = _repository.LoadAll().FirstOrDefault() ?? new AccountSettingsTableRow { CreationTime = Helpers.DateTimeProvider.Now };
                 _row.SettingsString = JsonConvert.SerializeObject(setting);
                 _row.LastChangeTime = Helpers.DateTimeProvider.Now;
-                // writes belong into a transaction (the repository reports those outside one)
-                if (_repository.TransactionIsRunning)
-                    _repository.AddOrUpdate(_row);
-                else
-                    _repository.RunInTransaction(async () => _repository.AddOrUpdate(_row)).GetAwaiter().GetResult();
                 _cachedSetting = setting;
+                row = _row;
             }
+            // writes belong into a transaction (the repository reports those outside one); waiting for one happens
+            // outside the lock, since a synchronisation holding the transaction reads the settings meanwhile
+            if (_repository.TransactionIsRunning)
+                _repository.AddOrUpdate(row);
+            else
+                _repository.RunInTransaction(async () => _repository.AddOrUpdate(row)).GetAwaiter().GetResult();
         }
 
         public void Update(Action<AccountSetting> action)
         {
+            AccountSetting setting;
             lock (_lock)
             {
-                var setting = Load();
+                setting = Load();
                 action(setting);
-                Save(setting);
             }
+            Save(setting);
         }
 
         public void ClearCache()
