@@ -162,8 +162,6 @@ namespace EvroTro.Tests
             await using (var app = await AppHarness.StartAsync())
             {
                 var tabs = await app.LogInAsync();
-                // Nothing in the first commit adds the policies to the notifications service; here the test adds this one.
-                AppHarness.Get<INotificationsService>().Policies.Add(new LoginAgainOnAPIKeyInvalidatedPolicy(1, SettingsService, AppHarness.Get<INavigation>(), AppHarness.Get<ITimeTrackingPageFactory>()));
                 SettingsService.Update(s => s.LoginWithCurrentCredentialsHasFailed = true);
                 var timeEntries = (TimeEntriesPageViewModel)tabs.Children.OfType<TimeEntriesPage>().Single().BindingContext;
 
