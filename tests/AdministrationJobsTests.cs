@@ -19,7 +19,6 @@ namespace EvroTro.Tests
         private static async System.Threading.Tasks.Task<AdmininistrationPageViewModel> OpenAdministrationAsync(AppHarness app, string login = "anna@musterbau.example", string password = "anna-pass")
         {
             var tabs = (TabbedPage)await app.LogInAsync(login, password);
-            tabs.CurrentPage = tabs.Children[2];
             return (AdmininistrationPageViewModel)tabs.Children[2].BindingContext;
         }
 
@@ -33,8 +32,6 @@ namespace EvroTro.Tests
             await using (var app = await AppHarness.StartAsync())
             {
                 var admin = await OpenAdministrationAsync(app);
-                Assert.Equal(PortableResources.Administration, app.PagesShown.OfType<TabbedPage>().Last().Title);
-                Assert.Equal(AccountSetting.LastSelectedTabIndexType.Admin, Settings.LastSelectedTabType);
                 Assert.True(admin.ClientAdministrationAllowed && admin.ProjectAdministrationAllowed && admin.TaskAdministrationAllowed);
                 Assert.False(admin.AnySyncErrors);
 

@@ -21,7 +21,6 @@ namespace EvroTro.Tests
         private static async Task<ClientListPageViewModel> OpenClientListAsync(AppHarness app)
         {
             var tabs = (TabbedPage)await app.LogInAsync();
-            tabs.CurrentPage = tabs.Children[2];
             ((AdmininistrationPageViewModel)tabs.Children[2].BindingContext).ViewClientsCommand.Execute(null);
             var list = (ClientListPageViewModel)(await app.WaitForPageAsync<ClientListPage>()).BindingContext;
             await Poll.Until(() => !list.LoadingData && list.ListItems.Any(), "the client list");
@@ -104,7 +103,6 @@ namespace EvroTro.Tests
             await using (var app = await AppHarness.StartAsync())
             {
                 var tabs = (TabbedPage)await app.LogInAsync();
-                tabs.CurrentPage = tabs.Children[2];
                 ((AdmininistrationPageViewModel)tabs.Children[2].BindingContext).ViewProjectsCommand.Execute(null);
                 var projects = (ProjectListPageViewModel)(await app.WaitForPageAsync<ProjectListPage>()).BindingContext;
                 projects.AddCommand.Execute(null);

@@ -20,7 +20,6 @@ namespace EvroTro.Tests
         private static async System.Threading.Tasks.Task<AdmininistrationPageViewModel> OpenAdministrationAsync(AppHarness app)
         {
             var tabs = (TabbedPage)await app.LogInAsync();
-            tabs.CurrentPage = tabs.Children[2];
             return (AdmininistrationPageViewModel)tabs.Children[2].BindingContext;
         }
 

@@ -23,7 +23,6 @@ namespace EvroTro.Tests
         private static async System.Threading.Tasks.Task<FeedbackAndSupportPageViewModel> OpenSupportPageAsync(AppHarness app)
         {
             var tabs = (TabbedPage)await app.LogInAsync();
-            tabs.CurrentPage = tabs.Children[2];
             ((AdmininistrationPageViewModel)tabs.Children[2].BindingContext).SupportCommand.Execute(null);
             return (FeedbackAndSupportPageViewModel)(await app.WaitForPageAsync<FeedbackAndSupportPage>()).BindingContext;
         }
