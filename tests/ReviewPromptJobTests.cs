@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using CommonAppBaseNetStandard.BusinessLayer;
+using CommonAppBaseNetStandard.DataObjects;
+using Task = System.Threading.Tasks.Task;
+using CommonAppBaseNetStandard.PortableLocalized;
+using Xunit;
+
+namespace EvroTro.Tests
+{
+    /// <summary>Job 43: the store-review prompt (UserReviewService, reached from TimeEntriesEntityService and the administration tab).</summary>
+    public class ReviewPromptJobTests
+    {
+        private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();
+
+        [Fact]
+        public async Task The_third_time_entry_asks_for_a_review_and_ask_me_later_reminds_in_nine_days()
+        {
+            using (var console = new ConsoleCapture())
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TimeEntriesCreated = 2);
+                app.Answer("1", PortableResources.Ask_Me_Later); // likes the app: yes; review: ask me later
+
+                await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
+
+                Assert.True(await console.WaitForAsync("Opinion=LikesApp_ReviewsLater"), "no UserOpinion event");
+                Assert.Contains(PortableResources.Gefällt_Ihnen_diese_App_, console.Text);
+                Assert.Contains(PortableResources.Would_you_like_to_submit_an_App_review_, console.Text);
+                Assert.Equal(DateTime.Today.AddDays(9), Settings.NextRemindUserOfReviewDate);
+                Assert.True(Settings.UserEnteredThatTheyLikeTheApp);
+
+                // the administration tab still offers the review; tapping it asks the store
+                var admin = UserSteps.AdministrationTab(tabs);
+                Assert.True(admin.OfferAppReviewButtonIsVisible);
+                admin.AppReviewCommand.Execute(null);
+                Assert.Contains("[StoreReview] in-app review requested", console.Text);
+            }
+        }
+
+        [Fact]
+        public async Task A_user_who_dislikes_the_app_is_offered_the_feedback_mail_and_reminded_in_two_years()
+        {
+            using (var console = new ConsoleCapture())
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TimeEntriesCreated = 2);
+                app.Answer("2", PortableResources.Ja); // likes the app: no; send a suggestion: yes
+
+                await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
+
+                Assert.True(await console.WaitForAsync("Opinion=HatesApp_SendsFeedback"), "no UserOpinion event");
+                Assert.Equal(DateTime.Today.AddYears(2), Settings.NextRemindUserOfReviewDate);
+                var mail = File.ReadAllText(Directory.GetFiles(Path.Combine(app.DataPath, "outbox"), "*.eml").Single());
+                Assert.Contains(PortableResources.SupportEmailAddress, mail);
+                Assert.False(UserSteps.AdministrationTab(tabs).OfferAppReviewButtonIsVisible);
+            }
+        }
+
+        [Fact]
+        public async Task An_account_with_an_expiry_date_is_never_asked_for_a_review()
+        {
+            using (var console = new ConsoleCapture())
+            await using (var app = await AppHarness.StartAsync())
+            {
+                app.Server.Store.Users.First(u => u.ID == 2).Settings.AccountExpirationDate = DateTime.Today.AddDays(20);
+                var tabs = await app.LogInAsync();
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TimeEntriesCreated = 2);
+
+                await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
+
+                Assert.True(await console.WaitForAsync("TimeEntryCreated"), "entry not created");
+                await Task.Delay(500);
+                Assert.DoesNotContain(PortableResources.Gefällt_Ihnen_diese_App_, console.Text);
+                Assert.False(UserSteps.AdministrationTab(tabs).OfferAppReviewButtonIsVisible);
+            }
+        }
+    }
+}

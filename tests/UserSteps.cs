@@ -1,0 +1,38 @@
+using System;
+using System.Threading.Tasks;
+using CommonAppBaseNetStandard.BusinessLayer;
+using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.Pages;
+using CommonAppBaseNetStandard.ViewModels;
+using StandardAppBase.NetStandard.ViewModels;
+using Xamarin.Forms;
+
+namespace EvroTro.Tests
+{
+    /// <summary>Steps a user takes on the main tabbed page, shared by the job tests.</summary>
+    public static class UserSteps
+    {
+        public static TimeEntriesPageViewModel TimeEntriesTab(Page tabs) => (TimeEntriesPageViewModel)((TabbedPage)tabs).Children[1].BindingContext;
+
+        public static AdmininistrationPageViewModel AdministrationTab(Page tabs) => (AdmininistrationPageViewModel)((TabbedPage)tabs).Children[2].BindingContext;
+
+        /// <summary>
+        /// Taps plus on the time-entries tab and saves a start/end entry on the given day with the project and task
+        /// picked last time (project 30 / task 20 of the seed).
+        /// </summary>
+        public static async System.Threading.Tasks.Task AddTimeEntryAsync(AppHarness app, Page tabs, DateTime day, int fromHour, int toHour)
+        {
+            AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => { s.LastProjectID = 30; s.LastTaskID = 20; });
+            var shown = app.PagesShown.Count;
+            TimeEntriesTab(tabs).AddCommand.Execute(null);
+            var page = await app.WaitForPageAsync<AddOrEditTimeEntryPage>();
+            Xunit.Assert.True(app.PagesShown.IndexOf(page) >= shown, "the add page was not shown");
+            var viewModel = (AddTimeEntryPageViewModel)page.BindingContext;
+            viewModel.SelectedTimeEntryTypeIndex = 0; // "von - bis"
+            viewModel.StartDate = day;
+            viewModel.StartTime = TimeSpan.FromHours(fromHour);
+            viewModel.EndTime = TimeSpan.FromHours(toHour);
+            viewModel.SaveCommand.Execute(null);
+        }
+    }
+}
