@@ -80,6 +80,7 @@ namespace EvroTro.Tests
             Page.AnyPageAppeared -= OnPageAppeared;
             Activity.PerformPause();
             Activity.PerformStop();
+            Application.Current.MainPage = null; // the app is closed: its pages disappear, ending their refresh and auto-sync loops
             await Server.DisposeAsync();
             try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
