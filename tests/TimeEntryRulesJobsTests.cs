@@ -1,0 +1,145 @@
+using System;
+using System.Linq;
+using CommonAppBaseNetStandard.BusinessLayer;
+using CommonAppBaseNetStandard.DataLayer;
+using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.Localized;
+using CommonAppBaseNetStandard.PortableLocalized;
+using CommonAppBaseNetStandard.ViewModels;
+using CommonAppBaseNetStandard.Pages;
+using Xamarin.Forms;
+using Xunit;
+using Task = System.Threading.Tasks.Task;
+
+namespace EvroTro.Tests
+{
+    /// <summary>
+    /// Jobs 45 and 46: the booking deadline and the rights on time entries, as the server's account settings set them
+    /// and the time-entries tab, the add page and the details page apply them.
+    /// </summary>
+    public class TimeEntryRulesJobsTests
+    {
+        private static EvroTroServer.AccountSetting ServerSettings(AppHarness app, int userID) => app.Server.Store.Users.First(u => u.ID == userID).Settings;
+
+        /// <summary>Shows the day on the time-entries tab (swiping back day by day) and taps the entry.</summary>
+        private static async System.Threading.Tasks.Task<TimeEntryDetailsViewModel> OpenDetailsAsync(AppHarness app, Page tabs, int timeEntryID)
+        {
+            var list = UserSteps.TimeEntriesTab(tabs);
+            var day = app.Server.Store.TimeEntries.First(t => t.ID == timeEntryID).StartTime.Date;
+            if (list.TimeEntriesAreFiltered)
+                list.ToggleFilterCommand.Execute(null); // all users' entries
+            while (list.Date > day)
+                list.RightSwipeCommand.Execute(null);
+            var item = list.ListItems.OfType<TimeEntryViewModel>().Single(t => t.TimeEntry.ID == timeEntryID);
+            await list.EditTimeEntry(item);
+            return (TimeEntryDetailsViewModel)(await app.WaitForPageAsync<TimeEntryDetailsPage>()).BindingContext;
+        }
+
+        /// <summary>What switching on the team reports in the settings does: a full time-entry resync that fetches the team's entries.</summary>
+        private static async Task DownloadTeamEntriesAsync(Page tabs)
+        {
+            var settings = AppHarness.Get<IAccountSettingsService<AccountSetting>>();
+            settings.Update(s => { s.TeamTimeEntryReportsEnabled = true; s.TimeEntryHistorySizeDays = 0; });
+            UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
+            for (var i = 0; i < 100 && !AppHarness.Get<IRepository<TimeEntry>>().LoadAll().Any(t => t.ID == 41); i++)
+                await Task.Delay(100);
+        }
+
+        [Fact]
+        public async Task Job45_an_entry_before_the_weekly_booking_deadline_is_refused()
+        {
+            using (var console = new ConsoleCapture())
+            await using (var app = await AppHarness.StartAsync())
+            {
+                ServerSettings(app, 2).BookingDeadlineType = 3; // weekly: nothing before this week's Monday
+                var tabs = await app.LogInAsync();
+                var lastWeek = DateTime.Today.AddDays(-7);
+
+                await UserSteps.AddTimeEntryAsync(app, tabs, lastWeek, 8, 9);
+
+                Assert.True(await console.WaitForAsync(Time.Die_Startzeit_des_Zeiteintrags_liegt_vor_dem_Buchungsschluss_), "no deadline error");
+                Assert.Empty(AppHarness.Get<IRepository<TimeEntry>>().LoadAll().Where(t => t.StartTime.Date == lastWeek));
+            }
+        }
+
+        [Fact]
+        public async Task Job45_a_synchronised_entry_before_a_fixed_deadline_can_no_longer_be_edited()
+        {
+            using (var console = new ConsoleCapture())
+            await using (var app = await AppHarness.StartAsync())
+            {
+                ServerSettings(app, 2).BookingDeadlineType = 2; // fixed
+                ServerSettings(app, 2).CurrentBookingDeadline = DateTime.Today.AddDays(-1);
+                var tabs = await app.LogInAsync();
+
+                var details = await OpenDetailsAsync(app, tabs, 40); // anna's entry of 3 days ago
+                details.EditCommand.Execute(null);
+
+                Assert.Equal(PortableResources.This_time_entry_is_earlier_than_the_booking_deadline_and_can_only_be_deleted_by_administrator_by_using_the_EvroTro_website_, details.TimeEntryNotWriteableExplanation);
+                Assert.False(details.EditButtonVisible);
+                Assert.True(await console.WaitForAsync("[Error] " + details.TimeEntryNotWriteableExplanation), "no error shown");
+            }
+        }
+
+        [Fact]
+        public async Task Job46_a_stop_watch_only_user_may_not_alter_a_stopped_entry()
+        {
+            using (var console = new ConsoleCapture())
+            await using (var app = await AppHarness.StartAsync())
+            {
+                ServerSettings(app, 3).ForbiddenTimeEntryTypes = 6; // duration and start/end forbidden: stop watch only
+                var tabs = await app.LogInAsync("bernd@musterbau.example", "bernd-pass");
+
+                var details = await OpenDetailsAsync(app, tabs, 42); // bernd's entry of yesterday
+                details.EditCommand.Execute(null);
+
+                Assert.False(details.EditButtonVisible);
+                Assert.True(await console.WaitForAsync("[Error] " + PortableResources.You_are_not_allowed_to_alter_time_entries_retroactively__Please_contact_your_superior_if_you_need_to_make_any_corrections_), "no error shown");
+                Assert.DoesNotContain(app.PagesShown, p => p is AddOrEditTimeEntryPage);
+            }
+        }
+
+        [Fact]
+        public async Task Job46_another_users_entry_is_read_only_without_the_right_to_write_for_all_users()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                ServerSettings(app, 2).CanWriteTimeEntriesForAllUsers = false;
+                var tabs = await app.LogInAsync();
+                await DownloadTeamEntriesAsync(tabs);
+
+                var details = await OpenDetailsAsync(app, tabs, 41); // bernd's entry of 2 days ago
+
+                Assert.Equal(PortableResources.You_cannot_modify_or_delete_this_time_entry_since_it_belongs_to_different_user_, details.TimeEntryNotWriteableExplanation);
+                Assert.False(details.DeleteButtonIsVisible);
+            }
+        }
+
+        [Fact]
+        public async Task Job46_other_users_entries_are_hidden_once_the_right_to_read_them_is_withdrawn()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                await DownloadTeamEntriesAsync(tabs);
+                var list = UserSteps.TimeEntriesTab(tabs);
+                if (list.TimeEntriesAreFiltered)
+                    list.ToggleFilterCommand.Execute(null); // all users' entries
+                list.RightSwipeCommand.Execute(null);
+                list.RightSwipeCommand.Execute(null); // 2 days ago: bernd's entry 41
+                Assert.Contains(list.ListItems.OfType<TimeEntryViewModel>(), t => t.TimeEntry.ID == 41);
+
+                ServerSettings(app, 2).CanReadTimeEntriesForAllUsers = false;
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.ForceAccountSettingsSyncOnNextFullSync = true);
+                UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
+                for (var i = 0; i < 100 && AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load().CanReadTimeEntriesForAllUsers; i++)
+                    await Task.Delay(100);
+                list.RightSwipeCommand.Execute(null);
+                list.LeftSwipeCommand.Execute(null); // back to the day: the list is read again
+
+                Assert.DoesNotContain(list.ListItems.OfType<TimeEntryViewModel>(), t => t.TimeEntry.ID == 41);
+                Assert.Contains(AppHarness.Get<IRepository<TimeEntry>>().LoadAll(), t => t.ID == 41); // still stored, only hidden
+            }
+        }
+    }
+}
