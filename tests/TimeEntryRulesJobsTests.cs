@@ -6,6 +6,7 @@ using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.Localized;
 using CommonAppBaseNetStandard.PortableLocalized;
 using CommonAppBaseNetStandard.ViewModels;
+using CommonAppBaseNetStandard.ViewModels.EntityLists;
 using CommonAppBaseNetStandard.Pages;
 using Xamarin.Forms;
 using Xunit;
@@ -139,6 +140,24 @@ namespace EvroTro.Tests
 
                 Assert.DoesNotContain(list.ListItems.OfType<TimeEntryViewModel>(), t => t.TimeEntry.ID == 41);
                 Assert.Contains(AppHarness.Get<IRepository<TimeEntry>>().LoadAll(), t => t.ID == 41); // still stored, only hidden
+            }
+        }
+
+        [Fact]
+        public async Task Job46_the_team_to_book_for_offers_only_users_one_may_write_for()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                ServerSettings(app, 2).CanWriteTimeEntriesForAllUsers = false;
+                var tabs = await app.LogInAsync();
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TeamTimeEntryCreationEnabled = true); // settings: team functions on
+                UserSteps.TimeEntriesTab(tabs).AddCommand.Execute(null);
+                var add = (AddTimeEntryPageViewModel)(await app.WaitForPageAsync<AddOrEditTimeEntryPage>()).BindingContext;
+
+                add.SelectTeamCommand.Execute(null);
+                var team = (UserListPageViewModel)(await app.WaitForPageAsync<UserListPage>()).BindingContext;
+
+                Assert.Equal(new[] { 2 }, team.ListItems.SelectMany(g => g).Select(u => u.Item.ID).ToArray());
             }
         }
     }
