@@ -1,39 +1,61 @@
 using System;
 using System.IO;
-using System.Text;
+using System.Threading.Tasks;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Records what the app prints (dialogs, toasts, store, analytics) while it still goes to the console.</summary>
-    public sealed class ConsoleCapture : TextWriter, IDisposable
+    /// <summary>
+    /// Records what the app prints (dialogs, toasts, e-mails) while it is in use; <see cref="Dispose"/> restores the console.
+    /// </summary>
+    public sealed class ConsoleCapture : IDisposable
     {
         private readonly TextWriter _previous = Console.Out;
-        private readonly StringBuilder _text = new StringBuilder();
+        private readonly StringWriter _text = new StringWriter();
+        private readonly TextWriter _synchronized;
 
-        public ConsoleCapture() => Console.SetOut(this);
-
-        public override Encoding Encoding => Encoding.UTF8;
-
-        public override void Write(char value)
+        public ConsoleCapture()
         {
-            lock (_text) _text.Append(value);
-            _previous.Write(value);
+            _synchronized = TextWriter.Synchronized(_text);
+            Console.SetOut(_synchronized);
         }
 
-        public string Text { get { lock (_text) return _text.ToString(); } }
+        // the synchronized writer locks itself while writing; reading under the same lock sees no half-grown buffer
+        public string Text { get { lock (_synchronized) return _text.ToString(); } }
 
-        /// <summary>Waits until the app has printed the text (it prints from background work too).</summary>
-        public async System.Threading.Tasks.Task<bool> WaitForAsync(string text, int seconds = 10)
+        /// <summary>Waits until the app has printed <paramref name="expected"/>.</summary>
+        public async Task WaitForAsync(string expected)
         {
-            for (var waited = 0; waited < seconds * 10 && !Text.Contains(text); waited++)
-                await System.Threading.Tasks.Task.Delay(100);
-            return Text.Contains(text);
+            try
+            {
+                await Until(() => Text.Contains(expected), "console output containing: " + expected);
+            }
+            catch (TimeoutException e)
+            {
+                throw new TimeoutException(e.Message + Environment.NewLine + "printed:" + Environment.NewLine + Text);
+            }
         }
 
-        protected override void Dispose(bool disposing)
+        /// <summary>Waits until the condition holds (the app works on background threads), else fails.</summary>
+        public static async Task Until(Func<bool> condition, string what = "condition", int seconds = 20)
         {
-            Console.SetOut(_previous);
-            base.Dispose(disposing);
+            for (var waited = 0; waited < seconds * 10; waited++)
+            {
+                try
+                {
+                    if (condition())
+                    {
+                        return;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                    // a list the app was just refilling on its UI thread: look again
+                }
+                await Task.Delay(100);
+            }
+            throw new TimeoutException("waited in vain for " + what);
         }
+
+        public void Dispose() => Console.SetOut(_previous);
     }
 }

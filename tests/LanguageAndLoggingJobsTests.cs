@@ -53,7 +53,7 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 7, 8);
 
-                Assert.True(await console.WaitForAsync("[AppCenter Event] user 2: TimeEntryCreated {TimeEntryType=StartEnd, UserID=2"), "no analytics event");
+                await console.WaitForAsync("[AppCenter Event] user 2: TimeEntryCreated {TimeEntryType=StartEnd, UserID=2");
                 var log = File.ReadAllText(Path.Combine(app.DataPath, "log.txt"));
                 Assert.Contains("Synchronization successful, no errors occurred.", log);
                 var attachment = Crashes.GetErrorAttachments(new ErrorReport()).Single();
@@ -74,7 +74,7 @@ namespace EvroTro.Tests
 
                 UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
 
-                Assert.True(await console.WaitForAsync("-------- Synchronization failed"), "sync did not fail");
+                await console.WaitForAsync("-------- Synchronization failed");
                 Assert.Contains("[AppCenter Error] user 2: System.Exception: This app is too old", console.Text);
                 Assert.DoesNotContain("System.Exception: Synchronization failed", console.Text); // filtered by TrackError
                 Assert.Contains("Synchronization failed", File.ReadAllText(Path.Combine(app.DataPath, "log.txt")));

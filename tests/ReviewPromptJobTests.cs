@@ -27,7 +27,7 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
 
-                Assert.True(await console.WaitForAsync("Opinion=LikesApp_ReviewsLater"), "no UserOpinion event");
+                await console.WaitForAsync("Opinion=LikesApp_ReviewsLater");
                 Assert.Contains(PortableResources.Gefällt_Ihnen_diese_App_, console.Text);
                 Assert.Contains(PortableResources.Would_you_like_to_submit_an_App_review_, console.Text);
                 Assert.Equal(DateTime.Today.AddDays(9), Settings.NextRemindUserOfReviewDate);
@@ -53,7 +53,7 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
 
-                Assert.True(await console.WaitForAsync("Opinion=HatesApp_SendsFeedback"), "no UserOpinion event");
+                await console.WaitForAsync("Opinion=HatesApp_SendsFeedback");
                 Assert.Equal(DateTime.Today.AddYears(2), Settings.NextRemindUserOfReviewDate);
                 var mail = File.ReadAllText(Directory.GetFiles(Path.Combine(app.DataPath, "outbox"), "*.eml").Single());
                 Assert.Contains(PortableResources.SupportEmailAddress, mail);
@@ -73,7 +73,7 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
 
-                Assert.True(await console.WaitForAsync("TimeEntryCreated"), "entry not created");
+                await console.WaitForAsync("TimeEntryCreated");
                 await Task.Delay(500);
                 Assert.DoesNotContain(PortableResources.Gefällt_Ihnen_diese_App_, console.Text);
                 Assert.False(UserSteps.AdministrationTab(tabs).OfferAppReviewButtonIsVisible);

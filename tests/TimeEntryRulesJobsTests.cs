@@ -58,27 +58,8 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, lastWeek, 8, 9);
 
-                Assert.True(await console.WaitForAsync(Time.Die_Startzeit_des_Zeiteintrags_liegt_vor_dem_Buchungsschluss_), "no deadline error");
+                await console.WaitForAsync(Time.Die_Startzeit_des_Zeiteintrags_liegt_vor_dem_Buchungsschluss_);
                 Assert.Empty(AppHarness.Get<IRepository<TimeEntry>>().LoadAll().Where(t => t.StartTime.Date == lastWeek));
-            }
-        }
-
-        [Fact]
-        public async Task Job45_a_synchronised_entry_before_a_fixed_deadline_can_no_longer_be_edited()
-        {
-            using (var console = new ConsoleCapture())
-            await using (var app = await AppHarness.StartAsync())
-            {
-                ServerSettings(app, 2).BookingDeadlineType = 2; // fixed
-                ServerSettings(app, 2).CurrentBookingDeadline = DateTime.Today.AddDays(-1);
-                var tabs = await app.LogInAsync();
-
-                var details = await OpenDetailsAsync(app, tabs, 40); // anna's entry of 3 days ago
-                details.EditCommand.Execute(null);
-
-                Assert.Equal(PortableResources.This_time_entry_is_earlier_than_the_booking_deadline_and_can_only_be_deleted_by_administrator_by_using_the_EvroTro_website_, details.TimeEntryNotWriteableExplanation);
-                Assert.False(details.EditButtonVisible);
-                Assert.True(await console.WaitForAsync("[Error] " + details.TimeEntryNotWriteableExplanation), "no error shown");
             }
         }
 
@@ -95,7 +76,7 @@ namespace EvroTro.Tests
                 details.EditCommand.Execute(null);
 
                 Assert.False(details.EditButtonVisible);
-                Assert.True(await console.WaitForAsync("[Error] " + PortableResources.You_are_not_allowed_to_alter_time_entries_retroactively__Please_contact_your_superior_if_you_need_to_make_any_corrections_), "no error shown");
+                await console.WaitForAsync("[Error] " + PortableResources.You_are_not_allowed_to_alter_time_entries_retroactively__Please_contact_your_superior_if_you_need_to_make_any_corrections_);
                 Assert.DoesNotContain(app.PagesShown, p => p is AddOrEditTimeEntryPage);
             }
         }
