@@ -31,7 +31,8 @@ namespace EvroTro.Tests
                 list.ToggleFilterCommand.Execute(null); // all users' entries
             while (list.Date > day)
                 list.RightSwipeCommand.Execute(null);
-            var item = list.ListItems.OfType<TimeEntryViewModel>().Single(t => t.TimeEntry.ID == timeEntryID);
+            TimeEntryViewModel item = null;
+            await ConsoleCapture.Until(() => (item = list.ListItems.OfType<TimeEntryViewModel>().SingleOrDefault(t => t.TimeEntry.ID == timeEntryID)) != null, "entry " + timeEntryID + " in the list");
             await list.EditTimeEntry(item);
             return (TimeEntryDetailsViewModel)(await app.WaitForPageAsync<TimeEntryDetailsPage>()).BindingContext;
         }
@@ -42,8 +43,7 @@ namespace EvroTro.Tests
             var settings = AppHarness.Get<IAccountSettingsService<AccountSetting>>();
             settings.Update(s => { s.TeamTimeEntryReportsEnabled = true; s.TimeEntryHistorySizeDays = 0; });
             UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
-            for (var i = 0; i < 100 && !AppHarness.Get<IRepository<TimeEntry>>().LoadAll().Any(t => t.ID == 41); i++)
-                await Task.Delay(100);
+            await ConsoleCapture.Until(() => AppHarness.Get<IRepository<TimeEntry>>().LoadAll().Any(t => t.ID == 41), "bernd's entry 41 downloaded");
         }
 
         [Fact]
@@ -109,13 +109,12 @@ namespace EvroTro.Tests
                     list.ToggleFilterCommand.Execute(null); // all users' entries
                 list.RightSwipeCommand.Execute(null);
                 list.RightSwipeCommand.Execute(null); // 2 days ago: bernd's entry 41
-                Assert.Contains(list.ListItems.OfType<TimeEntryViewModel>(), t => t.TimeEntry.ID == 41);
+                await ConsoleCapture.Until(() => list.ListItems.OfType<TimeEntryViewModel>().Any(t => t.TimeEntry.ID == 41), "bernd's entry 41 in the list");
 
                 ServerSettings(app, 2).CanReadTimeEntriesForAllUsers = false;
                 AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.ForceAccountSettingsSyncOnNextFullSync = true);
                 UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
-                for (var i = 0; i < 100 && AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load().CanReadTimeEntriesForAllUsers; i++)
-                    await Task.Delay(100);
+                await ConsoleCapture.Until(() => !AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load().CanReadTimeEntriesForAllUsers, "the withdrawn right synchronised");
                 list.RightSwipeCommand.Execute(null);
                 list.LeftSwipeCommand.Execute(null); // back to the day: the list is read again
 
