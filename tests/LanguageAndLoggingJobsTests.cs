@@ -46,14 +46,13 @@ namespace EvroTro.Tests
         [Fact]
         public async Task Job49_the_app_logs_into_its_data_folder_and_reports_events_and_crash_details_with_the_user()
         {
-            using (var console = new ConsoleCapture())
             await using (var app = await AppHarness.StartAsync())
             {
                 var tabs = await app.LogInAsync();
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 7, 8);
 
-                await console.WaitForAsync("[AppCenter Event] user 2: TimeEntryCreated {TimeEntryType=StartEnd, UserID=2");
+                await Poll.ForOutput(app, "[AppCenter Event] user 2: TimeEntryCreated {TimeEntryType=StartEnd, UserID=2");
                 var log = File.ReadAllText(Path.Combine(app.DataPath, "log.txt"));
                 Assert.Contains("Synchronization successful, no errors occurred.", log);
                 var attachment = Crashes.GetErrorAttachments(new ErrorReport()).Single();
@@ -65,7 +64,6 @@ namespace EvroTro.Tests
         [Fact]
         public async Task Job49_a_failed_synchronisation_reports_its_cause_but_not_the_failure_itself()
         {
-            using (var console = new ConsoleCapture())
             await using (var app = await AppHarness.StartAsync())
             {
                 var tabs = await app.LogInAsync();
@@ -74,9 +72,9 @@ namespace EvroTro.Tests
 
                 UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
 
-                await console.WaitForAsync("-------- Synchronization failed");
-                Assert.Contains("[AppCenter Error] user 2: System.Exception: This app is too old", console.Text);
-                Assert.DoesNotContain("System.Exception: Synchronization failed", console.Text); // filtered by TrackError
+                await Poll.ForOutput(app, "-------- Synchronization failed");
+                Assert.Contains("[AppCenter Error] user 2: System.Exception: This app is too old", app.Output);
+                Assert.DoesNotContain("System.Exception: Synchronization failed", app.Output); // filtered by TrackError
                 Assert.Contains("Synchronization failed", File.ReadAllText(Path.Combine(app.DataPath, "log.txt")));
             }
         }

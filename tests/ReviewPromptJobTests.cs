@@ -18,7 +18,6 @@ namespace EvroTro.Tests
         [Fact]
         public async Task The_third_time_entry_asks_for_a_review_and_ask_me_later_reminds_in_nine_days()
         {
-            using (var console = new ConsoleCapture())
             await using (var app = await AppHarness.StartAsync())
             {
                 var tabs = await app.LogInAsync();
@@ -27,9 +26,9 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
 
-                await console.WaitForAsync("Opinion=LikesApp_ReviewsLater");
-                Assert.Contains(PortableResources.Gefällt_Ihnen_diese_App_, console.Text);
-                Assert.Contains(PortableResources.Would_you_like_to_submit_an_App_review_, console.Text);
+                await Poll.ForOutput(app, "Opinion=LikesApp_ReviewsLater");
+                Assert.Contains(PortableResources.Gefällt_Ihnen_diese_App_, app.Output);
+                Assert.Contains(PortableResources.Would_you_like_to_submit_an_App_review_, app.Output);
                 Assert.Equal(DateTime.Today.AddDays(9), Settings.NextRemindUserOfReviewDate);
                 Assert.True(Settings.UserEnteredThatTheyLikeTheApp);
 
@@ -37,14 +36,13 @@ namespace EvroTro.Tests
                 var admin = UserSteps.AdministrationTab(tabs);
                 Assert.True(admin.OfferAppReviewButtonIsVisible);
                 admin.AppReviewCommand.Execute(null);
-                Assert.Contains("[StoreReview] in-app review requested", console.Text);
+                Assert.Contains("[StoreReview] in-app review requested", app.Output);
             }
         }
 
         [Fact]
         public async Task A_user_who_dislikes_the_app_is_offered_the_feedback_mail_and_reminded_in_two_years()
         {
-            using (var console = new ConsoleCapture())
             await using (var app = await AppHarness.StartAsync())
             {
                 var tabs = await app.LogInAsync();
@@ -53,7 +51,7 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
 
-                await console.WaitForAsync("Opinion=HatesApp_SendsFeedback");
+                await Poll.ForOutput(app, "Opinion=HatesApp_SendsFeedback");
                 Assert.Equal(DateTime.Today.AddYears(2), Settings.NextRemindUserOfReviewDate);
                 var mail = File.ReadAllText(Directory.GetFiles(Path.Combine(app.DataPath, "outbox"), "*.eml").Single());
                 Assert.Contains(PortableResources.SupportEmailAddress, mail);
@@ -64,7 +62,6 @@ namespace EvroTro.Tests
         [Fact]
         public async Task An_account_with_an_expiry_date_is_never_asked_for_a_review()
         {
-            using (var console = new ConsoleCapture())
             await using (var app = await AppHarness.StartAsync())
             {
                 app.Server.Store.Users.First(u => u.ID == 2).Settings.AccountExpirationDate = DateTime.Today.AddDays(20);
@@ -73,9 +70,9 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
 
-                await console.WaitForAsync("TimeEntryCreated");
+                await Poll.ForOutput(app, "TimeEntryCreated");
                 await Task.Delay(500);
-                Assert.DoesNotContain(PortableResources.Gefällt_Ihnen_diese_App_, console.Text);
+                Assert.DoesNotContain(PortableResources.Gefällt_Ihnen_diese_App_, app.Output);
                 Assert.False(UserSteps.AdministrationTab(tabs).OfferAppReviewButtonIsVisible);
             }
         }

@@ -25,17 +25,8 @@ namespace EvroTro.Tests
     /// Seed (stubs/EvroTroServer/seed.json): anna's entry 40 three days ago 08:00–12:00 (project 30, task 20);
     /// bernd's entries 41 (two days ago) and 42 (yesterday).
     /// </summary>
-    public class TimeEntryJobsTests : IDisposable
+    public class TimeEntryJobsTests
     {
-        private readonly TextWriter _console = Console.Out;
-        private readonly StringWriter _printed = new StringWriter();
-
-        public TimeEntryJobsTests() => Console.SetOut(TextWriter.Synchronized(_printed));
-
-        public void Dispose() => Console.SetOut(_console);
-
-        private string Printed => _printed.ToString();
-
         // --- helpers: log in, take a tab, tap a row as the XAML's ItemTapped handler does, wait for async commands ---
 
         private static async Task<(AppHarness app, TimeEntriesPageViewModel list, TimeEntriesPage page)> LogInAsync(string login = "anna@musterbau.example", string password = "anna-pass",
@@ -86,20 +77,41 @@ namespace EvroTro.Tests
             return (TimeEntryDetailsViewModel)details.BindingContext;
         }
 
-        private static async Task<AddTimeEntryPageViewModel> OpenAddPageWithProjectAndTaskAsync(AppHarness app, TimeEntriesPageViewModel list, int projectID = 30, int taskID = 21)
+        private static async Task PickProjectAndTaskAsync(AppHarness app, AddEditTimeEntryPageViewModelBase entry, int projectID, int? taskID)
         {
-            var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
-            var projectPage = await Pushed<ProjectListPage>(app, () => add.SelectProjectCommand.Execute(null));
+            var entryPage = app.CurrentPage;
+            var projectPage = await Pushed<ProjectListPage>(app, () => entry.SelectProjectCommand.Execute(null));
             var projects = (ProjectListPageViewModel)projectPage.BindingContext;
             await Until(() => projects.ListItems.Any());
             Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == projectID));
-            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
-            var taskPage = await Pushed<TaskListPage>(app, () => add.SelectTaskCommand.Execute(null));
-            var tasks = (TaskListPageViewModel)taskPage.BindingContext;
-            await Until(() => tasks.ListItems.Any());
-            Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == taskID));
-            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+            await Until(() => app.CurrentPage == entryPage);
+            if (taskID != null)
+            {
+                var taskPage = await Pushed<TaskListPage>(app, () => entry.SelectTaskCommand.Execute(null));
+                var tasks = (TaskListPageViewModel)taskPage.BindingContext;
+                await Until(() => tasks.ListItems.Any());
+                Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == taskID));
+                await Until(() => app.CurrentPage == entryPage);
+            }
+        }
+
+        private static async Task<AddTimeEntryPageViewModel> OpenAddPageAsync(AppHarness app, TimeEntriesPageViewModel list, int projectID = 30, int? taskID = 21)
+        {
+            var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
+            await PickProjectAndTaskAsync(app, add, projectID, taskID);
             return add;
+        }
+
+        // adds bernd to the team on the user list page (job 36's picker)
+        private static async Task AddBerndToTheTeamAsync(AppHarness app, AddTimeEntryPageViewModel add)
+        {
+            var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
+            var users = (UserListPageViewModel)userPage.BindingContext;
+            await Until(() => users.ListItems.Any());
+            Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
+            await Until(() => users.SelectedUsers.Count == 2);
+            users.ConfirmCommand.Execute(null);
+            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
         }
 
         private static async Task SaveAndReturnToListAsync(AppHarness app, System.Windows.Input.ICommand save)
@@ -108,7 +120,6 @@ namespace EvroTro.Tests
             save.Execute(null);
             await Until(() => app.PagesShown.Skip(count).OfType<TimeEntriesPage>().Any());
         }
-
 
         private static DatePicker DatePickerOf(TimeEntriesPage page) =>
             (DatePicker)typeof(TimeEntriesPage).GetField("DatePicker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
@@ -182,12 +193,12 @@ namespace EvroTro.Tests
                 var hint = PortableResources.Sie_moechten_den_naechsten_oder_den_vorherigen_Tag_anzeigen__Wischen_Sie_einfach_mit_dem_Finger_nach_links_oder_rechts_ueber_die_Zeiteintragsliste_;
                 list.DatePropertyForDatePicker = list.Date.AddDays(-1);
                 list.DatePropertyForDatePicker = list.Date.AddDays(-1);
-                Assert.DoesNotContain(hint, Printed);
+                Assert.DoesNotContain(hint, app.Output);
 
                 list.DatePropertyForDatePicker = list.Date.AddDays(-1);
                 list.DatePropertyForDatePicker = list.Date.AddDays(-1);
 
-                Assert.Single(Printed.Split(hint).Skip(1));
+                Assert.Single(app.Output.Split(hint).Skip(1));
                 Assert.Equal(DateTime.Today.AddDays(-4), list.Date);
             }
         }
@@ -257,7 +268,7 @@ namespace EvroTro.Tests
 
                 var pages = app.PagesShown.Count;
                 details.EditCommand.Execute(null);
-                await Until(() => Printed.Contains(explanation));
+                await Until(() => app.Output.Contains(explanation));
                 Assert.Equal(pages, app.PagesShown.Count);
             }
         }
@@ -270,7 +281,7 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 1);
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 Assert.Equal("Stadtwerke Nord / Umspannwerk Ost", add.ProjectDescription);
                 Assert.Equal("Montage", add.TaskDescription);
                 add.SelectedTimeEntryTypeIndex = 0;
@@ -298,7 +309,7 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 1);
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 add.SelectedTimeEntryTypeIndex = 1; // Dauer
                 add.ComputedDuration = new TimeSpan(2, 30, 0);
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
@@ -307,7 +318,7 @@ namespace EvroTro.Tests
                 Assert.Equal((TimeEntryType.Duration, DateTime.Today.AddDays(-1), (DateTime?)DateTime.Today.AddDays(-1).AddHours(2.5)), (duration.Type, duration.StartTime, duration.EndTime));
 
                 list.Date = DateTime.Today;
-                add = await OpenAddPageWithProjectAndTaskAsync(app, list, 31, 22);
+                add = await OpenAddPageAsync(app, list, 31, 22);
                 add.SelectedTimeEntryTypeIndex = 2; // Stoppuhr
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
 
@@ -325,16 +336,11 @@ namespace EvroTro.Tests
             var (app, list, _) = await LogInAsync();
             await using (app)
             {
-                var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
-                var projectPage = await Pushed<ProjectListPage>(app, () => add.SelectProjectCommand.Execute(null));
-                var projects = (ProjectListPageViewModel)projectPage.BindingContext;
-                await Until(() => projects.ListItems.Any());
-                Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == 30));
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                var add = await OpenAddPageAsync(app, list, taskID: null);
 
                 add.SaveCommand.Execute(null);
 
-                await Until(() => Printed.Contains(Time.Bitte_waehlen_Sie_eine_Taetigkeit));
+                await Until(() => app.Output.Contains(Time.Bitte_waehlen_Sie_eine_Taetigkeit));
                 Assert.IsType<AddOrEditTimeEntryPage>(app.CurrentPage);
                 Assert.Equal(new[] { 40 }, LocalEntries().Select(t => t.ID));
             }
@@ -373,14 +379,14 @@ namespace EvroTro.Tests
 
                 app.Answer(PortableResources.Cancel);
                 details.DeleteCommand.Execute(null);
-                await Until(() => Printed.Contains(question));
+                await Until(() => app.Output.Contains(question));
                 await Task.Delay(300);
                 Assert.False(LocalEntries().Single(t => t.ID == 40).Deleted);
 
                 app.Answer(PortableResources.Proceed);
                 await Pushed<TimeEntriesPage>(app, () => details.DeleteCommand.Execute(null));
 
-                await Until(() => Printed.Contains(PortableResources.The_time_entry_has_been_deleted_));
+                await Until(() => app.Output.Contains(PortableResources.The_time_entry_has_been_deleted_));
                 Assert.IsType<BlankStateTimeEntryViewModel>(list.ListItems.Single());
                 await Until(() => app.Server.Store.TimeEntries.All(t => t.ID != 40));
                 await Until(() => LocalEntries().All(t => t.ID != 40));
@@ -421,7 +427,7 @@ namespace EvroTro.Tests
 
                 breakPage.SaveCommand.Execute(null);
 
-                await Until(() => Printed.Contains(Time.Der_Pausenbeginn_muss_vor_dem_Pausenende_liegen_));
+                await Until(() => app.Output.Contains(Time.Der_Pausenbeginn_muss_vor_dem_Pausenende_liegen_));
                 Assert.IsType<InsertBreakPage>(app.CurrentPage);
                 Assert.Single(LocalEntries());
             }
@@ -453,16 +459,7 @@ namespace EvroTro.Tests
             tabs.CurrentPage = stopWatchPage;
             await Until(() => app.CurrentPage == stopWatchPage);
             var stopWatch = (StopWatchPageViewModel)stopWatchPage.BindingContext;
-            var projectPage = await Pushed<ProjectListPage>(app, () => stopWatch.SelectProjectCommand.Execute(null));
-            var projects = (ProjectListPageViewModel)projectPage.BindingContext;
-            await Until(() => projects.ListItems.Any());
-            Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == 31));
-            await Until(() => app.CurrentPage == stopWatchPage);
-            var taskPage = await Pushed<TaskListPage>(app, () => stopWatch.SelectTaskCommand.Execute(null));
-            var tasks = (TaskListPageViewModel)taskPage.BindingContext;
-            await Until(() => tasks.ListItems.Any());
-            Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == 21));
-            await Until(() => app.CurrentPage == stopWatchPage);
+            await PickProjectAndTaskAsync(app, stopWatch, 31, 21);
             return stopWatch;
         }
 
@@ -495,19 +492,34 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task Job20_23_a_running_stop_watch_is_deleted_from_the_stop_watch_tabs_toolbar()
+        {
+            var (app, _, page) = await LogInAsync();
+            await using (app)
+            {
+                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
+                stopWatch.SaveCommand.Execute(null);
+                await Until(() => stopWatch.StopWatchIsRunning);
+                var stopWatchPage = (StopWatchPage)app.CurrentPage;
+                var delete = stopWatchPage.ToolbarItems.Single(); // shown while the stop watch runs
+
+                app.Answer(PortableResources.Proceed);
+                delete.Activate();
+
+                await Until(() => !stopWatch.StopWatchIsRunning);
+                Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
+                Assert.Empty(stopWatchPage.ToolbarItems);
+            }
+        }
+
+        [Fact]
         public async Task Job23_stopping_one_of_several_running_timers_asks_whether_to_stop_all()
         {
             var (app, list, page) = await LogInAsync(teamFunctions: true);
             await using (app)
             {
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
-                var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
-                var users = (UserListPageViewModel)userPage.BindingContext;
-                await Until(() => users.ListItems.Any());
-                Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
-                await Until(() => users.SelectedUsers.Count == 2);
-                users.ConfirmCommand.Execute(null);
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                var add = await OpenAddPageAsync(app, list);
+                await AddBerndToTheTeamAsync(app, add);
                 add.SelectedTimeEntryTypeIndex = 2;
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
                 Assert.Equal(new[] { 2, 3 }, LocalEntries().Where(t => t.Type == TimeEntryType.StopWatch).Select(t => t.UserID).OrderBy(i => i));
@@ -517,7 +529,7 @@ namespace EvroTro.Tests
                 app.Answer(PortableResources.Stop_all_timers);
                 await Pushed<TimeEntriesPage>(app, () => details.StopCommand.Execute(null));
 
-                Assert.Contains(PortableResources.Would_you_like_to_halt_just_this_timer_or_all_currently_stopwatch_timers_in_this_app_, Printed);
+                Assert.Contains(PortableResources.Would_you_like_to_halt_just_this_timer_or_all_currently_stopwatch_timers_in_this_app_, app.Output);
                 Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
             }
         }
@@ -547,6 +559,24 @@ namespace EvroTro.Tests
             }
         }
 
+        [Fact]
+        public async Task Job24_the_online_stop_watch_does_not_start_when_the_server_cannot_be_reached()
+        {
+            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
+            await using (app)
+            {
+                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
+                var errorsBefore = app.Output.Split("[Error]").Length;
+                await app.Server.App.StopAsync(); // as in airplane mode: every request fails
+
+                stopWatch.SaveCommand.Execute(null);
+
+                await Until(() => app.Output.Split("[Error]").Length > errorsBefore);
+                Assert.False(stopWatch.StopWatchIsRunning);
+                Assert.DoesNotContain(app.Server.Store.TimeEntries, t => t.UserID == 3 && t.TypeID == 0);
+            }
+        }
+
         // 25. Choose project, task and team (users) for a time entry
         [Fact]
         public async Task Job25_an_entry_for_the_chosen_team_is_saved_once_per_user_and_the_list_shows_everybody()
@@ -555,14 +585,8 @@ namespace EvroTro.Tests
             await using (app)
             {
                 Assert.True(list.TimeEntriesAreFiltered);
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
-                var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
-                var users = (UserListPageViewModel)userPage.BindingContext;
-                await Until(() => users.ListItems.Any());
-                Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
-                await Until(() => users.SelectedUsers.Count == 2);
-                users.ConfirmCommand.Execute(null);
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                var add = await OpenAddPageAsync(app, list);
+                await AddBerndToTheTeamAsync(app, add);
                 Assert.Equal("A. Admin, B. Bauer", add.UsersDescription);
                 add.SelectedTimeEntryTypeIndex = 1;
 
@@ -598,7 +622,7 @@ namespace EvroTro.Tests
             var (app, list, _) = await LogInAsync();
             await using (app)
             {
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 add.SelectedTimeEntryTypeIndex = 1;
                 var comment = (EditCommentPageViewModel)(await Pushed<EditCommentPage>(app, () => add.EditCommentCommand.Execute(null))).BindingContext;
                 comment.Comment = "Kabel verlegt";
@@ -618,7 +642,7 @@ namespace EvroTro.Tests
             var (app, list, _) = await LogInAsync();
             await using (app)
             {
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 add.SelectedTimeEntryTypeIndex = 1;
                 var comment = (EditCommentPageViewModel)(await Pushed<EditCommentPage>(app, () => add.EditCommentCommand.Execute(null))).BindingContext;
                 comment.Comment = "<b>fertig</b>";
@@ -627,7 +651,7 @@ namespace EvroTro.Tests
 
                 add.SaveCommand.Execute(null);
 
-                await Until(() => Printed.Contains(Time.Der_Kommentar_darf_keine_spitzen_Klammern_enthalten));
+                await Until(() => app.Output.Contains(Time.Der_Kommentar_darf_keine_spitzen_Klammern_enthalten));
                 Assert.IsType<AddOrEditTimeEntryPage>(app.CurrentPage);
                 Assert.Single(LocalEntries());
             }
@@ -635,7 +659,8 @@ namespace EvroTro.Tests
 
         // 27. Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them
         private const string CustomFields = "{\"TimeEntry1\":{\"CustomFieldType\":6,\"Description\":\"Kilometer\",\"Required\":false}," +
-                                            "\"TimeEntry2\":{\"CustomFieldType\":8,\"Description\":\"Zuschlag\",\"ComboBoxOptions\":[\"kein\",\"Nacht\"]}}";
+                                            "\"TimeEntry2\":{\"CustomFieldType\":8,\"Description\":\"Zuschlag\",\"ComboBoxOptions\":[\"kein\",\"Nacht\"]}," +
+                                            "\"TimeEntry3\":{\"CustomFieldType\":1,\"Description\":\"Werkzeug\"}}";
 
         [Fact]
         public async Task Job27_custom_field_values_are_edited_on_their_pages_and_saved_with_the_entry()
@@ -643,11 +668,16 @@ namespace EvroTro.Tests
             var (app, list, _) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.CustomFieldsConfiguration = CustomFields);
             await using (app)
             {
-                var add = await OpenAddPageWithProjectAndTaskAsync(app, list);
+                var add = await OpenAddPageAsync(app, list);
                 add.SelectedTimeEntryTypeIndex = 1;
                 Assert.True(add.Custom1IsConfigured);
                 Assert.True(add.Custom2IsConfigured);
-                Assert.False(add.Custom3IsConfigured);
+                Assert.False(add.Custom4IsConfigured);
+                Assert.True(add.Custom3HasBooleanValue);
+                var pages = app.PagesShown.Count;
+                add.Custom3EditCustomFieldCommand.Execute(null); // a yes/no field has no page: it is switched in place
+                add.Custom3BooleanValue = true;
+                Assert.Equal(pages, app.PagesShown.Count);
 
                 var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
                 number.Value = "12";
@@ -665,6 +695,7 @@ namespace EvroTro.Tests
                 var saved = LocalEntries().Single(t => t.TaskID == 21);
                 Assert.Equal(12f, float.Parse(saved.Custom1, System.Globalization.CultureInfo.InvariantCulture));
                 Assert.Equal("Nacht", saved.Custom2);
+                Assert.Equal("1", saved.Custom3);
                 await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == saved.ClientSideID && t.Custom2 == "Nacht"));
             }
         }
@@ -681,7 +712,7 @@ namespace EvroTro.Tests
 
                 number.SaveCommand.Execute(null);
 
-                await Until(() => Printed.Contains(string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer")));
+                await Until(() => app.Output.Contains(string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer")));
                 Assert.IsType<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app.CurrentPage);
             }
         }
@@ -700,7 +731,7 @@ namespace EvroTro.Tests
 
                 add.OnTagScanned(null, new CommonAppBaseNetStandard.PlatformServices.NfcTag { Id = new byte[] { 4, 9, 9 } });
 
-                await Until(() => Printed.Contains(string.Format(PortableResources.Diese_Chipkarte_ist_keinem_Mitarbeiter_der_Firma__0__zugeordnet_, "Muster Bau GmbH")));
+                await Until(() => app.Output.Contains(string.Format(PortableResources.Diese_Chipkarte_ist_keinem_Mitarbeiter_der_Firma__0__zugeordnet_, "Muster Bau GmbH")));
                 Assert.Equal(team, add.UsersDescription);
             }
         }

@@ -32,7 +32,7 @@ namespace EvroTro.Tests
             while (list.Date > day)
                 list.RightSwipeCommand.Execute(null);
             TimeEntryViewModel item = null;
-            await ConsoleCapture.Until(() => (item = list.ListItems.OfType<TimeEntryViewModel>().SingleOrDefault(t => t.TimeEntry.ID == timeEntryID)) != null, "entry " + timeEntryID + " in the list");
+            await Poll.Until(() => (item = list.ListItems.OfType<TimeEntryViewModel>().SingleOrDefault(t => t.TimeEntry.ID == timeEntryID)) != null, "entry " + timeEntryID + " in the list");
             await list.EditTimeEntry(item);
             return (TimeEntryDetailsViewModel)(await app.WaitForPageAsync<TimeEntryDetailsPage>()).BindingContext;
         }
@@ -43,13 +43,12 @@ namespace EvroTro.Tests
             var settings = AppHarness.Get<IAccountSettingsService<AccountSetting>>();
             settings.Update(s => { s.TeamTimeEntryReportsEnabled = true; s.TimeEntryHistorySizeDays = 0; });
             UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
-            await ConsoleCapture.Until(() => AppHarness.Get<IRepository<TimeEntry>>().LoadAll().Any(t => t.ID == 41), "bernd's entry 41 downloaded");
+            await Poll.Until(() => AppHarness.Get<IRepository<TimeEntry>>().LoadAll().Any(t => t.ID == 41), "bernd's entry 41 downloaded");
         }
 
         [Fact]
         public async Task Job45_an_entry_before_the_weekly_booking_deadline_is_refused()
         {
-            using (var console = new ConsoleCapture())
             await using (var app = await AppHarness.StartAsync())
             {
                 ServerSettings(app, 2).BookingDeadlineType = 3; // weekly: nothing before this week's Monday
@@ -58,7 +57,7 @@ namespace EvroTro.Tests
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, lastWeek, 8, 9);
 
-                await console.WaitForAsync(Time.Die_Startzeit_des_Zeiteintrags_liegt_vor_dem_Buchungsschluss_);
+                await Poll.ForOutput(app, Time.Die_Startzeit_des_Zeiteintrags_liegt_vor_dem_Buchungsschluss_);
                 Assert.Empty(AppHarness.Get<IRepository<TimeEntry>>().LoadAll().Where(t => t.StartTime.Date == lastWeek));
             }
         }
@@ -66,7 +65,6 @@ namespace EvroTro.Tests
         [Fact]
         public async Task Job46_a_stop_watch_only_user_may_not_alter_a_stopped_entry()
         {
-            using (var console = new ConsoleCapture())
             await using (var app = await AppHarness.StartAsync())
             {
                 ServerSettings(app, 3).ForbiddenTimeEntryTypes = 6; // duration and start/end forbidden: stop watch only
@@ -76,7 +74,7 @@ namespace EvroTro.Tests
                 details.EditCommand.Execute(null);
 
                 Assert.False(details.EditButtonVisible);
-                await console.WaitForAsync("[Error] " + PortableResources.You_are_not_allowed_to_alter_time_entries_retroactively__Please_contact_your_superior_if_you_need_to_make_any_corrections_);
+                await Poll.ForOutput(app, "[Error] " + PortableResources.You_are_not_allowed_to_alter_time_entries_retroactively__Please_contact_your_superior_if_you_need_to_make_any_corrections_);
                 Assert.DoesNotContain(app.PagesShown, p => p is AddOrEditTimeEntryPage);
             }
         }
@@ -109,12 +107,12 @@ namespace EvroTro.Tests
                     list.ToggleFilterCommand.Execute(null); // all users' entries
                 list.RightSwipeCommand.Execute(null);
                 list.RightSwipeCommand.Execute(null); // 2 days ago: bernd's entry 41
-                await ConsoleCapture.Until(() => list.ListItems.OfType<TimeEntryViewModel>().Any(t => t.TimeEntry.ID == 41), "bernd's entry 41 in the list");
+                await Poll.Until(() => list.ListItems.OfType<TimeEntryViewModel>().Any(t => t.TimeEntry.ID == 41), "bernd's entry 41 in the list");
 
                 ServerSettings(app, 2).CanReadTimeEntriesForAllUsers = false;
                 AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.ForceAccountSettingsSyncOnNextFullSync = true);
                 UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
-                await ConsoleCapture.Until(() => !AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load().CanReadTimeEntriesForAllUsers, "the withdrawn right synchronised");
+                await Poll.Until(() => !AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load().CanReadTimeEntriesForAllUsers, "the withdrawn right synchronised");
                 list.RightSwipeCommand.Execute(null);
                 list.LeftSwipeCommand.Execute(null); // back to the day: the list is read again
 

@@ -12,9 +12,21 @@ namespace EvroTro.Tests
     /// <summary>Steps a user takes on the main tabbed page, shared by the job tests.</summary>
     public static class UserSteps
     {
-        public static TimeEntriesPageViewModel TimeEntriesTab(Page tabs) => (TimeEntriesPageViewModel)((TabbedPage)tabs).Children[1].BindingContext;
+        /// <summary>Selects the time-entries tab and returns its view model.</summary>
+        public static TimeEntriesPageViewModel TimeEntriesTab(Page tabs)
+        {
+            var tabbedPage = (TabbedPage)tabs;
+            tabbedPage.CurrentPage = tabbedPage.Children[1];
+            return (TimeEntriesPageViewModel)tabbedPage.Children[1].BindingContext;
+        }
 
-        public static AdmininistrationPageViewModel AdministrationTab(Page tabs) => (AdmininistrationPageViewModel)((TabbedPage)tabs).Children[2].BindingContext;
+        /// <summary>Selects the administration tab and returns its view model.</summary>
+        public static AdmininistrationPageViewModel AdministrationTab(Page tabs)
+        {
+            var tabbedPage = (TabbedPage)tabs;
+            tabbedPage.CurrentPage = tabbedPage.Children[2];
+            return (AdmininistrationPageViewModel)tabbedPage.Children[2].BindingContext;
+        }
 
         /// <summary>
         /// Taps plus on the time-entries tab and saves a start/end entry on the given day with the project and task
