@@ -415,6 +415,40 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task Job21_a_break_can_be_applied_to_the_same_entries_of_the_whole_team()
+        {
+            var (app, list, page) = await LogInAsync(teamFunctions: true);
+            await using (app)
+            {
+                await ShowDay(list, 1);
+                var add = await OpenAddPageAsync(app, list);
+                await AddBerndToTheTeamAsync(app, add);
+                add.SelectedTimeEntryTypeIndex = 0;
+                var day = DateTime.Today.AddDays(-1);
+                add.CompositeStartDateTime = day.AddHours(6);
+                add.CompositeEndDateTime = day.AddHours(10);
+                await SaveAndReturnToListAsync(app, add.SaveCommand);
+                await Until(() => LocalEntries().Count(t => t.TaskID == 21 && t.StartTime == day.AddHours(6) && t.ID > 0) == 2); // uploaded
+                list.Date = day.AddDays(-1);
+                list.Date = day; // the list again, with the IDs the server gave
+                var annas = LocalEntries().Single(t => t.TaskID == 21 && t.UserID == 2 && t.StartTime == day.AddHours(6)).ID;
+                var details = await OpenDetailsAsync(app, list, page, annas);
+                var breakPage = (InsertBreakViewModel)(await Pushed<InsertBreakPage>(app, () => details.InsertBreakCommand.Execute(null))).BindingContext;
+
+                app.Answer(PortableResources.Yes);
+                await SaveAndReturnToListAsync(app, breakPage.SaveCommand);
+
+                Assert.Contains(string.Format(PortableResources.There_are__0__time_entries_with_the_same_project__task__start_time_and_end_time__Would_you_like_to_apply_this_break_to_all_of_these_time_entries_, 2), app.Output);
+                foreach (var user in new[] { 2, 3 })
+                {
+                    var parts = LocalEntries().Where(t => t.UserID == user && t.TaskID == 21 && t.StartTime.Date == day).OrderBy(t => t.StartTime).Select(t => (t.StartTime, t.EndTime)).ToArray();
+                    Assert.Equal(new[] { (day.AddHours(6), (DateTime?)day.AddHours(7.5)), (day.AddHours(8.5), (DateTime?)day.AddHours(10)) }, parts);
+                }
+                await Until(() => app.Output.Contains("UserOpinion")); // the third created entry brought the review prompt (job 43); let it end
+            }
+        }
+
+        [Fact]
         public async Task Job21_a_break_ending_before_it_starts_is_refused()
         {
             var (app, list, page) = await LogInAsync();
@@ -449,6 +483,27 @@ namespace EvroTro.Tests
                 Assert.Equal((2, 30, 20, (DateTime?)null), (timer.UserID, timer.ProjectID, timer.TaskID, timer.EndTime));
                 Assert.True((DateTime.Now - timer.StartTime).Duration() < TimeSpan.FromMinutes(1));
                 await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == timer.ClientSideID && t.TypeID == 0 && t.EndTime == null));
+            }
+        }
+
+        [Fact]
+        public async Task Job22_a_second_timer_halts_the_running_one()
+        {
+            var (app, list, page) = await LogInAsync();
+            await using (app)
+            {
+                await ShowDay(list, 3);
+                var details = await OpenDetailsAsync(app, list, page, 40);
+                await Pushed<TimeEntriesPage>(app, () => details.CopyCommand.Execute(null));
+                var first = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch).ClientSideID;
+
+                details = await OpenDetailsAsync(app, list, page, 40);
+                await Pushed<TimeEntriesPage>(app, () => details.CopyCommand.Execute(null));
+
+                var halted = LocalEntries().Single(t => t.ClientSideID == first);
+                Assert.Equal(TimeEntryType.StartEnd, halted.Type);
+                Assert.NotNull(halted.EndTime);
+                Assert.Single(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
             }
         }
 
