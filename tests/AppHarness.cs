@@ -135,6 +135,12 @@ namespace EvroTro.Tests
                 lock (_output) _output.Write(value);
                 _next.Write(value);
             }
+
+            public override void Write(string value)
+            {
+                lock (_output) _output.Write(value);
+                _next.Write(value);
+            }
         }
 
         public async ValueTask DisposeAsync()
