@@ -580,7 +580,7 @@ namespace EvroTro.Tests
                 Assert.Equal(new[] { 2, 3 }, LocalEntries().Where(t => t.Type == TimeEntryType.StopWatch).Select(t => t.UserID).OrderBy(i => i));
 
                 var details = await OpenDetailsAsync(app, list, page, LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch && t.UserID == 2).ID);
-                Assert.True(details.StopWatchRunning);
+                await Until(() => details.StopWatchRunning); // the details page loads the entry in the background
                 app.Answer(PortableResources.Stop_all_timers);
                 await Pushed<TimeEntriesPage>(app, () => details.StopCommand.Execute(null));
 
