@@ -107,6 +107,16 @@ namespace EvroTro.Tests
             throw new TimeoutException("no " + typeof(T).Name + " shown; pages: " + string.Join(", ", PagesShown.ConvertAll(p => p.GetType().Name)));
         }
 
+        /// <summary>A free port on 127.0.0.1, for a test's own small web server (support's).</summary>
+        public static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         public static T Get<T>() where T : class => DependencyInjectorBase.CreateInstance<T>();
 
         public Page CurrentPage => PagesShown[PagesShown.Count - 1];

@@ -143,7 +143,7 @@ namespace EvroTro.Tests
 
             using (var supportServer = new HttpListener())
             {
-                var port = FreePort();
+                var port = AppHarness.FreePort();
                 supportServer.Prefixes.Add("http://127.0.0.1:" + port + "/");
                 supportServer.Start();
                 var serving = ServeAsync(supportServer, "/DebugData/Download?fileCode=123-abcdefghij12", prepared);
@@ -169,15 +169,6 @@ namespace EvroTro.Tests
                     File.Delete(prepared);
                 }
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         // Support's web server: answers the one download request with the prepared file.

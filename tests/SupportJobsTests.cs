@@ -92,7 +92,7 @@ namespace EvroTro.Tests
         {
             using (var supportServer = new HttpListener())
             {
-                var port = FreePort();
+                var port = AppHarness.FreePort();
                 supportServer.Prefixes.Add("http://127.0.0.1:" + port + "/");
                 supportServer.Start();
                 Environment.SetEnvironmentVariable("EVROTRO_WEB_URL", "http://127.0.0.1:" + port);
@@ -130,15 +130,6 @@ namespace EvroTro.Tests
                     Environment.SetEnvironmentVariable("EVROTRO_WEB_URL", null);
                 }
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         [Fact]
