@@ -83,7 +83,7 @@ namespace CommonAppBaseNetStandard.DependencyInjection
             Container.GetInstance<IAnalyticsService>();
 
             Container.GetInstance<LMTDB>().InitDBSchemaIfNecessary();
-            new HelpersFactory(Container.GetInstance<IAccountSettingsService<AccountSetting>>());
+            new HelpersFactory();
 
             Container.Options.EnableAutoVerification = false;
         }
