@@ -1,9 +1,6 @@
 // Stand-in for the Android device the app runs on (Mono.Android has no such class): the fixed values of the one
 // stand-in device that Build, PackageManager, Resources and the display report, and the folder that holds the
-// device's storage (EVROTRO_DATA_PATH, else ~/.evrotro).
-using System;
-using System.IO;
-
+// device's storage (the PCLStorage stand-in's data folder).
 namespace Android
 {
 	internal static class StandInDevice
@@ -15,15 +12,7 @@ namespace Android
 
 		public static string DataPath
 		{
-			get
-			{
-				var path = System.Environment.GetEnvironmentVariable("EVROTRO_DATA_PATH");
-				if (string.IsNullOrEmpty(path))
-				{
-					path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), ".evrotro");
-				}
-				return path;
-			}
+			get { return PCLStorage.FileSystem.Current.LocalStorage.Path; }
 		}
 	}
 }

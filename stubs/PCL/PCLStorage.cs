@@ -16,6 +16,7 @@ namespace PCLStorage
 
     public interface IFolder
     {
+        string Path { get; }
         Task<IFolder> CreateFolderAsync(string desiredName, CreationCollisionOption option);
         Task<IFile> CreateFileAsync(string desiredName, CreationCollisionOption option);
     }

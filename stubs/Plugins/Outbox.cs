@@ -1,6 +1,6 @@
 // Part of the Plugin.Messaging and Plugin.ShareFile stand-ins: the outbox folder into which they put what a phone
-// would hand to its mail or share app. It is the "outbox" folder under the data folder (EVROTRO_DATA_PATH, else
-// .evrotro in the user's home).
+// would hand to its mail or share app. It is the "outbox" folder under the data folder (the PCLStorage stand-in's
+// LocalStorage).
 using System;
 using System.IO;
 
@@ -12,12 +12,7 @@ namespace Plugin
         {
             get
             {
-                var dataPath = Environment.GetEnvironmentVariable("EVROTRO_DATA_PATH");
-                if (string.IsNullOrEmpty(dataPath))
-                {
-                    dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".evrotro");
-                }
-                var folder = Path.Combine(dataPath, "outbox");
+                var folder = Path.Combine(PCLStorage.FileSystem.Current.LocalStorage.Path, "outbox");
                 Directory.CreateDirectory(folder);
                 return folder;
             }

@@ -204,13 +204,13 @@ namespace CommonAppBaseNetStandard.ViewModels
                         }
                         else
                         {
-                            await TimeEntriesService.StopWatchService.HaltStopWatchAsync(TimeEntry.UserID, null);
+                            await TimeEntriesService.StopWatchService.HaltStopWatchAsync(TimeEntry.UserID);
                         }
 
                     }
                     else
                     {
-                        await TimeEntriesService.StopWatchService.HaltStopWatchAsync(TimeEntry.UserID, null);
+                        await TimeEntriesService.StopWatchService.HaltStopWatchAsync(TimeEntry.UserID);
                     }
                 }, async () =>
                 {

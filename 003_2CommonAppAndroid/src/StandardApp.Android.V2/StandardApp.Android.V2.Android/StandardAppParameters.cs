@@ -34,7 +34,7 @@ namespace StandardApp.Android.V2.Droid
 
 		public string DataPath
 		{
-			get { return Environment.GetEnvironmentVariable("EVROTRO_DATA_PATH") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".evrotro"); }
+			get { return PCLStorage.FileSystem.Current.LocalStorage.Path; }
 		}
 
 		public bool IsMultiUserApp
