@@ -57,6 +57,17 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task An_api_key_as_login_logs_in_without_a_password()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                await app.LogInAsync(app.Server.Store.Users.Single(u => u.Email == "bernd@musterbau.example").ApiKey, "");
+
+                Assert.Equal("bernd@musterbau.example", Settings.UserEmail);
+            }
+        }
+
+        [Fact]
         public async Task A_refused_login_of_a_logged_in_user_marks_the_credentials_failed_and_the_next_start_asks_to_reenter_them()
         {
             await using (var app = await AppHarness.StartAsync())

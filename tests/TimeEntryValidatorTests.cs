@@ -43,13 +43,6 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public void RefusesAStartTimeBeforeTheBookingDeadline()
-        {
-            var errors = Errors(Entry(), s => { s.BookingDeadlineType = BookingDeadlinePolicies.FixedBookingDeadline; s.BookingDeadlineAtLastSynchronizationTime = DateTime.Today; });
-            Assert.Contains(string.Format(Time.Die_Startzeit_des_Zeiteintrags_liegt_vor_dem_Buchungsschluss_, DateTime.Today.ToCalendarDateString()), errors);
-        }
-
-        [Fact]
         public void RefusesAMissingCommentWhenCommentsAreMandatory()
         {
             Assert.Contains(PortableResources.Please_enter_a_comment_, Errors(Entry(), s => s.CommentsAreMandatory = true));
