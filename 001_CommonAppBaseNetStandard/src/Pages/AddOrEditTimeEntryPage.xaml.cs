@@ -2,10 +2,11 @@ using CommonAppBaseNetStandard.ViewModels;
 
 namespace CommonAppBaseNetStandard.Pages
 {
-    public class AddOrEditTimeEntryPage : MVVMContentPage
+    public partial class AddOrEditTimeEntryPage : MVVMContentPage
     {
         public AddOrEditTimeEntryPage(PageViewModel viewModel) : base(viewModel)
         {
+            InitializeComponent();
         }
     }
 }

@@ -2,10 +2,11 @@ using CommonAppBaseNetStandard.ViewModels;
 
 namespace CommonAppBaseNetStandard.Pages.CustomFields
 {
-    public class EditComboBoxCustomFieldPage : MVVMContentPage
+    public partial class EditComboBoxCustomFieldPage : MVVMContentPage
     {
         public EditComboBoxCustomFieldPage(PageViewModel viewModel) : base(viewModel)
         {
+            InitializeComponent();
         }
     }
 }
