@@ -1,11 +1,14 @@
 using CommonAppBaseNetStandard.ViewModels;
+using Xamarin.Forms.Xaml;
 
 namespace CommonAppBaseNetStandard.Pages
 {
-    public class SynchronizationPage : MVVMContentPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SynchronizationPage : MVVMContentPage
     {
         public SynchronizationPage(PageViewModel viewModel) : base(viewModel)
         {
+            InitializeComponent();
         }
     }
 }

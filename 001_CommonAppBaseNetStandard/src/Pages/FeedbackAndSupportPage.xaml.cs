@@ -1,11 +1,14 @@
 using CommonAppBaseNetStandard.ViewModels;
+using Xamarin.Forms.Xaml;
 
 namespace CommonAppBaseNetStandard.Pages
 {
-    public class FeedbackAndSupportPage : MVVMContentPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class FeedbackAndSupportPage : MVVMContentPage
     {
         public FeedbackAndSupportPage(PageViewModel viewModel) : base(viewModel)
         {
+            InitializeComponent();
         }
     }
 }

@@ -1,11 +1,14 @@
 using CommonAppBaseNetStandard.ViewModels;
+using Xamarin.Forms.Xaml;
 
 namespace CommonAppBaseNetStandard.Pages
 {
-    public class SettingsPage : MVVMContentPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SettingsPage : MVVMContentPage
     {
         public SettingsPage(PageViewModel viewModel) : base(viewModel)
         {
+            InitializeComponent();
         }
     }
 }
