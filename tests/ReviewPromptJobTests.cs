@@ -16,12 +16,20 @@ namespace EvroTro.Tests
         private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();
 
         [Fact]
-        public async Task The_third_time_entry_asks_for_a_review_and_ask_me_later_reminds_in_nine_days()
+        public async Task Two_weeks_after_the_first_start_the_third_time_entry_asks_for_a_review_and_ask_me_later_reminds_in_nine_days()
         {
             await using (var app = await AppHarness.StartAsync())
             {
                 var tabs = await app.LogInAsync();
                 AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TimeEntriesCreated = 2);
+                await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 7, 8);
+                await Poll.ForOutput(app, "TimeEntryCreated");
+                Assert.DoesNotContain(PortableResources.Gefällt_Ihnen_diese_App_, app.Output); // not in the first 14 days
+
+                // two weeks later the user starts the app again: the first start keeps its date
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.FirstDateAppWasStarted = s.FirstDateAppWasStarted.AddDays(-14));
+                await app.RestartAsync();
+                tabs = await app.WaitForPageAsync<Xamarin.Forms.TabbedPage>();
                 app.Answer("1", PortableResources.Ask_Me_Later); // likes the app: yes; review: ask me later
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
@@ -46,7 +54,7 @@ namespace EvroTro.Tests
             await using (var app = await AppHarness.StartAsync())
             {
                 var tabs = await app.LogInAsync();
-                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TimeEntriesCreated = 2);
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => { s.TimeEntriesCreated = 2; s.FirstDateAppWasStarted = DateTime.Today.AddDays(-14); });
                 app.Answer("2", PortableResources.Ja); // likes the app: no; send a suggestion: yes
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
@@ -66,7 +74,7 @@ namespace EvroTro.Tests
             {
                 app.Server.Store.Users.First(u => u.ID == 2).Settings.AccountExpirationDate = DateTime.Today.AddDays(20);
                 var tabs = await app.LogInAsync();
-                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TimeEntriesCreated = 2);
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => { s.TimeEntriesCreated = 2; s.FirstDateAppWasStarted = DateTime.Today.AddDays(-14); });
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);
 

@@ -67,6 +67,8 @@ namespace CommonAppBaseNetStandard
             DependencyInjectorBase.CreateInstance<IAccountSettingsService<AccountSetting>>().Update(delegate (AccountSetting accountSetting)
             {
                 accountSetting.AppStartTime = DateTimeProvider.Now;
+                if (accountSetting.FirstDateAppWasStarted == default(DateTime))
+                    accountSetting.FirstDateAppWasStarted = DateTimeProvider.Today;
             });
         }
     }
