@@ -42,10 +42,10 @@ namespace StandardApp.Android.V2.Droid
 			get { return false; }
 		}
 
-		// No survey address is known, so the beta test survey stays off.
+		// The address of a running beta test survey; unset, no survey is running.
 		public string BetaTestSurveyUrl
 		{
-			get { return null; }
+			get { return Environment.GetEnvironmentVariable("EVROTRO_SURVEY_URL"); }
 		}
 
 		public bool TimeEntriesAreDownloaded

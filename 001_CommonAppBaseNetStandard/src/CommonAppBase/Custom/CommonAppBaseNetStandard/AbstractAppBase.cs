@@ -48,6 +48,7 @@ namespace CommonAppBaseNetStandard
                 { "ScreenOrientation", clientSpecificParameters.Orientation.ToString()},
                 { "DeviceType", clientSpecificParameters.DeviceType}
             });
+            DependencyInjectorBase.CreateInstance<IBetaTestSurveyService>().PromptForParticipation();
         }
 
         protected override void OnSleep()
