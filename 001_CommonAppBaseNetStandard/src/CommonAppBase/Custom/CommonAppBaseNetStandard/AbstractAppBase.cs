@@ -48,6 +48,7 @@ namespace CommonAppBaseNetStandard
                 { "ScreenOrientation", clientSpecificParameters.Orientation.ToString()},
                 { "DeviceType", clientSpecificParameters.DeviceType}
             });
+            DependencyInjectorBase.CreateInstance<IBetaTestSurveyService>().PromptForParticipation();
         }
 
         protected override void OnSleep()
@@ -67,6 +68,8 @@ namespace CommonAppBaseNetStandard
             DependencyInjectorBase.CreateInstance<IAccountSettingsService<AccountSetting>>().Update(delegate (AccountSetting accountSetting)
             {
                 accountSetting.AppStartTime = DateTimeProvider.Now;
+                if (accountSetting.FirstDateAppWasStarted == default(DateTime))
+                    accountSetting.FirstDateAppWasStarted = DateTimeProvider.Today;
             });
         }
     }
