@@ -89,11 +89,8 @@ namespace Android.App
 
 	public class ActionBar
 	{
-		public Drawable Background { get; private set; }
-
 		public void SetBackgroundDrawable(Drawable drawable)
 		{
-			Background = drawable;
 		}
 	}
 

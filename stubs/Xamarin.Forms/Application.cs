@@ -113,49 +113,14 @@ namespace Xamarin.Forms
 		public Type TargetType { get; }
 	}
 
-	// Keys are looked up here first, then in the merged dictionaries.
-	public class ResourceDictionary : IDictionary<string, object>
+	// What the app reads of a resource dictionary: its keys and entries, and its merged dictionaries.
+	public class ResourceDictionary : IEnumerable<KeyValuePair<string, object>>
 	{
 		readonly Dictionary<string, object> _inner = new Dictionary<string, object>();
 
 		public ICollection<ResourceDictionary> MergedDictionaries { get; } = new ObservableCollection<ResourceDictionary>();
 
-		public object this[string key]
-		{
-			get
-			{
-				object value;
-				if (TryGetValue(key, out value))
-					return value;
-				throw new KeyNotFoundException("The resource '" + key + "' is not present in the dictionary.");
-			}
-			set { _inner[key] = value; }
-		}
-
-		public ICollection<string> Keys => _inner.Keys;
-		public ICollection<object> Values => _inner.Values;
-		public int Count => _inner.Count;
-		public bool IsReadOnly => false;
-
-		public void Add(string key, object value) => _inner.Add(key, value);
 		public bool ContainsKey(string key) => _inner.ContainsKey(key);
-		public bool Remove(string key) => _inner.Remove(key);
-		public void Clear() => _inner.Clear();
-
-		public bool TryGetValue(string key, out object value)
-		{
-			if (_inner.TryGetValue(key, out value))
-				return true;
-			foreach (var merged in MergedDictionaries.Reverse())
-				if (merged.TryGetValue(key, out value))
-					return true;
-			return false;
-		}
-
-		void ICollection<KeyValuePair<string, object>>.Add(KeyValuePair<string, object> item) => Add(item.Key, item.Value);
-		bool ICollection<KeyValuePair<string, object>>.Contains(KeyValuePair<string, object> item) => ((ICollection<KeyValuePair<string, object>>)_inner).Contains(item);
-		void ICollection<KeyValuePair<string, object>>.CopyTo(KeyValuePair<string, object>[] array, int arrayIndex) => ((ICollection<KeyValuePair<string, object>>)_inner).CopyTo(array, arrayIndex);
-		bool ICollection<KeyValuePair<string, object>>.Remove(KeyValuePair<string, object> item) => ((ICollection<KeyValuePair<string, object>>)_inner).Remove(item);
 
 		public IEnumerator<KeyValuePair<string, object>> GetEnumerator() => _inner.GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -40,13 +40,6 @@ namespace Xamarin.Forms
 				PropertyChanging = propertyChanging, CoerceValue = coerceValue,
 			};
 		}
-
-		public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
-			BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
-			BindingPropertyChangedDelegate propertyChanged = null)
-		{
-			return Create(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged);
-		}
 	}
 
 	public abstract class BindableObject : INotifyPropertyChanged
@@ -89,20 +82,6 @@ namespace Xamarin.Forms
 			_values[property] = value;
 			OnPropertyChanged(property.PropertyName);
 			property.PropertyChanged?.Invoke(this, old, value);
-		}
-
-		public void ClearValue(BindableProperty property)
-		{
-			var old = GetValue(property);
-			if (!_values.Remove(property) || Equals(old, property.DefaultValue))
-				return;
-			OnPropertyChanged(property.PropertyName);
-			property.PropertyChanged?.Invoke(this, old, property.DefaultValue);
-		}
-
-		public bool IsSet(BindableProperty property)
-		{
-			return _values.ContainsKey(property);
 		}
 
 		protected virtual void OnBindingContextChanged()

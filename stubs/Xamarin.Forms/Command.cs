@@ -36,8 +36,6 @@ namespace Xamarin.Forms
 		public bool CanExecute(object parameter) => _canExecute == null || _canExecute(parameter);
 
 		public void Execute(object parameter) => _execute(parameter);
-
-		public void ChangeCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
 	}
 
 	public sealed class Command<T> : Command

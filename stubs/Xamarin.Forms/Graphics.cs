@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.Forms' geometry, colour and animation helpers. With nothing drawn, an animation
 // sets its end value at once and completes (the returned task says it was not cancelled).
 using System;
-using System.Globalization;
 using System.Threading.Tasks;
 
 namespace Xamarin.Forms
@@ -44,18 +43,6 @@ namespace Xamarin.Forms
 
 		public static Color FromRgba(int r, int g, int b, int a) => new Color(r / 255.0, g / 255.0, b / 255.0, a / 255.0);
 		public static Color FromRgb(int r, int g, int b) => FromRgba(r, g, b, 255);
-
-		// "#RGB", "#RRGGBB" or "#AARRGGBB".
-		public static Color FromHex(string hex)
-		{
-			hex = hex.TrimStart('#');
-			if (hex.Length == 3)
-				hex = string.Concat(hex[0], hex[0], hex[1], hex[1], hex[2], hex[2]);
-			if (hex.Length == 6)
-				hex = "FF" + hex;
-			Func<int, int> part = i => int.Parse(hex.Substring(i, 2), NumberStyles.HexNumber);
-			return FromRgba(part(2), part(4), part(6), part(0));
-		}
 	}
 
 	public class Easing
@@ -64,9 +51,6 @@ namespace Xamarin.Forms
 
 		public Easing(Func<double, double> easingFunc) { _easingFunc = easingFunc; }
 
-		public double Ease(double v) => _easingFunc(v);
-
-		public static readonly Easing Linear = new Easing(x => x);
 		public static readonly Easing SinIn = new Easing(x => 1 - Math.Cos(x * Math.PI / 2));
 		public static readonly Easing SinOut = new Easing(x => Math.Sin(x * Math.PI / 2));
 		public static readonly Easing CubicIn = new Easing(x => x * x * x);
@@ -78,12 +62,6 @@ namespace Xamarin.Forms
 		public static Task<bool> FadeTo(this VisualElement view, double opacity, uint length = 250, Easing easing = null)
 		{
 			view.Opacity = opacity;
-			return Task.FromResult(false);
-		}
-
-		public static Task<bool> RotateTo(this VisualElement view, double rotation, uint length = 250, Easing easing = null)
-		{
-			view.Rotation = rotation;
 			return Task.FromResult(false);
 		}
 

@@ -131,10 +131,7 @@ namespace Xamarin.Forms
 			Push(root);
 		}
 
-		public static bool GetHasBackButton(Page page) => (bool)page.GetValue(HasBackButtonProperty);
 		public static void SetHasBackButton(Page page, bool value) => page.SetValue(HasBackButtonProperty, value);
-		public static string GetBackButtonTitle(BindableObject page) => (string)page.GetValue(BackButtonTitleProperty);
-		public static void SetBackButtonTitle(BindableObject page, string value) => page.SetValue(BackButtonTitleProperty, value);
 
 		internal IReadOnlyList<Page> Stack => _stack;
 		public Page CurrentPage => _stack.LastOrDefault();
