@@ -16,12 +16,6 @@ namespace EvroTro.Tests
     /// <summary>Jobs 36 (users / team), 37 (administration hub), 38 (settings) and 39 (log out), from the administration tab.</summary>
     public class AdministrationJobsTests
     {
-        private static async System.Threading.Tasks.Task<AdmininistrationPageViewModel> OpenAdministrationAsync(AppHarness app, string login = "anna@musterbau.example", string password = "anna-pass")
-        {
-            var tabs = (TabbedPage)await app.LogInAsync(login, password);
-            return (AdmininistrationPageViewModel)tabs.Children[2].BindingContext;
-        }
-
         private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();
 
         private static INavigation Navigation => AppHarness.Get<INavigation>();
@@ -31,7 +25,7 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var admin = await OpenAdministrationAsync(app);
+                var admin = await UserSteps.OpenAdministrationAsync(app);
                 Assert.True(admin.ClientAdministrationAllowed && admin.ProjectAdministrationAllowed && admin.TaskAdministrationAllowed);
                 Assert.False(admin.AnySyncErrors);
 
@@ -58,7 +52,7 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var admin = await OpenAdministrationAsync(app, "bernd@musterbau.example", "bernd-pass");
+                var admin = await UserSteps.OpenAdministrationAsync(app, "bernd@musterbau.example", "bernd-pass");
 
                 Assert.False(admin.ClientAdministrationAllowed || admin.ProjectAdministrationAllowed || admin.TaskAdministrationAllowed);
                 admin.ViewClientsCommand.Execute(null);
@@ -73,7 +67,7 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var admin = await OpenAdministrationAsync(app);
+                var admin = await UserSteps.OpenAdministrationAsync(app);
                 admin.ViewUsersCommand.Execute(null);
                 var users = (UserListPageViewModel)(await app.WaitForPageAsync<UserListPage>()).BindingContext;
                 await Poll.Until(() => users.UsersListRefreshed, "the user list");
@@ -101,7 +95,7 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var admin = await OpenAdministrationAsync(app, "bernd@musterbau.example", "bernd-pass");
+                var admin = await UserSteps.OpenAdministrationAsync(app, "bernd@musterbau.example", "bernd-pass");
                 admin.ViewUsersCommand.Execute(null);
                 var users = (UserListPageViewModel)(await app.WaitForPageAsync<UserListPage>()).BindingContext;
                 await Poll.Until(() => users.UsersListRefreshed, "the user list");
@@ -115,7 +109,7 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var admin = await OpenAdministrationAsync(app);
+                var admin = await UserSteps.OpenAdministrationAsync(app);
                 admin.ViewSettingsCommand.Execute(null);
                 var settings = (SettingsPageViewModel)(await app.WaitForPageAsync<SettingsPage>()).BindingContext;
                 Assert.Equal(string.Format(PortableResources.You_are_currently_logged_in_at__0__as__1___2_, "Muster Bau GmbH", "Anna", "Admin"), settings.LoginInfo);
@@ -149,7 +143,7 @@ namespace EvroTro.Tests
                 {
                     store.TimeEntries.Add(old);
                 }
-                var admin = await OpenAdministrationAsync(app);
+                var admin = await UserSteps.OpenAdministrationAsync(app);
                 Assert.False(AppHarness.Get<IEntityService<TimeEntry>>().Exists(old.ID));
                 admin.ViewSettingsCommand.Execute(null);
                 var settings = (SettingsPageViewModel)(await app.WaitForPageAsync<SettingsPage>()).BindingContext;
@@ -169,7 +163,7 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var admin = await OpenAdministrationAsync(app);
+                var admin = await UserSteps.OpenAdministrationAsync(app);
                 admin.ViewSettingsCommand.Execute(null);
                 var settings = (SettingsPageViewModel)(await app.WaitForPageAsync<SettingsPage>()).BindingContext;
                 var unsent = new TimeEntry { UserID = 2, ProjectID = 30, TaskID = 21, Comment = "", Billable = true, TypeID = 2, ClientSideID = Guid.NewGuid(),

@@ -35,7 +35,7 @@ namespace EvroTro.Tests
 
                 Assert.True(Settings.TeamTimeEntryCreationEnabled);
                 Assert.True(Settings.TeamTimeEntryReportsEnabled);
-                await WaitUntil(() => !Settings.OnboardingInProgress);
+                await Poll.Until(() => !Settings.OnboardingInProgress);
                 Assert.Contains(PortableResources.You_are_now_logged_in__To_create_a_time_entry__tap_the_plus_button_in_the_right_upper_corner_of_the_screen_, app.Output);
             }
         }
@@ -50,8 +50,8 @@ namespace EvroTro.Tests
                 viewModel.Password = "wrong";
                 viewModel.OnLoginButtonClickedCommand.Execute(null);
 
-                await WaitUntil(() => app.Output.Contains(CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort));
-                await WaitUntil(() => app.CurrentPage is LoginPage);
+                await Poll.ForOutput(app, CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort);
+                await Poll.Until(() => app.CurrentPage is LoginPage);
                 Assert.Null(Settings.ApiKey);
             }
         }
@@ -61,7 +61,7 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                await app.LogInAsync(app.Server.Store.Users.Single(u => u.Email == "bernd@musterbau.example").ApiKey, "");
+                await app.LogInAsync(app.Server.Store.Users.Single(u => u.Email == "bernd@musterbau.example").ApiKey, "unused"); // the page asks for a password all the same
 
                 Assert.Equal("bernd@musterbau.example", Settings.UserEmail);
             }
@@ -80,7 +80,7 @@ namespace EvroTro.Tests
                 viewModel.Password = "changed-on-the-website";
                 viewModel.OnLoginButtonClickedCommand.Execute(null);
 
-                await WaitUntil(() => app.Output.Contains(CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort));
+                await Poll.ForOutput(app, CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort);
                 Assert.True(Settings.LoginWithCurrentCredentialsHasFailed);
                 await app.RestartAsync();
                 Assert.Equal(PortableResources.Please_Reenter_credentials, ((LoginPageViewModel)app.CurrentPage.BindingContext).GreetingText);
@@ -115,8 +115,8 @@ namespace EvroTro.Tests
                 viewModel.Password = "anna-pass";
                 viewModel.OnLoginButtonClickedCommand.Execute(null);
 
-                await WaitUntil(() => app.Output.Contains(PortableResources.This_app_is_too_old_and_must_be_updated_in_order_to_be_able_to_synchronize_withe_the_EvroTro_server_));
-                await WaitUntil(() => app.CurrentPage is LoginPage);
+                await Poll.ForOutput(app, PortableResources.This_app_is_too_old_and_must_be_updated_in_order_to_be_able_to_synchronize_withe_the_EvroTro_server_);
+                await Poll.Until(() => app.CurrentPage is LoginPage);
                 Assert.DoesNotContain(app.PagesShown, p => p is TabbedPage);
             }
         }
@@ -227,16 +227,6 @@ namespace EvroTro.Tests
             }
 
             protected override string LegacyDataPath => Folder;
-        }
-
-        internal static async Task WaitUntil(Func<bool> condition, int seconds = 30)
-        {
-            for (var waited = 0; !condition(); waited++)
-            {
-                if (waited > seconds * 10)
-                    throw new TimeoutException("condition not met");
-                await Task.Delay(100);
-            }
         }
     }
 }

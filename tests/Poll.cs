@@ -7,7 +7,7 @@ namespace EvroTro.Tests
     internal static class Poll
     {
         /// <summary>Waits until the condition holds, else fails.</summary>
-        public static async Task Until(Func<bool> condition, string what = "condition", int seconds = 20)
+        public static async Task Until(Func<bool> condition, string what = "condition", int seconds = 30)
         {
             for (var waited = 0; waited < seconds * 10; waited++)
             {

@@ -17,15 +17,9 @@ namespace EvroTro.Tests
     /// <summary>Jobs 32–35: list, search, delete, add and edit projects and tasks, from the administration tab and as pickers.</summary>
     public class ProjectAndTaskJobsTests
     {
-        private static async System.Threading.Tasks.Task<AdmininistrationPageViewModel> OpenAdministrationAsync(AppHarness app)
-        {
-            var tabs = (TabbedPage)await app.LogInAsync();
-            return (AdmininistrationPageViewModel)tabs.Children[2].BindingContext;
-        }
-
         private static async System.Threading.Tasks.Task<ProjectListPageViewModel> OpenProjectListAsync(AppHarness app)
         {
-            (await OpenAdministrationAsync(app)).ViewProjectsCommand.Execute(null);
+            (await UserSteps.OpenAdministrationAsync(app)).ViewProjectsCommand.Execute(null);
             var list = (ProjectListPageViewModel)(await app.WaitForPageAsync<ProjectListPage>()).BindingContext;
             await Poll.Until(() => !list.LoadingData && list.ListItems.Any(), "the project list");
             return list;
@@ -33,7 +27,7 @@ namespace EvroTro.Tests
 
         private static async System.Threading.Tasks.Task<TaskListPageViewModel> OpenTaskListAsync(AppHarness app)
         {
-            (await OpenAdministrationAsync(app)).ViewTasksCommand.Execute(null);
+            (await UserSteps.OpenAdministrationAsync(app)).ViewTasksCommand.Execute(null);
             var list = (TaskListPageViewModel)(await app.WaitForPageAsync<TaskListPage>()).BindingContext;
             await Poll.Until(() => !list.LoadingData && list.ListItems.Any(), "the task list");
             return list;

@@ -18,7 +18,6 @@ using StandardAppBase.NetStandard.Pages;
 using StandardAppBase.NetStandard.ViewModels;
 using Xamarin.Forms;
 using Xunit;
-using static EvroTro.Tests.LoginJobsTests;
 using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
@@ -58,7 +57,7 @@ namespace EvroTro.Tests
                 tabs.CurrentPage = tabs.Children.OfType<AdministrationPage>().Single();
                 tabs.CurrentPage = tabs.Children.OfType<TimeEntriesPage>().Single();
 
-                await WaitUntil(() => ClientIsInDatabase("Neukunde Auto"));
+                await Poll.Until(() => ClientIsInDatabase("Neukunde Auto"));
             }
         }
 
@@ -73,7 +72,7 @@ namespace EvroTro.Tests
 
                 timeEntries.RefreshCommand.Execute(null);
 
-                await WaitUntil(() => app.Output.Contains(PortableResources.Data_synchronization_with_EvroTro_servers_was_successful_));
+                await Poll.ForOutput(app, PortableResources.Data_synchronization_with_EvroTro_servers_was_successful_);
                 Assert.True(ClientIsInDatabase("Neukunde Zug"));
             }
         }
@@ -92,7 +91,7 @@ namespace EvroTro.Tests
                         LastSynchronisedAgo(TimeSpan.FromMinutes(11));
                         tabs.CurrentPage = tabs.Children.OfType<AdministrationPage>().Single();
                         tabs.CurrentPage = tabs.Children.OfType<TimeEntriesPage>().Single();
-                        await WaitUntil(() => SettingsService.Load().LastAutoSynchronizationAttemptedClientSideTime > DateTimeProvider.Now.AddMinutes(-1) && !AppHarness.Get<CommonAppBaseNetStandard.SyncManagers.IDomainSyncManager>().Busy);
+                        await Poll.Until(() => SettingsService.Load().LastAutoSynchronizationAttemptedClientSideTime > DateTimeProvider.Now.AddMinutes(-1) && !AppHarness.Get<CommonAppBaseNetStandard.SyncManagers.IDomainSyncManager>().Busy);
                         await Task.Delay(300);
                     }
 
@@ -120,7 +119,7 @@ namespace EvroTro.Tests
                     var timeEntriesPage = tabs.Children.OfType<TimeEntriesPage>().Single();
                     ((TimeEntriesPageViewModel)timeEntriesPage.BindingContext).AddCommand.Execute(null);
 
-                    await WaitUntil(() => app.Output.Contains(PortableResources.You_do_not_seem_to_be_online__Please_check_your_internet_connection_and_try_again_));
+                    await Poll.ForOutput(app, PortableResources.You_do_not_seem_to_be_online__Please_check_your_internet_connection_and_try_again_);
                     Assert.Contains(string.Format(CommonAppBaseNetStandard.Localized.Admin.Diese_App_wurde_bereits_sehr_mehr_als__0__Tagen_nicht_mehr_mit_der_EvroTro_Webseite_synchronisiert__Bis_zu_einer_erfolgreichen_Synchronisation_kann_daher_kein_weiterer_Zeiteintrag_erstellt_werden_, 8), app.Output);
                     Assert.DoesNotContain(app.PagesShown, p => p is AddOrEditTimeEntryPage);
                 }
@@ -168,7 +167,7 @@ namespace EvroTro.Tests
                 timeEntries.RefreshCommand.Execute(null);
 
                 await app.WaitForPageAsync<LoginPage>();
-                Assert.Contains(PortableResources.Invalid_API_key__Please_re_enter_your_login_and_password_, app.Output);
+                await Poll.ForOutput(app, PortableResources.Invalid_API_key__Please_re_enter_your_login_and_password_);
             }
         }
 
@@ -187,7 +186,7 @@ namespace EvroTro.Tests
                 Assert.Equal(PortableResources.The_following_time_entry_could_not_be_uploaded_, errors.SyncStatusText);
                 Anna(app).Settings.CanWriteTimeEntriesForAllUsers = true;
                 errors.ForceSync();
-                await WaitUntil(() => !errors.ListItems.Any());
+                await Poll.Until(() => !errors.ListItems.Any());
                 Assert.Equal("von Anna korrigiert", app.Server.Store.TimeEntries.Single(t => t.ID == entry.ID).Comment);
             }
         }
@@ -204,7 +203,7 @@ namespace EvroTro.Tests
                 errors.ExportCommand.Execute(null);
 
                 var shared = Path.Combine(app.DataPath, "outbox", PortableResources.SynchronizationErrors_csv);
-                await WaitUntil(() => File.Exists(shared));
+                await Poll.Until(() => File.Exists(shared));
                 var lines = File.ReadAllLines(shared);
                 Assert.StartsWith("FirstName;LastName;Client;Project;Task;", lines[0]);
                 Assert.StartsWith("Bernd;Bauer;Stadtwerke Nord;Umspannwerk Ost;Montage;", lines[1]);
@@ -223,10 +222,10 @@ namespace EvroTro.Tests
 
                 app.Answer("1");
                 details.DiscardChangesCommand.Execute(null);
-                await WaitUntil(() => !(app.CurrentPage is TimeEntryDetailsPage));
+                await Poll.Until(() => !(app.CurrentPage is TimeEntryDetailsPage));
                 ((AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext).ForceSyncCommand.Execute(null);
 
-                await WaitUntil(() => TimeEntries.Load(entry.ID, false).Comment == "");
+                await Poll.Until(() => TimeEntries.Load(entry.ID, false).Comment == "");
                 Assert.Null(TimeEntries.Load(entry.ID, false).LastSyncError);
             }
         }
@@ -247,7 +246,7 @@ namespace EvroTro.Tests
 
             ((AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext).ForceSyncCommand.Execute(null);
 
-            await WaitUntil(() => TimeEntries.Load(41, false).LastSyncError != null);
+            await Poll.Until(() => TimeEntries.Load(41, false).LastSyncError != null);
             return (tabs, TimeEntries.Load(41, false));
         }
 

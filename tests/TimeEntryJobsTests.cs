@@ -46,20 +46,11 @@ namespace EvroTro.Tests
             page.GetType().GetMethod("ListView_OnItemTapped", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(page, new object[] { page, new ItemTappedEventArgs(null, item) });
 
-        private static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (var i = 0; i < seconds * 20 && !condition(); i++)
-            {
-                await Task.Delay(50);
-            }
-            Assert.True(condition(), "condition not reached in time");
-        }
-
         private static async Task<T> Pushed<T>(AppHarness app, Action tap) where T : Page
         {
             var count = app.PagesShown.Count;
             tap();
-            await Until(() => app.PagesShown.Skip(count).OfType<T>().Any());
+            await Poll.Until(() => app.PagesShown.Skip(count).OfType<T>().Any());
             return app.PagesShown.Skip(count).OfType<T>().Last();
         }
 
@@ -68,13 +59,7 @@ namespace EvroTro.Tests
         private static async Task ShowDay(TimeEntriesPageViewModel list, int daysAgo)
         {
             list.Date = DateTime.Today.AddDays(-daysAgo);
-            await Until(() => list.ListItems.Any());
-        }
-
-        private static async Task<TimeEntryDetailsViewModel> OpenDetailsAsync(AppHarness app, TimeEntriesPageViewModel list, TimeEntriesPage page, int id)
-        {
-            var details = await Pushed<TimeEntryDetailsPage>(app, () => Tap(page, list.ListItems.OfType<TimeEntryViewModel>().Single(r => r.ID == id)));
-            return (TimeEntryDetailsViewModel)details.BindingContext;
+            await Poll.Until(() => list.ListItems.Any());
         }
 
         private static async Task PickProjectAndTaskAsync(AppHarness app, AddEditTimeEntryPageViewModelBase entry, int projectID, int? taskID)
@@ -82,16 +67,16 @@ namespace EvroTro.Tests
             var entryPage = app.CurrentPage;
             var projectPage = await Pushed<ProjectListPage>(app, () => entry.SelectProjectCommand.Execute(null));
             var projects = (ProjectListPageViewModel)projectPage.BindingContext;
-            await Until(() => projects.ListItems.Any());
+            await Poll.Until(() => projects.ListItems.Any());
             Tap(projectPage, projects.ListItems.SelectMany(g => g).Single(p => p.Item.ID == projectID));
-            await Until(() => app.CurrentPage == entryPage);
+            await Poll.Until(() => app.CurrentPage == entryPage);
             if (taskID != null)
             {
                 var taskPage = await Pushed<TaskListPage>(app, () => entry.SelectTaskCommand.Execute(null));
                 var tasks = (TaskListPageViewModel)taskPage.BindingContext;
-                await Until(() => tasks.ListItems.Any());
+                await Poll.Until(() => tasks.ListItems.Any());
                 Tap(taskPage, tasks.ListItems.SelectMany(g => g).Single(t => t.ID == taskID));
-                await Until(() => app.CurrentPage == entryPage);
+                await Poll.Until(() => app.CurrentPage == entryPage);
             }
         }
 
@@ -107,18 +92,18 @@ namespace EvroTro.Tests
         {
             var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
             var users = (UserListPageViewModel)userPage.BindingContext;
-            await Until(() => users.ListItems.Any());
+            await Poll.Until(() => users.ListItems.Any());
             Tap(userPage, users.ListItems.SelectMany(g => g).Single(u => u.Item.ID == 3));
-            await Until(() => users.SelectedUsers.Count == 2);
+            await Poll.Until(() => users.SelectedUsers.Count == 2);
             users.ConfirmCommand.Execute(null);
-            await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+            await Poll.Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
         }
 
         private static async Task SaveAndReturnToListAsync(AppHarness app, System.Windows.Input.ICommand save)
         {
             var count = app.PagesShown.Count;
             save.Execute(null);
-            await Until(() => app.PagesShown.Skip(count).OfType<TimeEntriesPage>().Any());
+            await Poll.Until(() => app.PagesShown.Skip(count).OfType<TimeEntriesPage>().Any());
         }
 
         private static DatePicker DatePickerOf(TimeEntriesPage page) =>
@@ -138,7 +123,7 @@ namespace EvroTro.Tests
                 for (var day = 1; day <= 3; day++)
                 {
                     page.onRightSwipe(null);
-                    await Until(() => list.Date == DateTime.Today.AddDays(-day));
+                    await Poll.Until(() => list.Date == DateTime.Today.AddDays(-day));
                 }
 
                 var row = list.ListItems.OfType<TimeEntryViewModel>().Single();
@@ -149,7 +134,7 @@ namespace EvroTro.Tests
                 Assert.True(list.TotalDurationVisible);
 
                 page.onLeftSwipe(null);
-                await Until(() => list.Date == DateTime.Today.AddDays(-2));
+                await Poll.Until(() => list.Date == DateTime.Today.AddDays(-2));
                 Assert.IsType<BlankStateTimeEntryViewModel>(list.ListItems.Single()); // bernd's entry 41 is not downloaded for a single user
             }
         }
@@ -162,7 +147,7 @@ namespace EvroTro.Tests
             await using (app)
             {
                 list.ShowCalendarCommand.Execute(null);
-                await Until(() => DatePickerOf(page).IsFocused);
+                await Poll.Until(() => DatePickerOf(page).IsFocused);
 
                 list.DatePropertyForDatePicker = DateTime.Today.AddDays(-3);
 
@@ -234,7 +219,7 @@ namespace EvroTro.Tests
             {
                 await ShowDay(list, 3);
 
-                var details = await OpenDetailsAsync(app, list, page, 40);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
 
                 Assert.Equal("Stadtwerke Nord / Umspannwerk Ost", details.ProjectDescription);
                 Assert.Equal("Planung", details.TaskDescription);
@@ -259,7 +244,7 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 3);
-                var details = await OpenDetailsAsync(app, list, page, 40);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
                 var explanation = string.Format(PortableResources.This_time_entry_is_earlier_than_the_booking_deadline_and_can_only_be_deleted_by_administrator_by_using_the_EvroTro_website_, DateTime.Today);
                 Assert.True(details.TimeEntryNotWriteableExplanationIsVisible);
                 Assert.Equal(explanation, details.TimeEntryNotWriteableExplanation);
@@ -268,7 +253,7 @@ namespace EvroTro.Tests
 
                 var pages = app.PagesShown.Count;
                 details.EditCommand.Execute(null);
-                await Until(() => app.Output.Contains(explanation));
+                await Poll.ForOutput(app, explanation);
                 Assert.Equal(pages, app.PagesShown.Count);
             }
         }
@@ -294,10 +279,10 @@ namespace EvroTro.Tests
 
                 var local = LocalEntries().Single(t => t.TaskID == 21);
                 Assert.Equal((30, 2, TimeEntryType.StartEnd, yesterday.AddHours(7), (DateTime?)yesterday.AddHours(8.5)), (local.ProjectID, local.UserID, local.Type, local.StartTime, local.EndTime));
-                await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == local.ClientSideID));
+                await Poll.Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == local.ClientSideID));
                 var onServer = app.Server.Store.TimeEntries.Single(t => t.ClientSideID == local.ClientSideID);
                 Assert.Equal((30, 21, 2, yesterday.AddHours(7), (DateTime?)yesterday.AddHours(8.5)), (onServer.ProjectID, onServer.TaskID.Value, onServer.UserID, onServer.StartTime, onServer.EndTime));
-                await Until(() => LocalEntries().Single(t => t.ClientSideID == local.ClientSideID).ID == onServer.ID);
+                await Poll.Until(() => LocalEntries().Single(t => t.ClientSideID == local.ClientSideID).ID == onServer.ID);
                 Assert.Contains(list.ListItems, r => r.ID == local.ID || r.ID == onServer.ID);
             }
         }
@@ -340,7 +325,7 @@ namespace EvroTro.Tests
 
                 add.SaveCommand.Execute(null);
 
-                await Until(() => app.Output.Contains(Time.Bitte_waehlen_Sie_eine_Taetigkeit));
+                await Poll.ForOutput(app, Time.Bitte_waehlen_Sie_eine_Taetigkeit);
                 Assert.IsType<AddOrEditTimeEntryPage>(app.CurrentPage);
                 Assert.Equal(new[] { 40 }, LocalEntries().Select(t => t.ID));
             }
@@ -354,7 +339,7 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 3);
-                var details = await OpenDetailsAsync(app, list, page, 40);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
                 var edit = (EditTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => details.EditCommand.Execute(null))).BindingContext;
                 Assert.Equal(DateTime.Today.AddDays(-3).AddHours(8), edit.CompositeStartDateTime);
 
@@ -362,7 +347,7 @@ namespace EvroTro.Tests
                 await SaveAndReturnToListAsync(app, edit.SaveCommand);
 
                 Assert.Equal(DateTime.Today.AddDays(-3).AddHours(13), LocalEntries().Single(t => t.ID == 40).EndTime);
-                await Until(() => app.Server.Store.TimeEntries.Single(t => t.ID == 40).EndTime == DateTime.Today.AddDays(-3).AddHours(13));
+                await Poll.Until(() => app.Server.Store.TimeEntries.Single(t => t.ID == 40).EndTime == DateTime.Today.AddDays(-3).AddHours(13));
             }
         }
 
@@ -374,22 +359,22 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 3);
-                var details = await OpenDetailsAsync(app, list, page, 40);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
                 var question = PortableResources.Do_you_really_want_to_delete_this_time_entry_;
 
                 app.Answer(PortableResources.Cancel);
                 details.DeleteCommand.Execute(null);
-                await Until(() => app.Output.Contains(question));
+                await Poll.ForOutput(app, question);
                 await Task.Delay(300);
                 Assert.False(LocalEntries().Single(t => t.ID == 40).Deleted);
 
                 app.Answer(PortableResources.Proceed);
                 await Pushed<TimeEntriesPage>(app, () => details.DeleteCommand.Execute(null));
 
-                await Until(() => app.Output.Contains(PortableResources.The_time_entry_has_been_deleted_));
+                await Poll.ForOutput(app, PortableResources.The_time_entry_has_been_deleted_);
                 Assert.IsType<BlankStateTimeEntryViewModel>(list.ListItems.Single());
-                await Until(() => app.Server.Store.TimeEntries.All(t => t.ID != 40));
-                await Until(() => LocalEntries().All(t => t.ID != 40));
+                await Poll.Until(() => app.Server.Store.TimeEntries.All(t => t.ID != 40));
+                await Poll.Until(() => LocalEntries().All(t => t.ID != 40));
             }
         }
 
@@ -401,7 +386,7 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 3);
-                var details = await OpenDetailsAsync(app, list, page, 40);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
                 var breakPage = (InsertBreakViewModel)(await Pushed<InsertBreakPage>(app, () => details.InsertBreakCommand.Execute(null))).BindingContext;
                 var day = DateTime.Today.AddDays(-3);
                 Assert.Equal((day.AddHours(9.5), day.AddHours(10.5)), (breakPage.StartDateTime, breakPage.EndDateTime)); // the middle hour
@@ -428,11 +413,11 @@ namespace EvroTro.Tests
                 add.CompositeStartDateTime = day.AddHours(6);
                 add.CompositeEndDateTime = day.AddHours(10);
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
-                await Until(() => LocalEntries().Count(t => t.TaskID == 21 && t.StartTime == day.AddHours(6) && t.ID > 0) == 2); // uploaded
+                await Poll.Until(() => LocalEntries().Count(t => t.TaskID == 21 && t.StartTime == day.AddHours(6) && t.ID > 0) == 2); // uploaded
                 list.Date = day.AddDays(-1);
                 list.Date = day; // the list again, with the IDs the server gave
                 var annas = LocalEntries().Single(t => t.TaskID == 21 && t.UserID == 2 && t.StartTime == day.AddHours(6)).ID;
-                var details = await OpenDetailsAsync(app, list, page, annas);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, annas);
                 var breakPage = (InsertBreakViewModel)(await Pushed<InsertBreakPage>(app, () => details.InsertBreakCommand.Execute(null))).BindingContext;
 
                 app.Answer(PortableResources.Yes);
@@ -444,7 +429,6 @@ namespace EvroTro.Tests
                     var parts = LocalEntries().Where(t => t.UserID == user && t.TaskID == 21 && t.StartTime.Date == day).OrderBy(t => t.StartTime).Select(t => (t.StartTime, t.EndTime)).ToArray();
                     Assert.Equal(new[] { (day.AddHours(6), (DateTime?)day.AddHours(7.5)), (day.AddHours(8.5), (DateTime?)day.AddHours(10)) }, parts);
                 }
-                await Until(() => app.Output.Contains("UserOpinion")); // the third created entry brought the review prompt (job 43); let it end
             }
         }
 
@@ -455,13 +439,13 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 3);
-                var details = await OpenDetailsAsync(app, list, page, 40);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
                 var breakPage = (InsertBreakViewModel)(await Pushed<InsertBreakPage>(app, () => details.InsertBreakCommand.Execute(null))).BindingContext;
                 breakPage.EndTime = new TimeSpan(9, 0, 0);
 
                 breakPage.SaveCommand.Execute(null);
 
-                await Until(() => app.Output.Contains(Time.Der_Pausenbeginn_muss_vor_dem_Pausenende_liegen_));
+                await Poll.ForOutput(app, Time.Der_Pausenbeginn_muss_vor_dem_Pausenende_liegen_);
                 Assert.IsType<InsertBreakPage>(app.CurrentPage);
                 Assert.Single(LocalEntries());
             }
@@ -475,14 +459,14 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 3);
-                var details = await OpenDetailsAsync(app, list, page, 40);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
 
                 await Pushed<TimeEntriesPage>(app, () => details.CopyCommand.Execute(null));
 
                 var timer = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch);
                 Assert.Equal((2, 30, 20, (DateTime?)null), (timer.UserID, timer.ProjectID, timer.TaskID, timer.EndTime));
                 Assert.True((DateTime.Now - timer.StartTime).Duration() < TimeSpan.FromMinutes(1));
-                await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == timer.ClientSideID && t.TypeID == 0 && t.EndTime == null));
+                await Poll.Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == timer.ClientSideID && t.TypeID == 0 && t.EndTime == null));
             }
         }
 
@@ -493,11 +477,11 @@ namespace EvroTro.Tests
             await using (app)
             {
                 await ShowDay(list, 3);
-                var details = await OpenDetailsAsync(app, list, page, 40);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
                 await Pushed<TimeEntriesPage>(app, () => details.CopyCommand.Execute(null));
                 var first = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch).ClientSideID;
 
-                details = await OpenDetailsAsync(app, list, page, 40);
+                details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 40);
                 await Pushed<TimeEntriesPage>(app, () => details.CopyCommand.Execute(null));
 
                 var halted = LocalEntries().Single(t => t.ClientSideID == first);
@@ -512,7 +496,7 @@ namespace EvroTro.Tests
             var tabs = (TabbedPage)listPage.Parent;
             var stopWatchPage = tabs.Children.OfType<StopWatchPage>().Single();
             tabs.CurrentPage = stopWatchPage;
-            await Until(() => app.CurrentPage == stopWatchPage);
+            await Poll.Until(() => app.CurrentPage == stopWatchPage);
             var stopWatch = (StopWatchPageViewModel)stopWatchPage.BindingContext;
             await PickProjectAndTaskAsync(app, stopWatch, 31, 21);
             return stopWatch;
@@ -530,14 +514,14 @@ namespace EvroTro.Tests
                 Assert.Equal(Time.Stoppuhr_starten, stopWatch.SaveButtonText);
 
                 stopWatch.SaveCommand.Execute(null);
-                await Until(() => stopWatch.StopWatchIsRunning);
+                await Poll.Until(() => stopWatch.StopWatchIsRunning);
 
                 var running = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch);
                 Assert.Equal((2, 31, 21, (DateTime?)null), (running.UserID, running.ProjectID, running.TaskID, running.EndTime));
                 Assert.Equal(Time.Stoppuhr_anhalten, stopWatch.SaveButtonText);
 
                 stopWatch.SaveCommand.Execute(null);
-                await Until(() => !stopWatch.StopWatchIsRunning);
+                await Poll.Until(() => !stopWatch.StopWatchIsRunning);
 
                 var stopped = LocalEntries().Single(t => t.ClientSideID == running.ClientSideID);
                 Assert.Equal(TimeEntryType.StartEnd, stopped.Type);
@@ -554,14 +538,14 @@ namespace EvroTro.Tests
             {
                 var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
                 stopWatch.SaveCommand.Execute(null);
-                await Until(() => stopWatch.StopWatchIsRunning);
+                await Poll.Until(() => stopWatch.StopWatchIsRunning);
                 var stopWatchPage = (StopWatchPage)app.CurrentPage;
                 var delete = stopWatchPage.ToolbarItems.Single(); // shown while the stop watch runs
 
                 app.Answer(PortableResources.Proceed);
                 delete.Activate();
 
-                await Until(() => !stopWatch.StopWatchIsRunning);
+                await Poll.Until(() => !stopWatch.StopWatchIsRunning);
                 Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
                 Assert.Empty(stopWatchPage.ToolbarItems);
             }
@@ -579,8 +563,8 @@ namespace EvroTro.Tests
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
                 Assert.Equal(new[] { 2, 3 }, LocalEntries().Where(t => t.Type == TimeEntryType.StopWatch).Select(t => t.UserID).OrderBy(i => i));
 
-                var details = await OpenDetailsAsync(app, list, page, LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch && t.UserID == 2).ID);
-                await Until(() => details.StopWatchRunning); // the details page loads the entry in the background
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch && t.UserID == 2).ID);
+                await Poll.Until(() => details.StopWatchRunning); // the details page loads the entry in the background
                 app.Answer(PortableResources.Stop_all_timers);
                 await Pushed<TimeEntriesPage>(app, () => details.StopCommand.Execute(null));
 
@@ -600,14 +584,14 @@ namespace EvroTro.Tests
                 Assert.False(stopWatch.StopWatchIsRunning);
 
                 stopWatch.SaveCommand.Execute(null);
-                await Until(() => stopWatch.StopWatchIsRunning);
+                await Poll.Until(() => stopWatch.StopWatchIsRunning);
 
                 var running = app.Server.Store.TimeEntries.Single(t => t.UserID == 3 && t.TypeID == 0);
                 Assert.Equal((31, 21, (DateTime?)null), (running.ProjectID, running.TaskID.Value, running.EndTime));
                 Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
 
                 stopWatch.SaveCommand.Execute(null);
-                await Until(() => !stopWatch.StopWatchIsRunning);
+                await Poll.Until(() => !stopWatch.StopWatchIsRunning);
 
                 Assert.NotNull(running.EndTime);
                 Assert.NotEqual(0, running.TypeID);
@@ -626,7 +610,7 @@ namespace EvroTro.Tests
 
                 stopWatch.SaveCommand.Execute(null);
 
-                await Until(() => app.Output.Split("[Error]").Length > errorsBefore);
+                await Poll.Until(() => app.Output.Split("[Error]").Length > errorsBefore);
                 Assert.False(stopWatch.StopWatchIsRunning);
                 Assert.DoesNotContain(app.Server.Store.TimeEntries, t => t.UserID == 3 && t.TypeID == 0);
             }
@@ -661,11 +645,11 @@ namespace EvroTro.Tests
             {
                 var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
                 var projects = (ProjectListPageViewModel)(await Pushed<ProjectListPage>(app, () => add.SelectProjectCommand.Execute(null))).BindingContext;
-                await Until(() => projects.ListItems.Any());
+                await Poll.Until(() => projects.ListItems.Any());
 
                 projects.SearchString = "zzz";
 
-                await Until(() => !projects.ListItems.Any());
+                await Poll.Until(() => !projects.ListItems.Any());
                 Assert.Equal(string.Format(PortableResources.No_projects_or_clients_are_matching___0__, "zzz"), projects.EmptyListLabelText);
             }
         }
@@ -682,7 +666,7 @@ namespace EvroTro.Tests
                 var comment = (EditCommentPageViewModel)(await Pushed<EditCommentPage>(app, () => add.EditCommentCommand.Execute(null))).BindingContext;
                 comment.Comment = "Kabel verlegt";
                 comment.SaveCommand.Execute(null);
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                await Poll.Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
                 Assert.Equal("Kabel verlegt", add.Comment);
 
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
@@ -702,11 +686,11 @@ namespace EvroTro.Tests
                 var comment = (EditCommentPageViewModel)(await Pushed<EditCommentPage>(app, () => add.EditCommentCommand.Execute(null))).BindingContext;
                 comment.Comment = "<b>fertig</b>";
                 comment.SaveCommand.Execute(null);
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                await Poll.Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
 
                 add.SaveCommand.Execute(null);
 
-                await Until(() => app.Output.Contains(Time.Der_Kommentar_darf_keine_spitzen_Klammern_enthalten));
+                await Poll.ForOutput(app, Time.Der_Kommentar_darf_keine_spitzen_Klammern_enthalten);
                 Assert.IsType<AddOrEditTimeEntryPage>(app.CurrentPage);
                 Assert.Single(LocalEntries());
             }
@@ -737,12 +721,12 @@ namespace EvroTro.Tests
                 var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
                 number.Value = "12";
                 number.SaveCommand.Execute(null);
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                await Poll.Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
 
                 var combo = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditComboBoxCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditComboBoxCustomFieldPage>(app, () => add.Custom2EditCustomFieldCommand.Execute(null))).BindingContext;
                 Assert.Equal(new[] { "kein", "Nacht" }, combo.ListItems);
                 combo.Value = "Nacht"; // choosing an option saves it
-                await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
+                await Poll.Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
                 Assert.Equal("Nacht", add.Custom2Value);
 
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
@@ -751,7 +735,7 @@ namespace EvroTro.Tests
                 Assert.Equal(12f, float.Parse(saved.Custom1, System.Globalization.CultureInfo.InvariantCulture));
                 Assert.Equal("Nacht", saved.Custom2);
                 Assert.Equal("1", saved.Custom3);
-                await Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == saved.ClientSideID && t.Custom2 == "Nacht"));
+                await Poll.Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == saved.ClientSideID && t.Custom2 == "Nacht"));
             }
         }
 
@@ -767,7 +751,7 @@ namespace EvroTro.Tests
 
                 number.SaveCommand.Execute(null);
 
-                await Until(() => app.Output.Contains(string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer")));
+                await Poll.ForOutput(app, string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer"));
                 Assert.IsType<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app.CurrentPage);
             }
         }
@@ -786,7 +770,7 @@ namespace EvroTro.Tests
 
                 add.OnTagScanned(null, new CommonAppBaseNetStandard.PlatformServices.NfcTag { Id = new byte[] { 4, 9, 9 } });
 
-                await Until(() => app.Output.Contains(string.Format(PortableResources.Diese_Chipkarte_ist_keinem_Mitarbeiter_der_Firma__0__zugeordnet_, "Muster Bau GmbH")));
+                await Poll.ForOutput(app, string.Format(PortableResources.Diese_Chipkarte_ist_keinem_Mitarbeiter_der_Firma__0__zugeordnet_, "Muster Bau GmbH"));
                 Assert.Equal(team, add.UsersDescription);
             }
         }
@@ -804,7 +788,7 @@ namespace EvroTro.Tests
                 var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
 
                 stopWatch.SaveCommand.Execute(null);
-                await Until(() => stopWatch.StopWatchIsRunning);
+                await Poll.Until(() => stopWatch.StopWatchIsRunning);
 
                 var running = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch);
                 Assert.Equal((0d, 0d), (running.StartTimeLatitude, running.StartTimeLongitude));

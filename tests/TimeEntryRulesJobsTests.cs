@@ -22,21 +22,6 @@ namespace EvroTro.Tests
     {
         private static EvroTroServer.AccountSetting ServerSettings(AppHarness app, int userID) => app.Server.Store.Users.First(u => u.ID == userID).Settings;
 
-        /// <summary>Shows the day on the time-entries tab (swiping back day by day) and taps the entry.</summary>
-        private static async System.Threading.Tasks.Task<TimeEntryDetailsViewModel> OpenDetailsAsync(AppHarness app, Page tabs, int timeEntryID)
-        {
-            var list = UserSteps.TimeEntriesTab(tabs);
-            var day = app.Server.Store.TimeEntries.First(t => t.ID == timeEntryID).StartTime.Date;
-            if (list.TimeEntriesAreFiltered)
-                list.ToggleFilterCommand.Execute(null); // all users' entries
-            while (list.Date > day)
-                list.RightSwipeCommand.Execute(null);
-            TimeEntryViewModel item = null;
-            await Poll.Until(() => (item = list.ListItems.OfType<TimeEntryViewModel>().SingleOrDefault(t => t.TimeEntry.ID == timeEntryID)) != null, "entry " + timeEntryID + " in the list");
-            await list.EditTimeEntry(item);
-            return (TimeEntryDetailsViewModel)(await app.WaitForPageAsync<TimeEntryDetailsPage>()).BindingContext;
-        }
-
         /// <summary>What switching on the team reports in the settings does: a full time-entry resync that fetches the team's entries.</summary>
         private static async Task DownloadTeamEntriesAsync(Page tabs)
         {
@@ -70,7 +55,7 @@ namespace EvroTro.Tests
                 ServerSettings(app, 3).ForbiddenTimeEntryTypes = 6; // duration and start/end forbidden: stop watch only
                 var tabs = await app.LogInAsync("bernd@musterbau.example", "bernd-pass");
 
-                var details = await OpenDetailsAsync(app, tabs, 42); // bernd's entry of yesterday
+                var details = await UserSteps.OpenDetailsAsync(app, tabs, 42); // bernd's entry of yesterday
                 details.EditCommand.Execute(null);
 
                 Assert.False(details.EditButtonVisible);
@@ -88,7 +73,7 @@ namespace EvroTro.Tests
                 var tabs = await app.LogInAsync();
                 await DownloadTeamEntriesAsync(tabs);
 
-                var details = await OpenDetailsAsync(app, tabs, 41); // bernd's entry of 2 days ago
+                var details = await UserSteps.OpenDetailsAsync(app, tabs, 41); // bernd's entry of 2 days ago
 
                 Assert.Equal(PortableResources.You_cannot_modify_or_delete_this_time_entry_since_it_belongs_to_different_user_, details.TimeEntryNotWriteableExplanation);
                 Assert.False(details.DeleteButtonIsVisible);

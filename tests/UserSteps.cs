@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using CommonAppBaseNetStandard.BusinessLayer;
+using CommonAppBaseNetStandard.DataLayer;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.Pages;
 using CommonAppBaseNetStandard.ViewModels;
@@ -26,6 +28,30 @@ namespace EvroTro.Tests
             var tabbedPage = (TabbedPage)tabs;
             tabbedPage.CurrentPage = tabbedPage.Children[2];
             return (AdmininistrationPageViewModel)tabbedPage.Children[2].BindingContext;
+        }
+
+        /// <summary>Logs in and returns the view model of the administration tab.</summary>
+        public static async Task<AdmininistrationPageViewModel> OpenAdministrationAsync(AppHarness app, string login = "anna@musterbau.example", string password = "anna-pass")
+        {
+            var tabs = await app.LogInAsync(login, password);
+            return (AdmininistrationPageViewModel)tabs.Children[2].BindingContext;
+        }
+
+        /// <summary>Shows the entry's day on the time-entries tab (swiping back day by day, all users' entries where the filter is offered) and taps the entry.</summary>
+        public static async Task<TimeEntryDetailsViewModel> OpenDetailsAsync(AppHarness app, Page tabs, int timeEntryID)
+        {
+            var list = TimeEntriesTab(tabs);
+            var day = AppHarness.Get<IRepository<TimeEntry>>().Load(timeEntryID).StartTime.Date;
+            if (list.FilterGridVisible && list.TimeEntriesAreFiltered)
+                list.ToggleFilterCommand.Execute(null);
+            while (list.Date > day)
+                list.RightSwipeCommand.Execute(null);
+            TimeEntryViewModel item = null;
+            await Poll.Until(() => (item = list.ListItems.OfType<TimeEntryViewModel>().SingleOrDefault(t => t.TimeEntry.ID == timeEntryID)) != null, "entry " + timeEntryID + " in the list");
+            var shown = app.PagesShown.Count;
+            await list.EditTimeEntry(item);
+            await Poll.Until(() => app.PagesShown.Skip(shown).OfType<TimeEntryDetailsPage>().Any(), "the details page");
+            return (TimeEntryDetailsViewModel)app.PagesShown.Skip(shown).OfType<TimeEntryDetailsPage>().Last().BindingContext;
         }
 
         /// <summary>
