@@ -193,6 +193,30 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task An_entry_made_offline_that_has_waited_36_hours_is_listed_among_the_synchronisation_errors()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                CrossConnectivity.Offline = true;
+                try
+                {
+                    await AddLocalTimeEntry(userId: 2, comment: "vor zwei Tagen", made: DateTimeProvider.Now.AddDays(-2));
+                    await AddLocalTimeEntry(userId: 2, comment: "eben");
+
+                    ((AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext).ViewSyncErrorsCommand.Execute(null);
+                    var errors = (SynchronizationErrorsPageViewModel)(await app.WaitForPageAsync<SynchronizationErrorsPage>()).BindingContext;
+
+                    await Poll.Until(() => errors.ListItems.Select(i => i.TimeEntry.Comment).SequenceEqual(new[] { "vor zwei Tagen" }), "the entry of two days ago, alone in the list");
+                }
+                finally
+                {
+                    CrossConnectivity.Offline = false;
+                }
+            }
+        }
+
+        [Fact]
         public async Task Exporting_the_synchronisation_errors_shares_a_csv_file_with_the_refused_entry()
         {
             await using (var app = await AppHarness.StartAsync())
@@ -251,13 +275,13 @@ namespace EvroTro.Tests
             return (tabs, TimeEntries.Load(41, false));
         }
 
-        private static async Task AddLocalTimeEntry(int userId, string comment)
+        private static async Task AddLocalTimeEntry(int userId, string comment, DateTime made = default)
         {
             var start = DateTimeProvider.Now.AddHours(-2).RoundDownToMinute();
             var entry = new TimeEntry
             {
                 ClientSideID = Guid.NewGuid(), ProjectID = 30, TaskID = 21, UserID = userId, Type = CommonAppBaseNetStandard.Enums.TimeEntryType.StartEnd,
-                StartTime = start, EndTime = start.AddHours(1), Comment = comment, Billable = true
+                StartTime = start, EndTime = start.AddHours(1), Comment = comment, Billable = true, CreationTime = made
             };
             await TimeEntries.RunInTransaction(() => TimeEntries.AddAsync(entry));
         }

@@ -155,8 +155,8 @@ namespace CommonAppBaseNetStandard.ViewModels
                 _timeEntriesService.ShowHiddenEntities = true;
                 var syncTimeLimit = DateTimeProvider.Now.AddHours(-36);
                 var whereCondition =
-                    $"where TimeEntry.LastSyncError is not null or (TimeEntry.ID<0 and TimeEntry.Type!=0 and TimeEntry.CreationTime<time('{syncTimeLimit.Year}-{syncTimeLimit.Month}-{syncTimeLimit.Day} {syncTimeLimit.Hour}:{syncTimeLimit.Minute}:{syncTimeLimit.Second}'))";
-                var displayItems = _timeEntriesService.GetTimeEntrySummaries(whereCondition).GetAwaiter().GetResult()
+                    $"where TimeEntry.LastSyncError is not null or (TimeEntry.ID<0 and TimeEntry.Type!=0 and TimeEntry.CreationTime<?)";
+                var displayItems = _timeEntriesService.GetTimeEntrySummaries(whereCondition, syncTimeLimit).GetAwaiter().GetResult()
                     .OrderBy(t => t.UserID)
                     .ThenBy(t => t.StartTime);
                 _timeEntriesService.ShowHiddenEntities = false;
