@@ -226,10 +226,13 @@ namespace EvroTro.Tests
                 var errors = (SynchronizationErrorsPageViewModel)(await app.WaitForPageAsync<SynchronizationErrorsPage>()).BindingContext;
 
                 errors.ExportCommand.Execute(null);
+                await Poll.ForOutput(app, "[Share]");
+                errors.ExportCommand.Execute(null);
 
                 var shared = Path.Combine(app.DataPath, "outbox", PortableResources.SynchronizationErrors_csv);
-                await WaitUntil(() => File.Exists(shared));
+                await Poll.Until(() => app.Output.Split("[Share]").Length == 3, "the second export shared");
                 var lines = File.ReadAllLines(shared);
+                Assert.Equal(2, lines.Length);
                 Assert.StartsWith("FirstName;LastName;Client;Project;Task;", lines[0]);
                 Assert.StartsWith("Bernd;Bauer;Stadtwerke Nord;Umspannwerk Ost;Montage;", lines[1]);
             }

@@ -44,11 +44,11 @@ namespace SharedLibrary.Android.Services
         {
             using (var writer = new StreamWriter(
                System.IO.Path.Combine(global::Android.OS.Environment.GetExternalStoragePublicDirectory
-               (global::Android.OS.Environment.DirectoryDownloads).ToString(), System.IO.Path.GetFileName(filePath)), true))
+               (global::Android.OS.Environment.DirectoryDownloads).ToString(), System.IO.Path.GetFileName(filePath)), false))
             {
                 foreach (var item in data_in)
                 {
-                    writer.Write(item + ",");
+                    writer.Write(item);
                 }
                 writer.Close();
             }
