@@ -107,6 +107,32 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task Going_back_from_an_entry_with_the_back_button_synchronises_silently()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var timeEntries = UserSteps.TimeEntriesTab(await app.LogInAsync());
+                timeEntries.Date = DateTime.Today.AddDays(-3);
+                await Poll.Until(() => timeEntries.ListItems.OfType<TimeEntryViewModel>().Any(r => r.ID == 40), "anna's entry of three days ago");
+                CrossConnectivity.Offline = true;
+                try
+                {
+                    await timeEntries.EditTimeEntry(timeEntries.ListItems.OfType<TimeEntryViewModel>().Single(r => r.ID == 40));
+                    await app.WaitForPageAsync<TimeEntryDetailsPage>();
+
+                    app.Activity.OnBackPressed();
+
+                    await Poll.ForOutput(app, PortableResources.You_do_not_seem_to_be_online__Please_check_your_internet_connection_and_try_again_);
+                    Assert.IsType<TimeEntriesPage>(app.CurrentPage);
+                }
+                finally
+                {
+                    CrossConnectivity.Offline = false;
+                }
+            }
+        }
+
+        [Fact]
         public async Task With_local_entries_and_no_synchronisation_for_more_than_eight_days_no_new_entry_can_be_added_until_one_succeeds()
         {
             await using (var app = await AppHarness.StartAsync())

@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android's Android.App: Activity (the lifecycle MainActivity uses, driven by the host through the
-// public Perform* methods, and RunOnUiThread), its ActionBar, and Application.Context.
+// public Perform* methods, the back button, and RunOnUiThread), its ActionBar, and Application.Context.
 using System;
 using System.Threading;
 using Android.Content;
@@ -57,6 +57,11 @@ namespace Android.App
 		}
 
 		protected virtual void OnStop()
+		{
+		}
+
+		// The back button, played by a host or test. Android then finishes the activity; here nothing is finished.
+		public virtual void OnBackPressed()
 		{
 		}
 

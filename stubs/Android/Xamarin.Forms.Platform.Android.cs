@@ -1,5 +1,6 @@
 // Stand-in for Xamarin.Forms.Platform.Android: Forms.Init/Forms.Context, FormsAppCompatActivity (hands the activity's
-// lifecycle on to the Forms Application: first start = SendStart, stop = SendSleep, start after a stop = SendResume),
+// lifecycle on to the Forms Application: first start = SendStart, stop = SendSleep, start after a stop = SendResume;
+// the back button to its main page),
 // PageRenderer and ResourceManager.
 using Android.Content;
 using Android.Content.Res;
@@ -52,6 +53,14 @@ namespace Xamarin.Forms.Platform.Android
 			base.OnStop();
 			_stopped = true;
 			_application?.SendSleep();
+		}
+
+		// As on Android: the back button goes to the main page first (a navigation page pops); unhandled, to the activity.
+		public override void OnBackPressed()
+		{
+			if (_application?.MainPage?.SendBackButtonPressed() ?? false)
+				return;
+			base.OnBackPressed();
 		}
 	}
 

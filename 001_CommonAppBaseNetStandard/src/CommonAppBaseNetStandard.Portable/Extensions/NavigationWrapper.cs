@@ -34,13 +34,22 @@ namespace CommonAppBaseNetStandard.Helpers
 
         public Task<Page> PopAsync(bool animated)
         {
+            WillPop();
+            return Current.PopAsync(animated);
+        }
+
+        /// <summary>
+        /// Tells the top page and the one below it that the stack is about to be popped: before PopAsync, and before
+        /// Android's back button pops the navigation page itself.
+        /// </summary>
+        public static void WillPop()
+        {
             var stack = Current.NavigationStack;
             if (stack.Count > 1 && !Current.ModalStack.Any())
             {
                 WillDisappear(stack[stack.Count - 1]);
                 WillAppear(stack[stack.Count - 2]);
             }
-            return Current.PopAsync(animated);
         }
 
         public Task<Page> PopModalAsync() => PopModalAsync(true);

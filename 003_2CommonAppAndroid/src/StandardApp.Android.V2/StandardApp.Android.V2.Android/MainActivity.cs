@@ -1,6 +1,7 @@
 using Android.App;
 using Android.OS;
 using CommonAppBase.Services;
+using CommonAppBaseNetStandard.Helpers;
 using CommonAppBaseNetStandard.MiscServices;
 using CommonAppBaseNetStandard.PlatformServices;
 using CommonAppBaseNetStandard.Services;
@@ -65,6 +66,13 @@ namespace StandardApp.Android.V2.Droid
 		{
 			UserDialogsBase.OnAppPause();
 			base.OnPause();
+		}
+
+		// The back button pops the navigation page without NavigationWrapper.PopAsync: the pages are told first all the same.
+		public override void OnBackPressed()
+		{
+			NavigationWrapper.WillPop();
+			base.OnBackPressed();
 		}
 	}
 }
