@@ -90,6 +90,27 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task A_project_added_without_client_under_a_name_the_server_has_becomes_that_project_at_the_synchronisation()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var list = await OpenProjectListAsync(app);
+                list.AddCommand.Execute(null);
+                var page = (AddEditProjectPageViewModel)(await app.WaitForPageAsync<AddEditProjectPage>()).BindingContext;
+                page.ProjectName = "Umspannwerk Ost";
+                page.SaveCommand.Execute(null);
+                var projects = AppHarness.Get<IEntityService<Project>>();
+                await Poll.Until(() => projects.LoadAll(p => p.Name == "Umspannwerk Ost").Count() == 2, "the new project stored");
+
+                list.RefreshCommand.Execute(null);
+
+                await Poll.Until(() => projects.LoadAll(p => p.Name == "Umspannwerk Ost").Count() == 1, "the new project merged into project 30");
+                var merged = projects.LoadAll(p => p.Name == "Umspannwerk Ost").Single();
+                Assert.Equal((30, 10, null), (merged.ID, merged.ClientID, merged.LastSyncError));
+            }
+        }
+
+        [Fact]
         public async Task A_project_given_the_name_of_another_project_of_the_same_client_is_refused()
         {
             await using (var app = await AppHarness.StartAsync())
