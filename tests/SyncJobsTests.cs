@@ -106,6 +106,32 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task Going_back_from_an_entry_with_the_back_button_synchronises_silently()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var timeEntries = UserSteps.TimeEntriesTab(await app.LogInAsync());
+                timeEntries.Date = DateTime.Today.AddDays(-3);
+                await Poll.Until(() => timeEntries.ListItems.OfType<TimeEntryViewModel>().Any(r => r.ID == 40), "anna's entry of three days ago");
+                CrossConnectivity.Offline = true;
+                try
+                {
+                    await timeEntries.EditTimeEntry(timeEntries.ListItems.OfType<TimeEntryViewModel>().Single(r => r.ID == 40));
+                    await app.WaitForPageAsync<TimeEntryDetailsPage>();
+
+                    app.Activity.OnBackPressed();
+
+                    await Poll.ForOutput(app, PortableResources.You_do_not_seem_to_be_online__Please_check_your_internet_connection_and_try_again_);
+                    Assert.IsType<TimeEntriesPage>(app.CurrentPage);
+                }
+                finally
+                {
+                    CrossConnectivity.Offline = false;
+                }
+            }
+        }
+
+        [Fact]
         public async Task With_local_entries_and_no_synchronisation_for_more_than_eight_days_no_new_entry_can_be_added_until_one_succeeds()
         {
             await using (var app = await AppHarness.StartAsync())
@@ -192,6 +218,30 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task An_entry_made_offline_that_has_waited_36_hours_is_listed_among_the_synchronisation_errors()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                CrossConnectivity.Offline = true;
+                try
+                {
+                    await AddLocalTimeEntry(userId: 2, comment: "vor zwei Tagen", made: DateTimeProvider.Now.AddDays(-2));
+                    await AddLocalTimeEntry(userId: 2, comment: "eben");
+
+                    ((AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext).ViewSyncErrorsCommand.Execute(null);
+                    var errors = (SynchronizationErrorsPageViewModel)(await app.WaitForPageAsync<SynchronizationErrorsPage>()).BindingContext;
+
+                    await Poll.Until(() => errors.ListItems.Select(i => i.TimeEntry.Comment).SequenceEqual(new[] { "vor zwei Tagen" }), "the entry of two days ago, alone in the list");
+                }
+                finally
+                {
+                    CrossConnectivity.Offline = false;
+                }
+            }
+        }
+
+        [Fact]
         public async Task Exporting_the_synchronisation_errors_shares_a_csv_file_with_the_refused_entry()
         {
             await using (var app = await AppHarness.StartAsync())
@@ -201,10 +251,13 @@ namespace EvroTro.Tests
                 var errors = (SynchronizationErrorsPageViewModel)(await app.WaitForPageAsync<SynchronizationErrorsPage>()).BindingContext;
 
                 errors.ExportCommand.Execute(null);
+                await Poll.ForOutput(app, "[Share]");
+                errors.ExportCommand.Execute(null);
 
                 var shared = Path.Combine(app.DataPath, "outbox", PortableResources.SynchronizationErrors_csv);
-                await Poll.Until(() => File.Exists(shared));
+                await Poll.Until(() => app.Output.Split("[Share]").Length == 3, "the second export shared");
                 var lines = File.ReadAllLines(shared);
+                Assert.Equal(2, lines.Length);
                 Assert.StartsWith("FirstName;LastName;Client;Project;Task;", lines[0]);
                 Assert.StartsWith("Bernd;Bauer;Stadtwerke Nord;Umspannwerk Ost;Montage;", lines[1]);
             }
@@ -250,13 +303,13 @@ namespace EvroTro.Tests
             return (tabs, TimeEntries.Load(41, false));
         }
 
-        private static async Task AddLocalTimeEntry(int userId, string comment)
+        private static async Task AddLocalTimeEntry(int userId, string comment, DateTime made = default)
         {
             var start = DateTimeProvider.Now.AddHours(-2).RoundDownToMinute();
             var entry = new TimeEntry
             {
                 ClientSideID = Guid.NewGuid(), ProjectID = 30, TaskID = 21, UserID = userId, Type = CommonAppBaseNetStandard.Enums.TimeEntryType.StartEnd,
-                StartTime = start, EndTime = start.AddHours(1), Comment = comment, Billable = true
+                StartTime = start, EndTime = start.AddHours(1), Comment = comment, Billable = true, CreationTime = made
             };
             await TimeEntries.RunInTransaction(() => TimeEntries.AddAsync(entry));
         }
