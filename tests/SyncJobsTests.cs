@@ -216,7 +216,9 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var (tabs, entry) = await ChangeTheServerRefusesAsync(app);
+                // this time the website deactivates the entry's project
+                var (tabs, entry) = await ChangeTheServerRefusesAsync(app, store => { var project = store.Projects.Single(p => p.ID == 30); project.Active = false; project.LastChangeTime = store.Stamp(); });
+                Assert.Equal("Unauthorized write access attempt: the project 30 is unknown or inactive.", entry.LastSyncError);
                 await AppHarness.Get<INavigation>().PushAsync(AppHarness.Get<ITimeTrackingPageFactory>().CreateTimeEntryDetailsPage(entry.ID, entry.ClientSideID.Value, false));
                 var details = (TimeEntryDetailsViewModel)(await app.WaitForPageAsync<TimeEntryDetailsPage>()).BindingContext;
                 Assert.True(details.DiscardChangesButtonVisible);
@@ -234,8 +236,8 @@ namespace EvroTro.Tests
         private static EvroTroServer.User Anna(AppHarness app) => app.Server.Store.Users.Single(u => u.Email == "anna@musterbau.example");
 
         // Anna, with the team functions on, corrects Bernd's entry; before she synchronises, the website takes her right to
-        // write others' entries away, so the server refuses the upload (403) and the entry keeps the error.
-        private static async Task<(TabbedPage, TimeEntry)> ChangeTheServerRefusesAsync(AppHarness app)
+        // write others' entries away (or does what refuse does), so the server refuses the upload (403) and the entry keeps the error.
+        private static async Task<(TabbedPage, TimeEntry)> ChangeTheServerRefusesAsync(AppHarness app, Action<EvroTroServer.Store> refuse = null)
         {
             app.Answer(PortableResources.Ja);
             var tabs = await app.LogInAsync();
@@ -243,7 +245,7 @@ namespace EvroTro.Tests
             entry.Comment = "von Anna korrigiert";
             entry.ChangedSinceLastSynchronization = true;
             await TimeEntries.RunInTransaction(() => TimeEntries.UpdateAsync(entry));
-            Anna(app).Settings.CanWriteTimeEntriesForAllUsers = false;
+            (refuse ?? (store => Anna(app).Settings.CanWriteTimeEntriesForAllUsers = false))(app.Server.Store);
 
             ((AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext).ForceSyncCommand.Execute(null);
 

@@ -29,6 +29,8 @@ namespace EvroTroServer
         protected virtual string NaturalKey(T entity) => null;
         protected virtual string DuplicateError => "LMTDuplicateResourceError";
         protected virtual void OnDelete(T entity) { }
+        // Refuses an added or changed entity whose references the server does not accept.
+        protected virtual void CheckReferences(T entity) { }
 
         [EnableQuery(PageSize = 1000)]
         public IQueryable<T> Get()
@@ -60,9 +62,10 @@ namespace EvroTroServer
             }
         }
 
-        public Task<IActionResult> Put(int key) => Replace(key);
+        public Task<IActionResult> Put(int key) => Replace(key, false);
 
-        public Task<IActionResult> Patch(int key) => Replace(key);
+        // changes only the properties sent (the website's PATCH; the app's edits go out as PUT)
+        public Task<IActionResult> Patch(int key) => Replace(key, true);
 
         public IActionResult Delete(int key)
         {
@@ -79,9 +82,10 @@ namespace EvroTroServer
             }
         }
 
-        private async Task<IActionResult> Replace(int key)
+        private async Task<IActionResult> Replace(int key, bool onlySent)
         {
-            var posted = await ReadBody();
+            var sent = new List<string>();
+            var posted = await ReadBody(sent);
             lock (Store.Lock)
             {
                 var entity = Readable(CurrentUser).FirstOrDefault(r => r.ID == key);
@@ -89,6 +93,8 @@ namespace EvroTroServer
                     return NotFound();
                 if (!MayWrite(CurrentUser, entity))
                     throw Unauthorized();
+                foreach (var property in typeof(T).GetProperties().Where(p => onlySent && p.CanWrite && !sent.Contains(p.Name)))
+                    property.SetValue(posted, property.GetValue(entity));
                 posted.CompanyID = entity.CompanyID;
                 CheckWrite(posted, key);
                 foreach (var property in typeof(T).GetProperties().Where(p => p.CanWrite && p.GetCustomAttribute<NotMappedAttribute>() == null &&
@@ -103,6 +109,7 @@ namespace EvroTroServer
         {
             if (!MayWrite(CurrentUser, posted))
                 throw Unauthorized();
+            CheckReferences(posted);
             var naturalKey = NaturalKey(posted);
             if (naturalKey != null && Rows.Any(r => r.ID != key && r.CompanyID == posted.CompanyID && NaturalKey(r) == naturalKey))
                 throw new ApiError(409, DuplicateError, DuplicateError + ": an entry with the same name already exists (" + naturalKey + ").");
@@ -113,11 +120,14 @@ namespace EvroTroServer
             return new ApiError(403, "Forbidden", "Unauthorized write access attempt.");
         }
 
-        private async Task<T> ReadBody()
+        // the entry sent; the names of its properties go into sent
+        private async Task<T> ReadBody(List<string> sent = null)
         {
             try
             {
-                return await JsonSerializer.DeserializeAsync<T>(Request.Body, LenientDateTimeConverter.Options) ?? throw new ApiError(400, "BadRequest", "The request has no entry.");
+                var body = await JsonSerializer.DeserializeAsync<JsonElement>(Request.Body);
+                sent?.AddRange(body.ValueKind == JsonValueKind.Object ? body.EnumerateObject().Select(p => p.Name) : Enumerable.Empty<string>());
+                return body.Deserialize<T>(LenientDateTimeConverter.Options) ?? throw new ApiError(400, "BadRequest", "The request has no entry.");
             }
             catch (JsonException e)
             {
@@ -177,6 +187,8 @@ namespace EvroTroServer
             return owner != null && (owner == user || user.Settings.CanWriteTimeEntriesForAllUsers ||
                                      user.Settings.CanWriteTimeEntriesForAllUsersOfSameDepartment && owner.DepartmentID == user.DepartmentID);
         }
+
+        protected override void CheckReferences(TimeEntry entity) => Store.CheckReferences(entity);
 
         protected override void OnDelete(TimeEntry entity)
         {

@@ -73,6 +73,16 @@ namespace EvroTroServer
                                            Users.Any(u => u.ID == t.UserID && u.DepartmentID == user.DepartmentID)));
         }
 
+        // A time entry may refer only to an active project and an active task of its company; the refusal is a
+        // write-access one, which the app notes on the entry and continues the synchronisation (a 400 would abort it).
+        public void CheckReferences(TimeEntry entry)
+        {
+            if (!Projects.Any(p => p.ID == entry.ProjectID && p.CompanyID == entry.CompanyID && p.Active))
+                throw new ApiError(403, "Forbidden", "Unauthorized write access attempt: the project " + entry.ProjectID + " is unknown or inactive.");
+            if (!Tasks.Any(t => t.ID == entry.TaskID && t.CompanyID == entry.CompanyID && t.Active))
+                throw new ApiError(403, "Forbidden", "Unauthorized write access attempt: the task " + entry.TaskID + " is unknown or inactive.");
+        }
+
         public ChangesDigest Digest(User user, DateTime since)
         {
             Func<Entity, bool> mine = e => e.CompanyID == user.CompanyID;
