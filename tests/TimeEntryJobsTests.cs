@@ -632,6 +632,26 @@ namespace EvroTro.Tests
             }
         }
 
+        [Fact]
+        public async Task Job24_an_online_stop_watch_without_project_is_refused_by_the_server_and_nothing_is_stored()
+        {
+            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
+            await using (app)
+            {
+                var tabs = (TabbedPage)page.Parent;
+                var stopWatchPage = tabs.Children.OfType<StopWatchPage>().Single();
+                tabs.CurrentPage = stopWatchPage;
+                var stopWatch = (StopWatchPageViewModel)stopWatchPage.BindingContext;
+
+                stopWatch.SaveCommand.Execute(null);
+
+                await Poll.ForOutput(app, "Unauthorized write access attempt: the project 0 is unknown or inactive.");
+                Assert.False(stopWatch.StopWatchIsRunning);
+                Assert.DoesNotContain(app.Server.Store.TimeEntries, t => t.UserID == 3 && t.TypeID == 0);
+                Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
+            }
+        }
+
         // 25. Choose project, task and team (users) for a time entry
         [Fact]
         public async Task Job25_an_entry_for_the_chosen_team_is_saved_once_per_user_and_the_list_shows_everybody()

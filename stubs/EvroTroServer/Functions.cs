@@ -83,8 +83,6 @@ namespace EvroTroServer
                 {
                     var user = WritableUser(store, context);
                     var now = DateTime.Now;
-                    foreach (var running in store.TimeEntries.Where(t => t.UserID == user.ID && t.TypeID == 0 && t.EndTime == null))
-                        Halt(store, running, now);
                     var entry = new TimeEntry
                     {
                         ID = store.NewId(),
@@ -100,6 +98,9 @@ namespace EvroTroServer
                         LastChangeTime = store.Stamp()
                     };
                     Apply(request, entry);
+                    store.CheckReferences(entry);
+                    foreach (var running in store.TimeEntries.Where(t => t.UserID == user.ID && t.TypeID == 0 && t.EndTime == null))
+                        Halt(store, running, now);
                     store.TimeEntries.Add(entry);
                     return Results.Json(entry, Json);
                 }
