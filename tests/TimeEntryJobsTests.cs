@@ -732,15 +732,12 @@ namespace EvroTro.Tests
             }
         }
 
-        // 27. Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them
-        private const string CustomFields = "{\"TimeEntry1\":{\"CustomFieldType\":6,\"Description\":\"Kilometer\",\"Required\":false}," +
-                                            "\"TimeEntry2\":{\"CustomFieldType\":8,\"Description\":\"Zuschlag\",\"ComboBoxOptions\":[\"kein\",\"Nacht\"]}," +
-                                            "\"TimeEntry3\":{\"CustomFieldType\":1,\"Description\":\"Werkzeug\"}}";
-
+        // 27. Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them (the seed gives
+        // anna a distance in km, a combo box and a yes/no field)
         [Fact]
         public async Task Job27_custom_field_values_are_edited_on_their_pages_and_saved_with_the_entry()
         {
-            var (app, list, _) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.CustomFieldsConfiguration = CustomFields);
+            var (app, list, _) = await LogInAsync();
             await using (app)
             {
                 var add = await OpenAddPageAsync(app, list);
@@ -755,12 +752,13 @@ namespace EvroTro.Tests
                 Assert.Equal(pages, app.PagesShown.Count);
 
                 var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
+                Assert.Equal("Fahrstrecke in km", number.Label);
                 number.Value = "12";
                 number.SaveCommand.Execute(null);
                 await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
 
                 var combo = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditComboBoxCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditComboBoxCustomFieldPage>(app, () => add.Custom2EditCustomFieldCommand.Execute(null))).BindingContext;
-                Assert.Equal(new[] { "kein", "Nacht" }, combo.ListItems);
+                Assert.Equal(new[] { "kein", "Nacht", "Wochenende" }, combo.ListItems);
                 combo.Value = "Nacht"; // choosing an option saves it
                 await Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
                 Assert.Equal("Nacht", add.Custom2Value);
@@ -778,7 +776,7 @@ namespace EvroTro.Tests
         [Fact]
         public async Task Job27_a_number_with_three_decimals_is_refused_on_the_custom_field_page()
         {
-            var (app, list, _) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.CustomFieldsConfiguration = CustomFields);
+            var (app, list, _) = await LogInAsync();
             await using (app)
             {
                 var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
@@ -787,7 +785,7 @@ namespace EvroTro.Tests
 
                 number.SaveCommand.Execute(null);
 
-                await Until(() => app.Output.Contains(string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer")));
+                await Until(() => app.Output.Contains(string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Fahrstrecke")));
                 Assert.IsType<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app.CurrentPage);
             }
         }
