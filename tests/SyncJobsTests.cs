@@ -173,6 +173,23 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task A_disabled_customer_account_fails_the_synchronisation_without_asking_to_log_in_again()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                await Poll.Until(() => !AppHarness.Get<CommonAppBaseNetStandard.SyncManagers.IDomainSyncManager>().Busy, "the synchronisation after the login");
+                app.Server.Store.Companies.Single().Active = false;
+                var timeEntries = (TimeEntriesPageViewModel)tabs.Children.OfType<TimeEntriesPage>().Single().BindingContext;
+
+                timeEntries.RefreshCommand.Execute(null);
+
+                await Poll.ForOutput(app, PortableResources.Synchronisation_fehlgeschlagen__ + ": The customer account is disabled. Code #4");
+                Assert.False(SettingsService.Load().LoginWithCurrentCredentialsHasFailed);
+            }
+        }
+
+        [Fact]
         public async Task A_change_the_server_refuses_is_listed_as_synchronisation_error_and_a_retry_uploads_it_once_the_server_accepts()
         {
             await using (var app = await AppHarness.StartAsync())

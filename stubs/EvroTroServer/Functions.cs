@@ -59,7 +59,7 @@ namespace EvroTroServer
                     var user = users.FirstOrDefault(u => u.Password == password && u.Active);
                     if (user == null)
                         throw Refused(InvalidLogin, "Invalid user name or password.");
-                    return Value(user.ApiKey);
+                    return Value(OfActiveCompany(store, user).ApiKey);
                 }
             });
 
@@ -175,6 +175,14 @@ namespace EvroTroServer
         public static User UserOf(HttpContext context)
         {
             return (User)context.Items["User"];
+        }
+
+        // The user, unless the customer account of the user's company is disabled.
+        public static User OfActiveCompany(Store store, User user)
+        {
+            if (!store.Companies.First(c => c.ID == user.CompanyID).Active)
+                throw Refused(CustomerAccountDisabled, "The customer account is disabled.");
+            return user;
         }
 
         public static ApiError Refused(int code, string message)

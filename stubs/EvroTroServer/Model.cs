@@ -105,6 +105,8 @@ namespace EvroTroServer
         public int ID { get; set; }
         public string Name { get; set; }
         public string Subdomain { get; set; }
+        // false: the customer account is disabled, its users' requests are refused
+        public bool Active { get; set; }
     }
 
     // What GET AccountSettings answers for the API key's user; company and user fields are filled in by the server.

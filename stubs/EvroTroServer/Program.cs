@@ -96,8 +96,8 @@ namespace EvroTroServer
             if (key.Length == 0)
                 throw Functions.Refused(Functions.InvalidApiKey, "The API key is missing.");
             lock (store.Lock)
-                context.Items["User"] = store.Users.FirstOrDefault(u => u.ApiKey == key && u.Active)
-                                        ?? throw Functions.Refused(Functions.ApiKeyUnknown, "The API key is unknown.");
+                context.Items["User"] = Functions.OfActiveCompany(store, store.Users.FirstOrDefault(u => u.ApiKey == key && u.Active)
+                                                                        ?? throw Functions.Refused(Functions.ApiKeyUnknown, "The API key is unknown."));
             return next();
         }
 
