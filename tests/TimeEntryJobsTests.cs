@@ -589,66 +589,22 @@ namespace EvroTro.Tests
             }
         }
 
-        // 24. Start / stop the stop watch – online mode (bernd: the server keeps the stop watch)
+        // 24. Online stop watch: the server gives bernd UseOfflineStopWatch=false, but the standard app's own stop-watch paths
+        // need the offline stop watch (its parameters say OnlySupportOfflineStopWatch), so he gets that one
         [Fact]
-        public async Task Job24_the_online_stop_watch_runs_on_the_server()
+        public async Task Job24_a_user_the_server_gives_the_online_stop_watch_copies_an_entry_as_stop_watch_into_the_offline_one()
         {
-            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
+            var (app, list, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
             await using (app)
             {
-                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
-                Assert.False(stopWatch.StopWatchIsRunning);
+                await ShowDay(list, 1);
+                var details = await OpenDetailsAsync(app, list, page, 42);
 
-                stopWatch.SaveCommand.Execute(null);
-                await Until(() => stopWatch.StopWatchIsRunning);
+                await Pushed<TimeEntriesPage>(app, () => details.CopyCommand.Execute(null));
 
-                var running = app.Server.Store.TimeEntries.Single(t => t.UserID == 3 && t.TypeID == 0);
-                Assert.Equal((31, 21, (DateTime?)null), (running.ProjectID, running.TaskID.Value, running.EndTime));
-                Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
-
-                stopWatch.SaveCommand.Execute(null);
-                await Until(() => !stopWatch.StopWatchIsRunning);
-
-                Assert.NotNull(running.EndTime);
-                Assert.NotEqual(0, running.TypeID);
-            }
-        }
-
-        [Fact]
-        public async Task Job24_the_online_stop_watch_does_not_start_when_the_server_cannot_be_reached()
-        {
-            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
-            await using (app)
-            {
-                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
-                var errorsBefore = app.Output.Split("[Error]").Length;
-                await app.Server.App.StopAsync(); // as in airplane mode: every request fails
-
-                stopWatch.SaveCommand.Execute(null);
-
-                await Until(() => app.Output.Split("[Error]").Length > errorsBefore);
-                Assert.False(stopWatch.StopWatchIsRunning);
-                Assert.DoesNotContain(app.Server.Store.TimeEntries, t => t.UserID == 3 && t.TypeID == 0);
-            }
-        }
-
-        [Fact]
-        public async Task Job24_an_online_stop_watch_without_project_is_refused_by_the_server_and_nothing_is_stored()
-        {
-            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
-            await using (app)
-            {
-                var tabs = (TabbedPage)page.Parent;
-                var stopWatchPage = tabs.Children.OfType<StopWatchPage>().Single();
-                tabs.CurrentPage = stopWatchPage;
-                var stopWatch = (StopWatchPageViewModel)stopWatchPage.BindingContext;
-
-                stopWatch.SaveCommand.Execute(null);
-
-                await Poll.ForOutput(app, "Unauthorized write access attempt: the project 0 is unknown or inactive.");
-                Assert.False(stopWatch.StopWatchIsRunning);
-                Assert.DoesNotContain(app.Server.Store.TimeEntries, t => t.UserID == 3 && t.TypeID == 0);
-                Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
+                var timer = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch);
+                Assert.Equal((3, 31, 22, (DateTime?)null), (timer.UserID, timer.ProjectID, timer.TaskID, timer.EndTime));
+                await Poll.Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == timer.ClientSideID && t.TypeID == 0 && t.EndTime == null), "the stop watch uploaded");
             }
         }
 

@@ -53,9 +53,11 @@ namespace StandardApp.Android.V2.Droid
 			get { return true; }
 		}
 
+		// The standard app's own stop-watch paths (copy as stop watch, the add page's stop-watch type, stop from the list or
+		// the details) call GetRunningStopWatches/HaltStopWatchesAsync, which only the offline stop watch has.
 		public bool OnlySupportOfflineStopWatch
 		{
-			get { return false; }
+			get { return true; }
 		}
 
 		public bool DownloadUserTerminalPINs
