@@ -198,6 +198,23 @@ namespace EvroTro.Tests
         }
 
         [Fact]
+        public async Task A_disabled_customer_account_fails_the_synchronisation_without_asking_to_log_in_again()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                var tabs = await app.LogInAsync();
+                await Poll.Until(() => !AppHarness.Get<CommonAppBaseNetStandard.SyncManagers.IDomainSyncManager>().Busy, "the synchronisation after the login");
+                app.Server.Store.Companies.Single().Active = false;
+                var timeEntries = (TimeEntriesPageViewModel)tabs.Children.OfType<TimeEntriesPage>().Single().BindingContext;
+
+                timeEntries.RefreshCommand.Execute(null);
+
+                await Poll.ForOutput(app, PortableResources.Synchronisation_fehlgeschlagen__ + ": The customer account is disabled. Code #4");
+                Assert.False(SettingsService.Load().LoginWithCurrentCredentialsHasFailed);
+            }
+        }
+
+        [Fact]
         public async Task A_change_the_server_refuses_is_listed_as_synchronisation_error_and_a_retry_uploads_it_once_the_server_accepts()
         {
             await using (var app = await AppHarness.StartAsync())
@@ -268,7 +285,9 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var (tabs, entry) = await ChangeTheServerRefusesAsync(app);
+                // this time the website deactivates the entry's project
+                var (tabs, entry) = await ChangeTheServerRefusesAsync(app, store => { var project = store.Projects.Single(p => p.ID == 30); project.Active = false; project.LastChangeTime = store.Stamp(); });
+                Assert.Equal("Unauthorized write access attempt: the project 30 is unknown or inactive.", entry.LastSyncError);
                 await AppHarness.Get<INavigation>().PushAsync(AppHarness.Get<ITimeTrackingPageFactory>().CreateTimeEntryDetailsPage(entry.ID, entry.ClientSideID.Value, false));
                 var details = (TimeEntryDetailsViewModel)(await app.WaitForPageAsync<TimeEntryDetailsPage>()).BindingContext;
                 Assert.True(details.DiscardChangesButtonVisible);
@@ -286,8 +305,8 @@ namespace EvroTro.Tests
         private static EvroTroServer.User Anna(AppHarness app) => app.Server.Store.Users.Single(u => u.Email == "anna@musterbau.example");
 
         // Anna, with the team functions on, corrects Bernd's entry; before she synchronises, the website takes her right to
-        // write others' entries away, so the server refuses the upload (403) and the entry keeps the error.
-        private static async Task<(TabbedPage, TimeEntry)> ChangeTheServerRefusesAsync(AppHarness app)
+        // write others' entries away (or does what refuse does), so the server refuses the upload (403) and the entry keeps the error.
+        private static async Task<(TabbedPage, TimeEntry)> ChangeTheServerRefusesAsync(AppHarness app, Action<EvroTroServer.Store> refuse = null)
         {
             app.Answer(PortableResources.Ja);
             var tabs = await app.LogInAsync();
@@ -295,7 +314,7 @@ namespace EvroTro.Tests
             entry.Comment = "von Anna korrigiert";
             entry.ChangedSinceLastSynchronization = true;
             await TimeEntries.RunInTransaction(() => TimeEntries.UpdateAsync(entry));
-            Anna(app).Settings.CanWriteTimeEntriesForAllUsers = false;
+            (refuse ?? (store => Anna(app).Settings.CanWriteTimeEntriesForAllUsers = false))(app.Server.Store);
 
             ((AdmininistrationPageViewModel)tabs.Children.OfType<AdministrationPage>().Single().BindingContext).ForceSyncCommand.Execute(null);
 

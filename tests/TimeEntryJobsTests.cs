@@ -573,46 +573,22 @@ namespace EvroTro.Tests
             }
         }
 
-        // 24. Start / stop the stop watch – online mode (bernd: the server keeps the stop watch)
+        // 24. Online stop watch: the server gives bernd UseOfflineStopWatch=false, but the standard app's own stop-watch paths
+        // need the offline stop watch (its parameters say OnlySupportOfflineStopWatch), so he gets that one
         [Fact]
-        public async Task Job24_the_online_stop_watch_runs_on_the_server()
+        public async Task Job24_a_user_the_server_gives_the_online_stop_watch_copies_an_entry_as_stop_watch_into_the_offline_one()
         {
-            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
+            var (app, list, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
             await using (app)
             {
-                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
-                Assert.False(stopWatch.StopWatchIsRunning);
+                await ShowDay(list, 1);
+                var details = await UserSteps.OpenDetailsAsync(app, (Page)page.Parent, 42);
 
-                stopWatch.SaveCommand.Execute(null);
-                await Poll.Until(() => stopWatch.StopWatchIsRunning);
+                await Pushed<TimeEntriesPage>(app, () => details.CopyCommand.Execute(null));
 
-                var running = app.Server.Store.TimeEntries.Single(t => t.UserID == 3 && t.TypeID == 0);
-                Assert.Equal((31, 21, (DateTime?)null), (running.ProjectID, running.TaskID.Value, running.EndTime));
-                Assert.DoesNotContain(LocalEntries(), t => t.Type == TimeEntryType.StopWatch);
-
-                stopWatch.SaveCommand.Execute(null);
-                await Poll.Until(() => !stopWatch.StopWatchIsRunning);
-
-                Assert.NotNull(running.EndTime);
-                Assert.NotEqual(0, running.TypeID);
-            }
-        }
-
-        [Fact]
-        public async Task Job24_the_online_stop_watch_does_not_start_when_the_server_cannot_be_reached()
-        {
-            var (app, _, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
-            await using (app)
-            {
-                var stopWatch = await OpenStopWatchTabWithProjectAndTaskAsync(app, page);
-                var errorsBefore = app.Output.Split("[Error]").Length;
-                await app.Server.App.StopAsync(); // as in airplane mode: every request fails
-
-                stopWatch.SaveCommand.Execute(null);
-
-                await Poll.Until(() => app.Output.Split("[Error]").Length > errorsBefore);
-                Assert.False(stopWatch.StopWatchIsRunning);
-                Assert.DoesNotContain(app.Server.Store.TimeEntries, t => t.UserID == 3 && t.TypeID == 0);
+                var timer = LocalEntries().Single(t => t.Type == TimeEntryType.StopWatch);
+                Assert.Equal((3, 31, 22, (DateTime?)null), (timer.UserID, timer.ProjectID, timer.TaskID, timer.EndTime));
+                await Poll.Until(() => app.Server.Store.TimeEntries.Any(t => t.ClientSideID == timer.ClientSideID && t.TypeID == 0 && t.EndTime == null), "the stop watch uploaded");
             }
         }
 
@@ -696,15 +672,12 @@ namespace EvroTro.Tests
             }
         }
 
-        // 27. Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them
-        private const string CustomFields = "{\"TimeEntry1\":{\"CustomFieldType\":6,\"Description\":\"Kilometer\",\"Required\":false}," +
-                                            "\"TimeEntry2\":{\"CustomFieldType\":8,\"Description\":\"Zuschlag\",\"ComboBoxOptions\":[\"kein\",\"Nacht\"]}," +
-                                            "\"TimeEntry3\":{\"CustomFieldType\":1,\"Description\":\"Werkzeug\"}}";
-
+        // 27. Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them (the seed gives
+        // anna a distance in km, a combo box and a yes/no field)
         [Fact]
         public async Task Job27_custom_field_values_are_edited_on_their_pages_and_saved_with_the_entry()
         {
-            var (app, list, _) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.CustomFieldsConfiguration = CustomFields);
+            var (app, list, _) = await LogInAsync();
             await using (app)
             {
                 var add = await OpenAddPageAsync(app, list);
@@ -719,12 +692,13 @@ namespace EvroTro.Tests
                 Assert.Equal(pages, app.PagesShown.Count);
 
                 var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
+                Assert.Equal("Fahrstrecke in km", number.Label);
                 number.Value = "12";
                 number.SaveCommand.Execute(null);
                 await Poll.Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
 
                 var combo = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditComboBoxCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditComboBoxCustomFieldPage>(app, () => add.Custom2EditCustomFieldCommand.Execute(null))).BindingContext;
-                Assert.Equal(new[] { "kein", "Nacht" }, combo.ListItems);
+                Assert.Equal(new[] { "kein", "Nacht", "Wochenende" }, combo.ListItems);
                 combo.Value = "Nacht"; // choosing an option saves it
                 await Poll.Until(() => app.CurrentPage is AddOrEditTimeEntryPage);
                 Assert.Equal("Nacht", add.Custom2Value);
@@ -742,7 +716,7 @@ namespace EvroTro.Tests
         [Fact]
         public async Task Job27_a_number_with_three_decimals_is_refused_on_the_custom_field_page()
         {
-            var (app, list, _) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.CustomFieldsConfiguration = CustomFields);
+            var (app, list, _) = await LogInAsync();
             await using (app)
             {
                 var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
@@ -751,7 +725,7 @@ namespace EvroTro.Tests
 
                 number.SaveCommand.Execute(null);
 
-                await Poll.ForOutput(app, string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Kilometer"));
+                await Poll.ForOutput(app, string.Format(PortableResources.Das_Feld__0__darf_nur_Zahlen_mit_bis_zu_2_Nachkommastellen_enthalten_, "Fahrstrecke"));
                 Assert.IsType<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app.CurrentPage);
             }
         }

@@ -59,7 +59,7 @@ namespace EvroTroServer
                     var user = users.FirstOrDefault(u => u.Password == password && u.Active);
                     if (user == null)
                         throw Refused(InvalidLogin, "Invalid user name or password.");
-                    return Value(user.ApiKey);
+                    return Value(OfActiveCompany(store, user).ApiKey);
                 }
             });
 
@@ -83,8 +83,6 @@ namespace EvroTroServer
                 {
                     var user = WritableUser(store, context);
                     var now = DateTime.Now;
-                    foreach (var running in store.TimeEntries.Where(t => t.UserID == user.ID && t.TypeID == 0 && t.EndTime == null))
-                        Halt(store, running, now);
                     var entry = new TimeEntry
                     {
                         ID = store.NewId(),
@@ -100,6 +98,9 @@ namespace EvroTroServer
                         LastChangeTime = store.Stamp()
                     };
                     Apply(request, entry);
+                    store.CheckReferences(entry);
+                    foreach (var running in store.TimeEntries.Where(t => t.UserID == user.ID && t.TypeID == 0 && t.EndTime == null))
+                        Halt(store, running, now);
                     store.TimeEntries.Add(entry);
                     return Results.Json(entry, Json);
                 }
@@ -174,6 +175,14 @@ namespace EvroTroServer
         public static User UserOf(HttpContext context)
         {
             return (User)context.Items["User"];
+        }
+
+        // The user, unless the customer account of the user's company is disabled.
+        public static User OfActiveCompany(Store store, User user)
+        {
+            if (!store.Companies.First(c => c.ID == user.CompanyID).Active)
+                throw Refused(CustomerAccountDisabled, "The customer account is disabled.");
+            return user;
         }
 
         public static ApiError Refused(int code, string message)
