@@ -4,8 +4,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
+using CommonAppBaseNetStandard.Helpers;
+using CommonAppBaseNetStandard.Pages;
 using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.PortableLocalized;
+using CommonAppBaseNetStandard.ViewModels;
+using Xamarin.Forms;
 using Xunit;
 
 namespace EvroTro.Tests
@@ -15,15 +19,35 @@ namespace EvroTro.Tests
     {
         private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();
 
+        private class ClockFifteenDaysBack : INativeDateTimeProvider
+        {
+            public DateTime Now => DateTime.Now.AddDays(-15);
+            public string DiagnosticInfo => "15 days back";
+        }
+
+        private static async Task<Page> LogInAfterAMistypedPasswordAsync(AppHarness app)
+        {
+            var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
+            viewModel.Login = "anna@musterbau.example";
+            viewModel.Password = "anna-pas";
+            viewModel.OnLoginButtonClickedCommand.Execute(null);
+            await Poll.ForOutput(app, CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort);
+            await Poll.Until(() => app.CurrentPage is LoginPage);
+            return await app.LogInAsync();
+        }
+
         [Fact]
         public async Task Two_weeks_after_the_first_start_the_third_time_entry_asks_for_a_review_and_ask_me_later_reminds_in_nine_days()
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var tabs = await app.LogInAsync();
-                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TimeEntriesCreated = 2);
-                await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 7, 8);
-                await Poll.ForOutput(app, "TimeEntryCreated");
+                var tabs = await LogInAfterAMistypedPasswordAsync(app); // the failed first synchronisation starts the settings afresh
+                for (var created = 1; created <= 3; created++)
+                {
+                    await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 4 + created, 5 + created);
+                    await Poll.Until(() => Settings.TimeEntriesCreated == created);
+                }
+                await Task.Delay(500);
                 Assert.DoesNotContain(PortableResources.Gefällt_Ihnen_diese_App_, app.Output); // not in the first 14 days
 
                 // two weeks later the user starts the app again: the first start keeps its date
@@ -51,10 +75,20 @@ namespace EvroTro.Tests
         [Fact]
         public async Task A_user_who_dislikes_the_app_is_offered_the_feedback_mail_and_reminded_in_two_years()
         {
-            await using (var app = await AppHarness.StartAsync())
+            // the device's clock at the first start and login lies 15 days back
+            var systemClock = DateTimeProvider.NativeDateTimeProvider;
+            await using (var app = await AppHarness.StartAsync(_ => DateTimeProvider.NativeDateTimeProvider = new ClockFifteenDaysBack()))
             {
-                var tabs = await app.LogInAsync();
-                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => { s.TimeEntriesCreated = 2; s.FirstDateAppWasStarted = DateTime.Today.AddDays(-14); });
+                Page tabs;
+                try
+                {
+                    tabs = await LogInAfterAMistypedPasswordAsync(app);
+                }
+                finally
+                {
+                    DateTimeProvider.NativeDateTimeProvider = systemClock;
+                }
+                AppHarness.Get<IAccountSettingsService<AccountSetting>>().Update(s => s.TimeEntriesCreated = 2);
                 app.Answer("2", PortableResources.Ja); // likes the app: no; send a suggestion: yes
 
                 await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 8, 9);

@@ -31,7 +31,7 @@ namespace CommonAppBaseNetStandard.Services
                 {
                     _row = _repository.LoadAll().FirstOrDefault();
                     _cachedSetting = _row?.SettingsString == null
-                        ? new AccountSetting()
+                        ? new AccountSetting { FirstDateAppWasStarted = Helpers.DateTimeProvider.Today } // settings that start afresh
                         : JsonConvert.DeserializeObject<AccountSetting>(_row.SettingsString);
                 }
                 return _cachedSetting;

@@ -68,8 +68,6 @@ namespace CommonAppBaseNetStandard
             DependencyInjectorBase.CreateInstance<IAccountSettingsService<AccountSetting>>().Update(delegate (AccountSetting accountSetting)
             {
                 accountSetting.AppStartTime = DateTimeProvider.Now;
-                if (accountSetting.FirstDateAppWasStarted == default(DateTime))
-                    accountSetting.FirstDateAppWasStarted = DateTimeProvider.Today;
             });
         }
     }
