@@ -45,13 +45,8 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
-                viewModel.Login = "anna@musterbau.example";
-                viewModel.Password = "wrong";
-                viewModel.OnLoginButtonClickedCommand.Execute(null);
+                await UserSteps.MistypePasswordAsync(app, "wrong");
 
-                await Poll.ForOutput(app, CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort);
-                await Poll.Until(() => app.CurrentPage is LoginPage);
                 Assert.Null(Settings.ApiKey);
             }
         }

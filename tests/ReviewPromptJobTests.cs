@@ -5,10 +5,8 @@ using System.Threading.Tasks;
 using CommonAppBaseNetStandard.BusinessLayer;
 using CommonAppBaseNetStandard.DataObjects;
 using CommonAppBaseNetStandard.Helpers;
-using CommonAppBaseNetStandard.Pages;
 using Task = System.Threading.Tasks.Task;
 using CommonAppBaseNetStandard.PortableLocalized;
-using CommonAppBaseNetStandard.ViewModels;
 using Xamarin.Forms;
 using Xunit;
 
@@ -25,23 +23,13 @@ namespace EvroTro.Tests
             public string DiagnosticInfo => "15 days back";
         }
 
-        private static async Task<Page> LogInAfterAMistypedPasswordAsync(AppHarness app)
-        {
-            var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
-            viewModel.Login = "anna@musterbau.example";
-            viewModel.Password = "anna-pas";
-            viewModel.OnLoginButtonClickedCommand.Execute(null);
-            await Poll.ForOutput(app, CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort);
-            await Poll.Until(() => app.CurrentPage is LoginPage);
-            return await app.LogInAsync();
-        }
-
         [Fact]
         public async Task Two_weeks_after_the_first_start_the_third_time_entry_asks_for_a_review_and_ask_me_later_reminds_in_nine_days()
         {
             await using (var app = await AppHarness.StartAsync())
             {
-                var tabs = await LogInAfterAMistypedPasswordAsync(app); // the failed first synchronisation starts the settings afresh
+                await UserSteps.MistypePasswordAsync(app); // the failed first synchronisation starts the settings afresh
+                var tabs = await app.LogInAsync();
                 for (var created = 1; created <= 3; created++)
                 {
                     await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 4 + created, 5 + created);
@@ -82,7 +70,8 @@ namespace EvroTro.Tests
                 Page tabs;
                 try
                 {
-                    tabs = await LogInAfterAMistypedPasswordAsync(app);
+                    await UserSteps.MistypePasswordAsync(app);
+                    tabs = await app.LogInAsync();
                 }
                 finally
                 {

@@ -30,6 +30,17 @@ namespace EvroTro.Tests
             return (AdmininistrationPageViewModel)tabbedPage.Children[2].BindingContext;
         }
 
+        /// <summary>Logs in as anna with a wrong password and waits for the refusal and the login page that follows.</summary>
+        public static async System.Threading.Tasks.Task MistypePasswordAsync(AppHarness app, string password = "anna-pas")
+        {
+            var viewModel = (LoginPageViewModel)app.CurrentPage.BindingContext;
+            viewModel.Login = "anna@musterbau.example";
+            viewModel.Password = password;
+            viewModel.OnLoginButtonClickedCommand.Execute(null);
+            await Poll.ForOutput(app, CommonAppBaseNetStandard.Localized.Profile.Ungültiger_Benutzername_oder_Passwort);
+            await Poll.Until(() => app.CurrentPage is LoginPage);
+        }
+
         /// <summary>Logs in and returns the view model of the administration tab.</summary>
         public static async Task<AdmininistrationPageViewModel> OpenAdministrationAsync(AppHarness app, string login = "anna@musterbau.example", string password = "anna-pass")
         {
