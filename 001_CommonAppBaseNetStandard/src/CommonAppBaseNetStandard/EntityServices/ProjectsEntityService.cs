@@ -43,7 +43,7 @@ namespace CommonAppBaseNetStandard.EntityServices
                 var oldID = entity.ID;
                 entity.ID = newID;
                 if (!Exists(entity.ID)) // the server's project may be here already (a name conflict maps onto it)
-                AddWithoutValidation(entity);
+                    AddWithoutValidation(entity);
 
                 foreach (var timeEntry in _timeEntriesService.LoadAll(t => t.ProjectID == oldID, false))
                 {
