@@ -33,7 +33,8 @@ namespace EvroTro.Tests
                 for (var created = 1; created <= 3; created++)
                 {
                     await UserSteps.AddTimeEntryAsync(app, tabs, DateTime.Today, 4 + created, 5 + created);
-                    await Poll.Until(() => Settings.TimeEntriesCreated == created);
+                    // before plus is tapped again, the upload that follows the save renumbers the entry
+                    await Poll.Until(() => Settings.TimeEntriesCreated == created && Settings.LastCreatedTimeEntryIDs.First() > 0);
                 }
                 await Task.Delay(500);
                 Assert.DoesNotContain(PortableResources.Gefällt_Ihnen_diese_App_, app.Output); // not in the first 14 days

@@ -298,6 +298,7 @@ namespace EvroTro.Tests
                 add.SelectedTimeEntryTypeIndex = 1; // Dauer
                 add.ComputedDuration = new TimeSpan(2, 30, 0);
                 await SaveAndReturnToListAsync(app, add.SaveCommand);
+                await Poll.Until(() => LocalEntries().Single(t => t.TaskID == 21).ID > 0); // before plus is tapped again, the upload that follows the save renumbers the entry
 
                 var duration = LocalEntries().Single(t => t.TaskID == 21);
                 Assert.Equal((TimeEntryType.Duration, DateTime.Today.AddDays(-1), (DateTime?)DateTime.Today.AddDays(-1).AddHours(2.5)), (duration.Type, duration.StartTime, duration.EndTime));
