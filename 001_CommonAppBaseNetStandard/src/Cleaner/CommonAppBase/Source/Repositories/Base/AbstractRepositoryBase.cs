@@ -15,7 +15,7 @@ namespace CommonAppBaseNetStandard.Repositories.Base
                 var entitiesToDelete = LoadAll(predicate, false);
                 foreach (var entity in entitiesToDelete)
                     Delete(entity.ID);
-            });
+            }).GetAwaiter().GetResult();
 
             return this;
         }
