@@ -715,13 +715,19 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job27_a_number_with_three_decimals_is_refused_on_the_custom_field_page()
+        public async Task Job27_a_number_with_three_decimals_or_more_than_50_characters_is_refused_on_the_custom_field_page()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
             {
                 var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
                 var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
+                number.Value = new string('1', 51); // the field is not required
+
+                number.SaveCommand.Execute(null);
+
+                await Poll.ForOutput(app, string.Format(PortableResources.Das_Feld__0__muss_eine_Groesse_von_maximal__1__Zeichen_haben_, "Fahrstrecke", 50));
+                Assert.IsType<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app.CurrentPage);
                 number.Value = "12,345";
 
                 number.SaveCommand.Execute(null);

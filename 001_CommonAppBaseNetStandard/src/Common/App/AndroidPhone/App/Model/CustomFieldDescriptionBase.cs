@@ -102,7 +102,7 @@ namespace CommonAppBaseNetStandard.Model
             if (value.Length > MaxLength)
             {
                 errorMessage = string.Format(PortableResources.Das_Feld__0__muss_eine_Groesse_von_maximal__1__Zeichen_haben_ ,Description, MaxLength);
-                return !Required;
+                return false;
             }
 
             if (!new Regex("^[^<>]*$").IsMatch(value))
