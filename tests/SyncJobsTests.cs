@@ -263,6 +263,7 @@ namespace EvroTro.Tests
         {
             await using (var app = await AppHarness.StartAsync())
             {
+                app.Server.Store.TimeEntries.Single(t => t.ID == 41).TypeID = (int)CommonAppBaseNetStandard.Enums.TimeEntryType.Duration; // 8 hours 30
                 await ChangeTheServerRefusesAsync(app);
                 await AppHarness.Get<INavigation>().PushAsync(AppHarness.Get<ITimeTrackingPageFactory>().CreateSynchronizationErrorsPage());
                 var errors = (SynchronizationErrorsPageViewModel)(await app.WaitForPageAsync<SynchronizationErrorsPage>()).BindingContext;
@@ -277,6 +278,7 @@ namespace EvroTro.Tests
                 Assert.Equal(2, lines.Length);
                 Assert.StartsWith("FirstName;LastName;Client;Project;Task;", lines[0]);
                 Assert.StartsWith("Bernd;Bauer;Stadtwerke Nord;Umspannwerk Ost;Montage;", lines[1]);
+                Assert.Contains(";;;;08:30;", lines[1]);
             }
         }
 

@@ -226,7 +226,7 @@ namespace CommonAppBaseNetStandard.ViewModels
                 var endDate = timeEntry.Type == TimeEntryType.Duration ? "" : timeEntry.EndTime?.Date.ToString("d");
                 var endTime = timeEntry.Type == TimeEntryType.Duration ? "" : timeEntry.EndTime?.ToString("t");
                 int minutes = timeEntry.Duration.Minutes % 60;
-                var duration = timeEntry.Type == TimeEntryType.Duration ? timeEntry.Duration.ToString(@"%hh") + ":" + ((minutes) < 10 ? "0" + minutes : minutes.ToString()) : "";
+                var duration = timeEntry.Type == TimeEntryType.Duration ? timeEntry.Duration.ToString(@"hh") + ":" + ((minutes) < 10 ? "0" + minutes : minutes.ToString()) : "";
                 var custom1 = timeEntry.Custom1;
                 var custom2 = timeEntry.Custom2;
                 var custom3 = timeEntry.Custom3;
