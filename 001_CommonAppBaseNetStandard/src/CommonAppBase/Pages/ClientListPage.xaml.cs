@@ -85,6 +85,8 @@ namespace CommonAppBaseNetStandard.Pages
             if (!_closingSearch)
             {
                 _closingSearch = true;
+
+                RemoveSearchButton();
                 
                 AddSearchButton();
 
