@@ -115,7 +115,14 @@ namespace CommonAppBaseNetStandard.EntityServices
         public async Task UpdateStopWatchComment(int userID, string comment)
         {
             var stopWatch = await GetRunningStopWatch(userID);
+            if (stopWatch == null)
+            {
+                return;
+            }
+
             stopWatch.Comment = comment;
+            stopWatch.ChangedSinceLastSynchronization = true;
+            await _timeEntriesEntityService.UpdateAsyncWithoutValidation(stopWatch);
         }
 
         public async Task StartStopWatch(List<TimeEntry> timeEntries)
