@@ -210,13 +210,18 @@ namespace CommonAppBaseNetStandard.Helpers
 
         public async Task ValidateApiKey(string apiKey, CancellationToken cancellationToken)
         {
-            var previousAccountSettings = _accountSettingsService.Load();
+            var previousAccountSettings = _accountSettingsService.LoadAsClonedObject();
 
             _accountSettingsService.Update(s => { s.ApiKey = apiKey; });
 
-            await GetChangesDigest(DateTime.Now, cancellationToken);
-
-            _accountSettingsService.Save(previousAccountSettings);
+            try
+            {
+                await GetChangesDigest(DateTime.Now, cancellationToken);
+            }
+            finally
+            {
+                _accountSettingsService.Save(previousAccountSettings);
+            }
         }
 
         public async Task<int> GetHistoryDaysForBufferingLastNTimeEntries(int MaxDaysToBuffer,
