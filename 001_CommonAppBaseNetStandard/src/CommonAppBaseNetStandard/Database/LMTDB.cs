@@ -231,7 +231,12 @@ namespace CommonAppBaseNetStandard.SQLiteExtensions
 
         private void CreateTableWithForeignKeys<T>()
         {
+            var tableExisted = this.GetTableDescription<T>().FirstOrDefault() != null;
             this.CreateTable<T>();
+            if (tableExisted)
+            {
+                return;
+            }
             var txt = this.GetTableDescription<T>();
             this.DropTable<T>();
             foreach (var a in typeof(T).GetRuntimeProperties().Select(p => new
