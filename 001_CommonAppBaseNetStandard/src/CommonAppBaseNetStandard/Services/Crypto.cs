@@ -1,4 +1,5 @@
 using PCLCrypto;
+using System.Linq;
 using System.Text;
 
 namespace CommonAppBaseNetStandard.Services
@@ -7,6 +8,8 @@ namespace CommonAppBaseNetStandard.Services
     {
         private static byte[] _cachedKey;
         private static string _cachedKeyPassword;
+        private static byte[] _cachedKeySalt;
+        private static readonly object _cacheLock = new object();
 
         public static byte[] CreateSalt(uint lengthInBytes)
         {
@@ -16,12 +19,16 @@ namespace CommonAppBaseNetStandard.Services
 
         public static byte[] CreateDerivedKey(string password, byte[] salt, int keyLengthInBytes = 32, int iterations = 1000)
         {
-            if (_cachedKeyPassword == password && _cachedKey != null) return _cachedKey;
+            lock (_cacheLock)
+            {
+                if (_cachedKeyPassword == password && _cachedKey != null && _cachedKeySalt != null && salt != null && _cachedKeySalt.SequenceEqual(salt)) return _cachedKey;
 
-            var pbkdf2 = NetFxCrypto.DeriveBytes.GetBytes(password, salt, iterations, keyLengthInBytes);
-            _cachedKey = pbkdf2;
-            _cachedKeyPassword = password;
-            return pbkdf2;
+                var pbkdf2 = NetFxCrypto.DeriveBytes.GetBytes(password, salt, iterations, keyLengthInBytes);
+                _cachedKey = pbkdf2;
+                _cachedKeyPassword = password;
+                _cachedKeySalt = (byte[])salt.Clone();
+                return pbkdf2;
+            }
         }
 
         public static byte[] EncryptAes(string data, string password, byte[] salt)
