@@ -135,7 +135,8 @@ namespace CommonAppBaseNetStandard.ViewModels
                             result = await DomainSyncManager.Synchronize(_syncCancellationTokenSource.Token, true);
                         });
 
-                        if (result.ResultType == DomainSynchronizationResultType.Failed)
+                        if (result.ResultType == DomainSynchronizationResultType.Failed ||
+                            result.ResultType == DomainSynchronizationResultType.Cancelled)
                         {
                             await ReactOnFailedSync(result, isFirstSynchronization);
                             return;
