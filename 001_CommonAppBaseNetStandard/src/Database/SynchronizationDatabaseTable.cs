@@ -24,7 +24,7 @@ namespace CommonAppBaseNetStandard
 
             _connection = new SQLiteAsyncConnection(databaseFile.Path);
 
-            _connection.CreateTableAsync<SynchronizationRecord>();
+            _connection.CreateTableAsync<SynchronizationRecord>().Wait();
 
             CurrentDatabase[DateTime.Now.GetFriendlyDay()] = _connection;
         }
@@ -33,7 +33,7 @@ namespace CommonAppBaseNetStandard
         {
             CreateConnection();
 
-            _connection.ExecuteAsync("DELETE FROM SynchronizationRecord WHERE DateAdded < DATE('now', '-6 month');");
+            _connection.ExecuteAsync("DELETE FROM SynchronizationRecord WHERE DateAdded < ?;", DateTime.Now.AddMonths(-6)).Wait();
 
             _connection.CloseAsync().ConfigureAwait(false);
 
@@ -44,7 +44,7 @@ namespace CommonAppBaseNetStandard
         {
             CreateConnection();
 
-            _connection.InsertAsync(item).ConfigureAwait(false);
+            _connection.InsertAsync(item).Wait();
 
             _connection.CloseAsync().ConfigureAwait(false);
 
@@ -55,7 +55,7 @@ namespace CommonAppBaseNetStandard
         {
             CreateConnection();
 
-            var results = _connection.Table<SynchronizationRecord>().Where(i => i.IsSyncronized != true && i.SynchronizationType == synchronizationType.ToString()).ToListAsync().Result;
+            var results = _connection.Table<SynchronizationRecord>().Where(i => (i.IsSyncronized == null || i.IsSyncronized != true) && i.SynchronizationType == synchronizationType.ToString()).ToListAsync().Result;
 
             _connection.CloseAsync().ConfigureAwait(false);
 
@@ -69,7 +69,7 @@ namespace CommonAppBaseNetStandard
         {
             CreateConnection();
 
-            var results = _connection.Table<SynchronizationRecord>().Where(i => i.IsSyncronized != true).ToListAsync().Result;
+            var results = _connection.Table<SynchronizationRecord>().Where(i => i.IsSyncronized == null || i.IsSyncronized != true).ToListAsync().Result;
 
             _connection.CloseAsync().ConfigureAwait(false);
 
@@ -95,7 +95,7 @@ namespace CommonAppBaseNetStandard
         {
             CreateConnection();
 
-            _connection.ExecuteAsync("DELETE FROM SynchronizationRecord");
+            _connection.ExecuteAsync("DELETE FROM SynchronizationRecord").Wait();
 
             _connection.CloseAsync().ConfigureAwait(false);
 
