@@ -41,108 +41,115 @@ namespace CommonAppBaseNetStandard.SyncManagers
         {
             bool anyChangesSynchronized = false;
             EntityService.ShowHiddenEntities = true;
-            if (numServerSideChangedEntities > 0)
+            try
             {
-                var tuple = await CreateDownloadFilterPredicate(numServerSideChangedEntities, lastSyncTime, cancellationToken);
-                Expression<Func<TEntityType, bool>> downloadFilterPredicate = tuple.Item1;
-                int entitiesToDownload = tuple.Item2;
-
-                bool anyEntitiesInDbBeforeSynchronization = EntityService.LoadFirstOrDefault(e => true) != null;
-                _logger.Debug(() => $"DownloadAsync: Downloading a total of {entitiesToDownload} {typeof(TEntityType)} entities");
-                int numDownloaded = 0;
-                ReportProgress(0, cancellationToken);
-                int? skipToken = 0;
-                do
+                if (numServerSideChangedEntities > 0)
                 {
-                    var downloadedEntities = await Proxy.LoadAllAsync(downloadFilterPredicate, cancellationToken, skipToken.Value);
-                    skipToken = downloadedEntities.Item2;
-                    _logger.Debug($"There are {downloadedEntities.Item1.Count()} changed entities that have been downloaded from the server and must be added to db.");
-                    bool bulkInsertionSucceeded = false;
-                    //do a bulk insert on the first sync where we can be assured that there aren't any duplicates
-                    if (_accountSettingsService.Load().NumSynchronizations == 0 &&
-                        !EntitiesMustBeAugmented)
-                    {
-                        try
-                        {
-                            EntityService.AddAllWithoutAddEventsAndWithoutValidation(downloadedEntities.Item1);
-                            bulkInsertionSucceeded = true;
-                            _logger.Debug($"Bulk insertion of {downloadedEntities.Item1.Count()} of {typeof(TEntityType)} entities succeeded.");
-                        }
-                        catch (Exception)
-                        {
-                            _logger.Debug($"Bulk insertion of {downloadedEntities.Item1.Count()} of {typeof(TEntityType)} entities failed.");
-                        }
-                    }
-                    if (!bulkInsertionSucceeded)
-                    {
-                        foreach (var entityChangedOnServerSide in downloadedEntities.Item1)
-                        {
-                            await AugmentChangedEntity(entityChangedOnServerSide);
-                            MarkAsSynched(entityChangedOnServerSide);
-                            // iterate and resolve duplicate entities (duplicates w.r.t. their NaturalId)
-                            if (anyEntitiesInDbBeforeSynchronization)
-                            {
-                                //note: the query conditions must be rechecked because they may have changed by updating an entity within this loop!
-                                IEnumerable<TEntityType> duplicateEntities = EntityService.FindDuplicates(entityChangedOnServerSide);
-                                foreach (TEntityType duplicateEntity in duplicateEntities)
-                                {
-                                    if (duplicateEntity.ID < 0)
-                                    {
-                                        await EntityService.UpdateEntityIDAsync(duplicateEntity, entityChangedOnServerSide.ID);
-                                    }
-                                    else
-                                    {
-                                        //it's an entity with a conflicting NaturalID.
-                                        ResolveConflictByUsingRandomDataForClientSideEntity(entityChangedOnServerSide, duplicateEntity);
-                                        EntityService.UpdateWithoutValidation(duplicateEntity);
-                                    }
-                                }
-                            }
-                            bool existingEntityUpdated = false;
-                            if (anyEntitiesInDbBeforeSynchronization || !bulkInsertionSucceeded)
-                            {
-                                TEntityType existingEntity = EntityService.LoadFirstOrDefault(t => t.ID == entityChangedOnServerSide.ID);
+                    var tuple = await CreateDownloadFilterPredicate(numServerSideChangedEntities, lastSyncTime, cancellationToken);
+                    Expression<Func<TEntityType, bool>> downloadFilterPredicate = tuple.Item1;
+                    int entitiesToDownload = tuple.Item2;
 
-                                if (existingEntity != null)
-                                {
-                                    if (existingEntity is ISoftDeleteableEntity oldSoftDeletableEntity &&
-                                        oldSoftDeletableEntity.Deleted)
-                                    {
-                                        ((ISoftDeleteableEntity)entityChangedOnServerSide).Deleted = true;
-                                    }
-                                    // ID may not be null because we've just loaded it
-                                    // after updating, the the last-modified-field must be identical to the one from the json entity coming from the server-side OData service
-                                    EntityService.UpdateWithoutValidation(entityChangedOnServerSide);
-                                    existingEntityUpdated = true;
-                                }
-                            }
-                            if (!existingEntityUpdated)
+                    bool anyEntitiesInDbBeforeSynchronization = EntityService.LoadFirstOrDefault(e => true) != null;
+                    _logger.Debug(() => $"DownloadAsync: Downloading a total of {entitiesToDownload} {typeof(TEntityType)} entities");
+                    int numDownloaded = 0;
+                    ReportProgress(0, cancellationToken);
+                    int? skipToken = 0;
+                    do
+                    {
+                        var downloadedEntities = await Proxy.LoadAllAsync(downloadFilterPredicate, cancellationToken, skipToken.Value);
+                        skipToken = downloadedEntities.Item2;
+                        _logger.Debug($"There are {downloadedEntities.Item1.Count()} changed entities that have been downloaded from the server and must be added to db.");
+                        bool bulkInsertionSucceeded = false;
+                        //do a bulk insert on the first sync where we can be assured that there aren't any duplicates
+                        if (_accountSettingsService.Load().NumSynchronizations == 0 &&
+                            !EntitiesMustBeAugmented)
+                        {
+                            try
                             {
-                                //no entity with such Id yet
-                                await CheckAndFixPrerequisitesForSavingEntityAsync(entityChangedOnServerSide, cancellationToken);
-                                try
-                                {
-                                    EntityService.AddWithoutValidation(entityChangedOnServerSide);
-                                }
-                                catch (Exception)
-                                {
-                                    AnalyzeAndReportCauseForFailingToSaveEntityOnClientSide(entityChangedOnServerSide);
-                                    throw;
-                                }
+                                EntityService.AddAllWithoutAddEventsAndWithoutValidation(downloadedEntities.Item1);
+                                bulkInsertionSucceeded = true;
+                                anyChangesSynchronized = true;
+                                _logger.Debug($"Bulk insertion of {downloadedEntities.Item1.Count()} of {typeof(TEntityType)} entities succeeded.");
                             }
-                            anyChangesSynchronized = true;
-                            numDownloaded++;
-                            if (entitiesToDownload <= 30 || numDownloaded % (entitiesToDownload / 30) == 0)
+                            catch (Exception)
                             {
-                                ReportProgress(((float)numDownloaded / entitiesToDownload), cancellationToken);
+                                _logger.Debug($"Bulk insertion of {downloadedEntities.Item1.Count()} of {typeof(TEntityType)} entities failed.");
                             }
                         }
+                        if (!bulkInsertionSucceeded)
+                        {
+                            foreach (var entityChangedOnServerSide in downloadedEntities.Item1)
+                            {
+                                await AugmentChangedEntity(entityChangedOnServerSide);
+                                MarkAsSynched(entityChangedOnServerSide);
+                                // iterate and resolve duplicate entities (duplicates w.r.t. their NaturalId)
+                                if (anyEntitiesInDbBeforeSynchronization)
+                                {
+                                    //note: the query conditions must be rechecked because they may have changed by updating an entity within this loop!
+                                    IEnumerable<TEntityType> duplicateEntities = EntityService.FindDuplicates(entityChangedOnServerSide);
+                                    foreach (TEntityType duplicateEntity in duplicateEntities)
+                                    {
+                                        if (duplicateEntity.ID < 0)
+                                        {
+                                            await EntityService.UpdateEntityIDAsync(duplicateEntity, entityChangedOnServerSide.ID);
+                                        }
+                                        else
+                                        {
+                                            //it's an entity with a conflicting NaturalID.
+                                            ResolveConflictByUsingRandomDataForClientSideEntity(entityChangedOnServerSide, duplicateEntity);
+                                            EntityService.UpdateWithoutValidation(duplicateEntity);
+                                        }
+                                    }
+                                }
+                                bool existingEntityUpdated = false;
+                                if (anyEntitiesInDbBeforeSynchronization || !bulkInsertionSucceeded)
+                                {
+                                    TEntityType existingEntity = EntityService.LoadFirstOrDefault(t => t.ID == entityChangedOnServerSide.ID);
+
+                                    if (existingEntity != null)
+                                    {
+                                        if (existingEntity is ISoftDeleteableEntity oldSoftDeletableEntity &&
+                                            oldSoftDeletableEntity.Deleted)
+                                        {
+                                            ((ISoftDeleteableEntity)entityChangedOnServerSide).Deleted = true;
+                                        }
+                                        // ID may not be null because we've just loaded it
+                                        // after updating, the the last-modified-field must be identical to the one from the json entity coming from the server-side OData service
+                                        EntityService.UpdateWithoutValidation(entityChangedOnServerSide);
+                                        existingEntityUpdated = true;
+                                    }
+                                }
+                                if (!existingEntityUpdated)
+                                {
+                                    //no entity with such Id yet
+                                    await CheckAndFixPrerequisitesForSavingEntityAsync(entityChangedOnServerSide, cancellationToken);
+                                    try
+                                    {
+                                        EntityService.AddWithoutValidation(entityChangedOnServerSide);
+                                    }
+                                    catch (Exception)
+                                    {
+                                        AnalyzeAndReportCauseForFailingToSaveEntityOnClientSide(entityChangedOnServerSide);
+                                        throw;
+                                    }
+                                }
+                                anyChangesSynchronized = true;
+                                numDownloaded++;
+                                if (entitiesToDownload <= 30 || numDownloaded % (entitiesToDownload / 30) == 0)
+                                {
+                                    ReportProgress(((float)numDownloaded / entitiesToDownload), cancellationToken);
+                                }
+                            }
+                        }
+                        _logger.Debug($"DownloadAsync: finished downloading batch of {numDownloaded} entities");
                     }
-                    _logger.Debug($"DownloadAsync: finished downloading batch of {numDownloaded} entities");
+                    while (skipToken != null);
                 }
-                while (skipToken != null);
             }
-            EntityService.ShowHiddenEntities = false;
+            finally
+            {
+                EntityService.ShowHiddenEntities = false;
+            }
             return anyChangesSynchronized;
         }
 
@@ -171,30 +178,82 @@ namespace CommonAppBaseNetStandard.SyncManagers
         public async Task<int> UploadAsync(CancellationToken cancellationToken)
         {
             int entitiesUploaded = 0;
-            using (var sw = new ProfilingTimer("init upload"))
+            try
             {
-                int newEntitiesProcessed = 0;
-                ReportProgress(0, cancellationToken);
-                // upload all changed existing entities (i.e. with ID > 0)
-                EntityService.ShowHiddenEntities = true;
-                sw.Step("uploading changed entities");
-                using (var changedEntities = EntityService.LoadAll(e => e.ID > 0 && e.ChangedSinceLastSynchronization).GetEnumerator())
+                using (var sw = new ProfilingTimer("init upload"))
                 {
-
-                    while (changedEntities.MoveNext())
+                    int newEntitiesProcessed = 0;
+                    ReportProgress(0, cancellationToken);
+                    // upload all changed existing entities (i.e. with ID > 0)
+                    EntityService.ShowHiddenEntities = true;
+                    sw.Step("uploading changed entities");
+                    using (var changedEntities = EntityService.LoadAll(e => e.ID > 0 && e.ChangedSinceLastSynchronization).GetEnumerator())
                     {
-                        TEntityType entity = changedEntities.Current;
-                        if (entity.DiscardClientSideChanges)
+
+                        while (changedEntities.MoveNext())
                         {
-                            await DiscardClientSideChanges(cancellationToken, entity);
-                            continue;
+                            TEntityType entity = changedEntities.Current;
+                            if (entity.DiscardClientSideChanges)
+                            {
+                                await DiscardClientSideChanges(cancellationToken, entity);
+                                continue;
+                            }
+                            // don't upload entities that do not have a single value in their references
+                            if (entity.MustBeUploaded && await AssertReferencedEntitiesSeemToExistOnServer(entity))
+                            {
+                                try
+                                {
+                                    await Proxy.UpdateAsync(entity, cancellationToken);
+                                    // mark as uploaded
+                                    MarkAsSynched(entity);
+                                    // saving changes for this entity
+                                    await EntityService.UpdateAsyncWithoutValidation(entity);
+                                    entitiesUploaded++;
+                                }
+                                catch (WebRequestException ex)
+                                {
+                                    /*Handle case where instance of entity has been changed on the server-side.
+                                      This happens when the server's OData endpoint is used to modify an entity also being modified
+                                      on the client-side; another use case for ssenarios like this might be two devices sharing the same
+                                      account while one of them deleting the entity.
+                                     */
+                                    bool exceptionWasHandled = await HandleEntityUploadConflict(ex, entity);
+                                    if (!exceptionWasHandled)
+                                    {
+                                        var exceptionSummary = ExceptionParser.Parse(ex);
+                                        if (exceptionSummary.ContinueSynchronization)
+                                        {
+                                            await NoteUploadException(entity, exceptionSummary.ErrorMessage);
+                                        }
+                                        else
+                                        {
+                                            throw;
+                                        }
+                                    }
+                                }
+                            }
                         }
+                    }
+
+                    // upload all new entities (i.e. with ID < 0)
+                    sw.Step("finding new entities");
+                    List<TEntityType> newEntities = EntityService.LoadAll(e => e.ID < 0).ToList();
+                    int totalNumNewEntities = newEntities.Count;
+
+                    foreach (var entity in newEntities)
+                    {
+                        sw.Step("iterating new entity");
                         // don't upload entities that do not have a single value in their references
                         if (entity.MustBeUploaded && await AssertReferencedEntitiesSeemToExistOnServer(entity))
                         {
                             try
                             {
-                                await Proxy.UpdateAsync(entity, cancellationToken);
+                                // submit to server
+                                sw.Step("proxy.addasync");
+                                var addedEntity = await Proxy.AddAsync(entity, cancellationToken);
+                                // replace id (secondary key) with server-side one
+                                sw.Step("saving changes for this entity to db");
+                                await EntityService.UpdateEntityIDAsync(entity, addedEntity.ID);
                                 // mark as uploaded
                                 MarkAsSynched(entity);
                                 // saving changes for this entity
@@ -203,83 +262,37 @@ namespace CommonAppBaseNetStandard.SyncManagers
                             }
                             catch (WebRequestException ex)
                             {
-                                /*Handle case where instance of entity has been changed on the server-side.
-                                  This happens when the server's OData endpoint is used to modify an entity also being modified
-                                  on the client-side; another use case for ssenarios like this might be two devices sharing the same
-                                  account while one of them deleting the entity.
+                                /*Handle case where 
+                                  a) the url is incorrect (wrong entity collection name e.g.)
+                                  b) server side didn't get the DTO because of the client having submitted wrong formatted entries
+                                  c) server-side-set restrictions to the property value weren't met (invalid enum property that's annotated with [Enum], e.g.)
                                  */
-                                bool exceptionWasHandled = await HandleEntityUploadConflict(ex, entity);
-                                if (!exceptionWasHandled)
+                                var exceptionSummary = ExceptionParser.Parse(ex);
+                                var customExceptionHandled = await HandleEntityUploadConflict(ex, entity);
+                                if (!customExceptionHandled)
                                 {
-                                    var exceptionSummary = ExceptionParser.Parse(ex);
                                     if (exceptionSummary.ContinueSynchronization)
                                     {
                                         await NoteUploadException(entity, exceptionSummary.ErrorMessage);
+                                        _logger.Warn(() => $"---- Non-Fatal Exception occurred in {typeof(TEntityType).Name} upload: {exceptionSummary.ErrorMessage}");
                                     }
                                     else
                                     {
+                                        _logger.Warn(() => $"---- Fatal Exception occurred in {typeof(TEntityType).Name} upload: {exceptionSummary.ErrorMessage}");
                                         throw;
                                     }
                                 }
                             }
                         }
+                        // update progress reporting
+                        ReportProgress(((float)++newEntitiesProcessed / totalNumNewEntities), cancellationToken);
                     }
-                }
-
-                // upload all new entities (i.e. with ID < 0)
-                sw.Step("finding new entities");
-                List<TEntityType> newEntities = EntityService.LoadAll(e => e.ID < 0).ToList();
-                int totalNumNewEntities = newEntities.Count;
-
-                foreach (var entity in newEntities)
-                {
-                    sw.Step("iterating new entity");
-                    // don't upload entities that do not have a single value in their references
-                    if (entity.MustBeUploaded && await AssertReferencedEntitiesSeemToExistOnServer(entity))
-                    {
-                        try
-                        {
-                            // submit to server
-                            sw.Step("proxy.addasync");
-                            var addedEntity = await Proxy.AddAsync(entity, cancellationToken);
-                            // replace id (secondary key) with server-side one
-                            sw.Step("saving changes for this entity to db");
-                            await EntityService.UpdateEntityIDAsync(entity, addedEntity.ID);
-                            // mark as uploaded
-                            MarkAsSynched(entity);
-                            // saving changes for this entity
-                            await EntityService.UpdateAsyncWithoutValidation(entity);
-                            entitiesUploaded++;
-                        }
-                        catch (WebRequestException ex)
-                        {
-                            /*Handle case where 
-                              a) the url is incorrect (wrong entity collection name e.g.)
-                              b) server side didn't get the DTO because of the client having submitted wrong formatted entries
-                              c) server-side-set restrictions to the property value weren't met (invalid enum property that's annotated with [Enum], e.g.)
-                             */
-                            var exceptionSummary = ExceptionParser.Parse(ex);
-                            var customExceptionHandled = await HandleEntityUploadConflict(ex, entity);
-                            if (!customExceptionHandled)
-                            {
-                                if (exceptionSummary.ContinueSynchronization)
-                                {
-                                    await NoteUploadException(entity, exceptionSummary.ErrorMessage);
-                                    _logger.Warn(() => $"---- Non-Fatal Exception occurred in {typeof(TEntityType).Name} upload: {exceptionSummary.ErrorMessage}");
-                                }
-                                else
-                                {
-                                    _logger.Warn(() => $"---- Fatal Exception occurred in {typeof(TEntityType).Name} upload: {exceptionSummary.ErrorMessage}");
-                                    throw;
-                                }
-                            }
-                        }
-                    }
-                    // update progress reporting
-                    ReportProgress(((float)++newEntitiesProcessed / totalNumNewEntities), cancellationToken);
                 }
             }
-            EntityService.ShowHiddenEntities = false;
+            finally
+            {
+                EntityService.ShowHiddenEntities = false;
+            }
             return entitiesUploaded;
         }
 
