@@ -250,6 +250,8 @@ namespace CommonAppBaseNetStandard.ViewModels
 			    }
 			    else
 			    {
+			        SynchronizationIsRunning = false;
+
 			        return new SynchronizationResult
 			        {
 			            SynchronizationMessage = PortableResources.The_synchronization_is_already_running_,
@@ -304,12 +306,14 @@ namespace CommonAppBaseNetStandard.ViewModels
 				DependencyInjectorBase.CreateInstance<TimeEntriesEntityService>();
 
 			var loadingDialogueShown = false;
+			var ownsTransaction = false;
 
 			try
 			{
 			    if (!_holdingTransaction)
 			    {
 			        _holdingTransaction = true;
+			        ownsTransaction = true;
 
 			        if (timeEntriesService.TransactionIsRunning)
 			        {
@@ -333,7 +337,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 			}
 			catch (ValidationException exc)
 			{
-				_holdingTransaction = false;
+				if (ownsTransaction) _holdingTransaction = false;
 
 				UserDialogs.ShowError(
 					exc.Errors.Any()
@@ -346,7 +350,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 			}
 			catch (WebRequestException exc)
 			{
-				_holdingTransaction = false;
+				if (ownsTransaction) _holdingTransaction = false;
 
 				var errorMessages = new StringBuilder();
 
@@ -368,6 +372,11 @@ namespace CommonAppBaseNetStandard.ViewModels
 					errorMessages.Append(exc.Message);
 				}
 
+				if (errorMessages.Length == 0)
+				{
+					errorMessages.Append(exc.Message);
+				}
+
 				UserDialogs.HideAllLoadingDialogs();
 
 				await UserDialogs.AlertAsync(errorMessages.ToString());
@@ -378,7 +387,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 			}
 			catch (Exception exc)
 			{
-				_holdingTransaction = false;
+				if (ownsTransaction) _holdingTransaction = false;
 
 				UserDialogs.HideAllLoadingDialogs();
 
@@ -393,7 +402,7 @@ namespace CommonAppBaseNetStandard.ViewModels
 					UserDialogs.HideLoading();
 				}
 
-				_holdingTransaction = false;
+				if (ownsTransaction) _holdingTransaction = false;
 			}
 		}
 
