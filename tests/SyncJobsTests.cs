@@ -308,6 +308,32 @@ namespace EvroTro.Tests
 
         // Anna, with the team functions on, corrects Bernd's entry; before she synchronises, the website takes her right to
         // write others' entries away (or does what refuse does), so the server refuses the upload (403) and the entry keeps the error.
+        [Fact]
+        public async Task A_forced_full_task_resynchronisation_also_fetches_a_task_deactivated_long_ago_and_then_ends()
+        {
+            await using (var app = await AppHarness.StartAsync())
+            {
+                // deactivated 200 days ago: a normal synchronisation never downloads it
+                var store = app.Server.Store;
+                var old = new EvroTroServer.TaskItem { ID = store.NewId(), CompanyID = 1, Description = "Altbau", Comment = "", Active = false, Billable = true, LastChangeTime = DateTime.Now.AddDays(-200) };
+                lock (store.Lock)
+                {
+                    store.Tasks.Add(old);
+                }
+                var tabs = await app.LogInAsync();
+                var tasks = AppHarness.Get<IEntityService<CommonAppBaseNetStandard.DataObjects.Task>>();
+                Assert.False(tasks.Exists(old.ID));
+                var lastSynchronisation = SettingsService.Load().LastClientSideSynchronizationTime;
+
+                SettingsService.Update(s => s.ForceFullTasksReSyncOnNextSync = true); // as after a time entry whose task the app lacked
+                UserSteps.AdministrationTab(tabs).ForceSyncCommand.Execute(null);
+
+                await Poll.Until(() => SettingsService.Load().LastClientSideSynchronizationTime > lastSynchronisation, "the forced synchronisation finished");
+                Assert.True(tasks.Exists(old.ID));
+                Assert.False(SettingsService.Load().ForceFullTasksReSyncOnNextSync);
+            }
+        }
+
         private static async Task<(TabbedPage, TimeEntry)> ChangeTheServerRefusesAsync(AppHarness app, Action<EvroTroServer.Store> refuse = null)
         {
             app.Answer(PortableResources.Ja);

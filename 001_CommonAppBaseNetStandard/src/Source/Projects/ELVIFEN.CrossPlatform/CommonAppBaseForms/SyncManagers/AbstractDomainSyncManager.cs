@@ -466,7 +466,7 @@ namespace CommonAppBaseNetStandard.SyncManagers
                 accountSettings.ForceFullClientsReSyncOnNextSync
                     ? new DateTime(2009, 1, 1)
                     : accountSettings.LastSynchronizationTimeOnServer,
-                accountSettings.ForceFullUsersReSyncOnNextSync ? 100000 : changesDigest.ChangedClients);
+                accountSettings.ForceFullClientsReSyncOnNextSync ? 100000 : changesDigest.ChangedClients);
 
             anyChangesSynchronized |= await DownloadEntities(
                 string.Format(PortableResources.Downloading_projects, changesDigest.ChangedProjects) +
@@ -477,7 +477,7 @@ namespace CommonAppBaseNetStandard.SyncManagers
                 accountSettings.ForceFullProjectsReSyncOnNextSync
                     ? new DateTime(2009, 1, 1)
                     : accountSettings.LastSynchronizationTimeOnServer,
-                accountSettings.ForceFullUsersReSyncOnNextSync ? 100000 : changesDigest.ChangedProjects);
+                accountSettings.ForceFullProjectsReSyncOnNextSync ? 100000 : changesDigest.ChangedProjects);
 
             anyChangesSynchronized |= await DownloadEntities(
                 string.Format(PortableResources.Downloading_tasks, changesDigest.ChangedTasks) +
@@ -486,7 +486,14 @@ namespace CommonAppBaseNetStandard.SyncManagers
                 accountSettings.ForceFullTasksReSyncOnNextSync
                     ? new DateTime(2009, 1, 1)
                     : accountSettings.LastSynchronizationTimeOnServer,
-                accountSettings.ForceFullUsersReSyncOnNextSync ? 100000 : changesDigest.ChangedTasks);
+                accountSettings.ForceFullTasksReSyncOnNextSync ? 100000 : changesDigest.ChangedTasks);
+
+            if (accountSettings.ForceFullClientsReSyncOnNextSync || accountSettings.ForceFullProjectsReSyncOnNextSync || accountSettings.ForceFullTasksReSyncOnNextSync)
+            {
+                // Make sure that these fields are removed again:
+                _accountSettingsService.Update(s => s.ForceFullClientsReSyncOnNextSync = s.ForceFullProjectsReSyncOnNextSync = s.ForceFullTasksReSyncOnNextSync = false);
+                accountSettings.ForceFullClientsReSyncOnNextSync = accountSettings.ForceFullProjectsReSyncOnNextSync = accountSettings.ForceFullTasksReSyncOnNextSync = false;
+            }
 
             anyChangesSynchronized |= await DownloadEntities(
                 string.Format(PortableResources.Downloading_users, changesDigest.ChangedUsers) +
@@ -663,6 +670,7 @@ namespace CommonAppBaseNetStandard.SyncManagers
                 _logger.Debug(() => "-------- DomainSyncManager: STARTING " + syncActionDescription + " ------------");
                 SynchronizationResult result = null;
                 var synchronizationSeconds = 0.0;
+                var busyAcquired = false;
                 try
                 {
                     AssertDeviceIsOnline();
@@ -670,19 +678,24 @@ namespace CommonAppBaseNetStandard.SyncManagers
                         throw new Exception("Syncmanager already busy");
 
                     Busy = true;
+                    busyAcquired = true;
                     var syncStartTime = DateTimeProvider.Now;
 
+                    var syncActionSucceeded = true;
                     if (withoutTransaction)
                     {
-                        await syncAction();
+                        syncActionSucceeded = await syncAction();
                     }
                     else
                     {
                         await _timeEntriesService.RunInTransaction(async () =>
                         {
-                            await syncAction();
+                            syncActionSucceeded = await syncAction();
                         });
                     }
+
+                    if (!syncActionSucceeded)
+                        throw new Exception("Operation Cancelled");
 
                     synchronizationSeconds = (DateTimeProvider.Now - syncStartTime).TotalSeconds;
                     result = BuildSuccessfulSynchronizationResult(0, syncStartTime);
@@ -694,7 +707,8 @@ namespace CommonAppBaseNetStandard.SyncManagers
                 }
                 finally
                 {
-                    Busy = false;
+                    if (busyAcquired)
+                        Busy = false;
                 }
 
                 OnSynchronizationFinished?.Invoke(this, result);
