@@ -21,7 +21,7 @@ namespace SharedLibrary.Android.Services
             get
             {
                 var root = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-                var driveName = System.Environment.GetLogicalDrives().Where(d => root.StartsWith(d)).First();
+                var driveName = System.Environment.GetLogicalDrives().Where(d => root.StartsWith(d)).OrderByDescending(d => d.Length).First();
                 var driveInfo = new DriveInfo(driveName);
                 var free = driveInfo.AvailableFreeSpace / (1024 * 1024);
                 return free;
