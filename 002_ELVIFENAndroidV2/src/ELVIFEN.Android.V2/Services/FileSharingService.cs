@@ -25,6 +25,8 @@ namespace SharedLibrary.Android.Services
             //SAVING THE EMAIL ATTACHMENT FILE ON DEVICE AND SHARING USING ANDROID-S OPTION
 
             var status = await CrossPermissions.Current.RequestPermissionsAsync(Permission.Storage);
+            if (!status.TryGetValue(Permission.Storage, out var storageStatus) || storageStatus != PermissionStatus.Granted)
+                return;
 
             string[] data = { System.IO.File.ReadAllText(filePath) };
             WriteDataToFile(data, filePath);
