@@ -35,7 +35,7 @@ namespace SharedLibrary.Android
                 {
                     ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) =>
                     {
-                        return true;
+                        return sslPolicyErrors == SslPolicyErrors.None;
                     };
                 }
                 _initialized = true;
