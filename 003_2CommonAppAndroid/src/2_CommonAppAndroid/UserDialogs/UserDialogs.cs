@@ -91,6 +91,7 @@ namespace UserDialogs
             if (originalStack == null || (originalStack.Item3 != null && cancelText == null) || (originalStack.Item3 == null && cancelText != null))
             {
                 //Either the original stack was empty or it had a stack with a Cancel button and this one doesn't.
+                currentLoadingDialog?.Dispose();
                 currentLoadingDialog = new MyProgessDialog(AcrUserDialogsImplementation.Loading(title, onCancel: onCancel, cancelText: cancelText, show: true, maskType: ConvertMaskType(maskType)));
             }
             else if (currentLoadingDialog != null)
