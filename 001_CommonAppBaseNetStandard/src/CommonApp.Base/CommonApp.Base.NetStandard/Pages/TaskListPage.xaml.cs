@@ -73,6 +73,8 @@ namespace CommonAppBaseNetStandard.Pages
 			{
 				_closingSearch = true;
 
+                RemoveSearchButton();
+
                 AddSearchButton();
 
                 SearchBar.Text = null;

@@ -88,6 +88,7 @@ namespace CommonAppBaseNetStandard.Pages
             if (!_closingSearch)
             {
                 _closingSearch = true;
+                RemoveSearchButton();
                 AddSearchButton();
                 SearchBar.Text = null;
                 try
