@@ -13,7 +13,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Jobs 36 (users / team), 37 (administration hub), 38 (settings) and 39 (log out), from the administration tab.</summary>
+    /// <summary>Users / team, the administration hub, the settings and logging out, from the administration tab.</summary>
     public class AdministrationJobsTests
     {
         private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();

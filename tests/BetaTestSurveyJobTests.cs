@@ -7,7 +7,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Job 44: the beta-test survey prompt (BetaTestSurveyService, at each start of the app).</summary>
+    /// <summary>The beta-test survey prompt (BetaTestSurveyService, at each start of the app).</summary>
     public class BetaTestSurveyJobTests
     {
         private static IAccountSettingsService<AccountSetting> Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>();

@@ -15,7 +15,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Jobs 30 (list, search and delete clients) and 31 (add / edit a client), from the administration tab.</summary>
+    /// <summary>Listing, searching, deleting, adding and editing clients, from the administration tab.</summary>
     public class ClientJobsTests
     {
         private static async Task<ClientListPageViewModel> OpenClientListAsync(AppHarness app)

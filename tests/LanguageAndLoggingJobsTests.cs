@@ -12,13 +12,13 @@ using Task = System.Threading.Tasks.Task;
 namespace EvroTro.Tests
 {
     /// <summary>
-    /// Job 48 (the app's language, set after each account-settings sync by AndroidLocalizationService) and job 49
+    /// The app's language (set after each account-settings sync by AndroidLocalizationService) and its logging
     /// (NLog log file in the data folder, App Center analytics and crash reports through MSAppCenterAnalyticsService).
     /// </summary>
     public class LanguageAndLoggingJobsTests
     {
         [Fact]
-        public async Task Job48_a_device_set_to_swiss_german_gets_the_app_in_swiss_standard_german()
+        public async Task A_device_set_to_swiss_german_gets_the_app_in_swiss_standard_german()
         {
             var culture = CultureInfo.CurrentCulture;
             var uiCulture = CultureInfo.CurrentUICulture;
@@ -44,7 +44,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job49_the_app_logs_into_its_data_folder_and_reports_events_and_crash_details_with_the_user()
+        public async Task The_app_logs_into_its_data_folder_and_reports_events_and_crash_details_with_the_user()
         {
             await using (var app = await AppHarness.StartAsync())
             {
@@ -62,7 +62,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job49_a_failed_synchronisation_reports_its_cause_but_not_the_failure_itself()
+        public async Task A_failed_synchronisation_reports_its_cause_but_not_the_failure_itself()
         {
             await using (var app = await AppHarness.StartAsync())
             {

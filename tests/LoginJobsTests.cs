@@ -19,7 +19,7 @@ using Xunit;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Jobs 2, 4 and 5 of the start and login (legacy import, support database download, onboarding) and the login's rules.</summary>
+    /// <summary>The start and login (legacy import, support database download, onboarding) and the login's rules.</summary>
     public class LoginJobsTests
     {
         private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();

@@ -14,7 +14,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Jobs 32–35: list, search, delete, add and edit projects and tasks, from the administration tab and as pickers.</summary>
+    /// <summary>Listing, searching, deleting, adding and editing projects and tasks, from the administration tab and as pickers.</summary>
     public class ProjectAndTaskJobsTests
     {
         private static async System.Threading.Tasks.Task<ProjectListPageViewModel> OpenProjectListAsync(AppHarness app)

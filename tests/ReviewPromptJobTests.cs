@@ -12,7 +12,7 @@ using Xunit;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Job 43: the store-review prompt (UserReviewService, reached from TimeEntriesEntityService and the administration tab).</summary>
+    /// <summary>The store-review prompt (UserReviewService, reached from TimeEntriesEntityService and the administration tab).</summary>
     public class ReviewPromptJobTests
     {
         private static AccountSetting Settings => AppHarness.Get<IAccountSettingsService<AccountSetting>>().Load();

@@ -17,7 +17,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Jobs 40 (feedback and support e-mail), 41 (upload the database to support) and 42 (forced full re-sync), on the feedback and support page.</summary>
+    /// <summary>The feedback and support e-mail, uploading the database to support and the forced full re-sync, on the feedback and support page.</summary>
     public class SupportJobsTests
     {
         private static async System.Threading.Tasks.Task<FeedbackAndSupportPageViewModel> OpenSupportPageAsync(AppHarness app)

@@ -22,7 +22,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace EvroTro.Tests
 {
-    /// <summary>Jobs 7, 8, 10–13: automatic and background synchronisation, notifications, synchronisation errors.</summary>
+    /// <summary>Automatic and background synchronisation, notifications, synchronisation errors.</summary>
     public class SyncJobsTests
     {
         private static IAccountSettingsService<AccountSetting> SettingsService => AppHarness.Get<IAccountSettingsService<AccountSetting>>();

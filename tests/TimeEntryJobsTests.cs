@@ -20,7 +20,7 @@ using Task = System.Threading.Tasks.Task;
 namespace EvroTro.Tests
 {
     /// <summary>
-    /// Jobs 14–29 of gaps/E-jobs.md (time entries), driven through the app as it is joined: the tabbed page's
+    /// The time entries, driven through the app as it is joined: the tabbed page's
     /// time-entries and stop-watch tabs, the pages they push and their view models' commands.
     /// Seed (stubs/EvroTroServer/seed.json): anna's entry 40 three days ago 08:00–12:00 (project 30, task 20);
     /// bernd's entries 41 (two days ago) and 42 (yesterday).
@@ -87,7 +87,7 @@ namespace EvroTro.Tests
             return add;
         }
 
-        // adds bernd to the team on the user list page (job 36's picker)
+        // adds bernd to the team on the user list page (the team picker)
         private static async Task AddBerndToTheTeamAsync(AppHarness app, AddTimeEntryPageViewModel add)
         {
             var userPage = await Pushed<UserListPage>(app, () => add.SelectTeamCommand.Execute(null));
@@ -109,9 +109,9 @@ namespace EvroTro.Tests
         private static DatePicker DatePickerOf(TimeEntriesPage page) =>
             (DatePicker)typeof(TimeEntriesPage).GetField("DatePicker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
 
-        // 14. List the time entries of a day (and move between days)
+        // List the time entries of a day (and move between days)
         [Fact]
-        public async Task Job14_the_list_shows_a_days_entries_and_swiping_moves_between_days()
+        public async Task The_list_shows_a_days_entries_and_swiping_moves_between_days()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -139,9 +139,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 15. Pick a day (calendar / date picker)
+        // Pick a day (calendar / date picker)
         [Fact]
-        public async Task Job15_the_calendar_button_opens_the_date_picker_and_the_picked_day_is_shown()
+        public async Task The_calendar_button_opens_the_date_picker_and_the_picked_day_is_shown()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -156,7 +156,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job15_a_day_before_the_cached_history_shows_the_too_far_in_the_past_text()
+        public async Task A_day_before_the_cached_history_shows_the_too_far_in_the_past_text()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -170,7 +170,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job15_on_Android_the_third_one_day_jump_in_the_date_picker_suggests_swiping()
+        public async Task On_Android_the_third_one_day_jump_in_the_date_picker_suggests_swiping()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -188,9 +188,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 16. Show own vs. everybody's time entries (filter)
+        // Show own vs. everybody's time entries (filter)
         [Fact]
-        public async Task Job16_the_filter_switches_between_everybodys_and_own_entries()
+        public async Task The_filter_switches_between_everybodys_and_own_entries()
         {
             var (app, list, _) = await LogInAsync(teamFunctions: true);
             await using (app)
@@ -210,9 +210,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 17. View the details of a time entry
+        // View the details of a time entry
         [Fact]
-        public async Task Job17_tapping_an_entry_shows_its_details_with_edit_and_delete()
+        public async Task Tapping_an_entry_shows_its_details_with_edit_and_delete()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -233,7 +233,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job17_19_an_entry_before_the_booking_deadline_shows_why_and_cannot_be_edited()
+        public async Task An_entry_before_the_booking_deadline_shows_why_and_cannot_be_edited()
         {
             var (app, list, page) = await LogInAsync(server: store =>
             {
@@ -258,9 +258,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 18. Add a time entry (from–to, duration, or stop-watch type)
+        // Add a time entry (from–to, duration, or stop-watch type)
         [Fact]
-        public async Task Job18_an_added_from_to_entry_lands_in_the_database_and_after_the_sync_on_the_server()
+        public async Task An_added_from_to_entry_lands_in_the_database_and_after_the_sync_on_the_server()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -288,7 +288,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job18_an_added_duration_entry_starts_at_midnight_and_a_stop_watch_entry_keeps_running()
+        public async Task An_added_duration_entry_starts_at_midnight_and_a_stop_watch_entry_keeps_running()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -317,7 +317,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job18_saving_without_a_task_shows_the_validation_error_and_stays_on_the_page()
+        public async Task Saving_without_a_task_shows_the_validation_error_and_stays_on_the_page()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -332,9 +332,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 19. Edit a time entry
+        // Edit a time entry
         [Fact]
-        public async Task Job19_an_edited_entry_is_saved_and_uploaded()
+        public async Task An_edited_entry_is_saved_and_uploaded()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -352,9 +352,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 20. Delete a time entry
+        // Delete a time entry
         [Fact]
-        public async Task Job20_delete_asks_first_and_removes_the_entry_here_and_on_the_server()
+        public async Task Delete_asks_first_and_removes_the_entry_here_and_on_the_server()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -379,9 +379,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 21. Insert a break
+        // Insert a break
         [Fact]
-        public async Task Job21_inserting_a_break_splits_the_entry_in_two()
+        public async Task Inserting_a_break_splits_the_entry_in_two()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -401,7 +401,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job21_a_break_can_be_applied_to_the_same_entries_of_the_whole_team()
+        public async Task A_break_can_be_applied_to_the_same_entries_of_the_whole_team()
         {
             var (app, list, page) = await LogInAsync(teamFunctions: true);
             await using (app)
@@ -434,7 +434,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job21_a_break_ending_before_it_starts_is_refused()
+        public async Task A_break_ending_before_it_starts_is_refused()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -452,9 +452,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 22. Copy a time entry as a new running stop watch
+        // Copy a time entry as a new running stop watch
         [Fact]
-        public async Task Job22_copy_as_timer_starts_a_stop_watch_with_the_same_project_and_task()
+        public async Task Copy_as_timer_starts_a_stop_watch_with_the_same_project_and_task()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -472,7 +472,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job22_a_second_timer_halts_the_running_one()
+        public async Task A_second_timer_halts_the_running_one()
         {
             var (app, list, page) = await LogInAsync();
             await using (app)
@@ -503,9 +503,9 @@ namespace EvroTro.Tests
             return stopWatch;
         }
 
-        // 23. Start / stop the stop watch – offline mode (anna: UseOfflineStopWatch)
+        // Start / stop the stop watch – offline mode (anna: UseOfflineStopWatch)
         [Fact]
-        public async Task Job23_the_offline_stop_watch_starts_and_stops_in_the_database()
+        public async Task The_offline_stop_watch_starts_and_stops_in_the_database()
         {
             var (app, _, page) = await LogInAsync();
             await using (app)
@@ -532,7 +532,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job20_23_a_running_stop_watch_is_deleted_from_the_stop_watch_tabs_toolbar()
+        public async Task A_running_stop_watch_is_deleted_from_the_stop_watch_tabs_toolbar()
         {
             var (app, _, page) = await LogInAsync();
             await using (app)
@@ -553,7 +553,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job23_stopping_one_of_several_running_timers_asks_whether_to_stop_all()
+        public async Task Stopping_one_of_several_running_timers_asks_whether_to_stop_all()
         {
             var (app, list, page) = await LogInAsync(teamFunctions: true);
             await using (app)
@@ -574,10 +574,10 @@ namespace EvroTro.Tests
             }
         }
 
-        // 24. Online stop watch: the server gives bernd UseOfflineStopWatch=false, but the standard app's own stop-watch paths
+        // Online stop watch: the server gives bernd UseOfflineStopWatch=false, but the standard app's own stop-watch paths
         // need the offline stop watch (its parameters say OnlySupportOfflineStopWatch), so he gets that one
         [Fact]
-        public async Task Job24_a_user_the_server_gives_the_online_stop_watch_copies_an_entry_as_stop_watch_into_the_offline_one()
+        public async Task A_user_the_server_gives_the_online_stop_watch_copies_an_entry_as_stop_watch_into_the_offline_one()
         {
             var (app, list, page) = await LogInAsync("bernd@musterbau.example", "bernd-pass");
             await using (app)
@@ -593,9 +593,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 25. Choose project, task and team (users) for a time entry
+        // Choose project, task and team (users) for a time entry
         [Fact]
-        public async Task Job25_an_entry_for_the_chosen_team_is_saved_once_per_user_and_the_list_shows_everybody()
+        public async Task An_entry_for_the_chosen_team_is_saved_once_per_user_and_the_list_shows_everybody()
         {
             var (app, list, _) = await LogInAsync(teamFunctions: true);
             await using (app)
@@ -615,7 +615,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job25_a_project_search_without_match_says_so()
+        public async Task A_project_search_without_match_says_so()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -631,9 +631,9 @@ namespace EvroTro.Tests
             }
         }
 
-        // 26. Edit the comment of a time entry
+        // Edit the comment of a time entry
         [Fact]
-        public async Task Job26_the_comment_page_sets_the_comment_that_is_saved_with_the_entry()
+        public async Task The_comment_page_sets_the_comment_that_is_saved_with_the_entry()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -653,7 +653,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job26_a_comment_with_angle_brackets_is_refused_when_saving()
+        public async Task A_comment_with_angle_brackets_is_refused_when_saving()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -673,10 +673,10 @@ namespace EvroTro.Tests
             }
         }
 
-        // 27. Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them (the seed gives
+        // Edit custom fields (text/number, combo box); the server's CustomFieldsConfiguration defines them (the seed gives
         // anna a distance in km, a combo box and a yes/no field)
         [Fact]
-        public async Task Job27_custom_field_values_are_edited_on_their_pages_and_saved_with_the_entry()
+        public async Task Custom_field_values_are_edited_on_their_pages_and_saved_with_the_entry()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -715,7 +715,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job27_a_number_with_three_decimals_or_more_than_50_characters_is_refused_on_the_custom_field_page()
+        public async Task A_number_with_three_decimals_or_more_than_50_characters_is_refused_on_the_custom_field_page()
         {
             var (app, list, _) = await LogInAsync();
             await using (app)
@@ -737,10 +737,10 @@ namespace EvroTro.Tests
             }
         }
 
-        // 28. NFC chip card: MainActivity registers DummyNfcService, which keeps no handler and never reports a card.
+        // NFC chip card: MainActivity registers DummyNfcService, which keeps no handler and never reports a card.
         // What the app does with a scanned card is AddEditTimeEntryPageViewModelBase.OnTagScanned, the handler it registers.
         [Fact]
-        public async Task Job28_a_chip_card_of_no_user_is_refused_and_the_team_stays_the_same()
+        public async Task A_chip_card_of_no_user_is_refused_and_the_team_stays_the_same()
         {
             var (app, list, _) = await LogInAsync(teamFunctions: true);
             await using (app)
@@ -756,11 +756,11 @@ namespace EvroTro.Tests
             }
         }
 
-        // 29. GPS: MainActivity registers DummyGPSService (no position: UpdatePositionAsync throws, GetCachedPositionWithMaxAge
+        // GPS: MainActivity registers DummyGPSService (no position: UpdatePositionAsync throws, GetCachedPositionWithMaxAge
         // returns no task). The standard app turns GPS tracking off after each account-settings sync, even when the
         // server asks for Mandatory, so stop watches are saved without asking the GPS service.
         [Fact]
-        public async Task Job29_the_standard_app_keeps_gps_off_and_starts_stop_watches_without_a_position()
+        public async Task The_standard_app_keeps_gps_off_and_starts_stop_watches_without_a_position()
         {
             var (app, _, page) = await LogInAsync(server: store => store.Users.Single(u => u.ID == 2).Settings.GPSTrackingMode = (int)GPSTrackingModes.Mandatory);
             await using (app)

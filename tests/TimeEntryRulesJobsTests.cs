@@ -15,7 +15,7 @@ using Task = System.Threading.Tasks.Task;
 namespace EvroTro.Tests
 {
     /// <summary>
-    /// Jobs 45 and 46: the booking deadline and the rights on time entries, as the server's account settings set them
+    /// The booking deadline and the rights on time entries, as the server's account settings set them
     /// and the time-entries tab, the add page and the details page apply them.
     /// </summary>
     public class TimeEntryRulesJobsTests
@@ -32,7 +32,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job45_an_entry_before_the_weekly_booking_deadline_is_refused()
+        public async Task An_entry_before_the_weekly_booking_deadline_is_refused()
         {
             await using (var app = await AppHarness.StartAsync())
             {
@@ -48,7 +48,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job46_a_stop_watch_only_user_may_not_alter_a_stopped_entry()
+        public async Task A_stop_watch_only_user_may_not_alter_a_stopped_entry()
         {
             await using (var app = await AppHarness.StartAsync())
             {
@@ -65,7 +65,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job46_another_users_entry_is_read_only_without_the_right_to_write_for_all_users()
+        public async Task Another_users_entry_is_read_only_without_the_right_to_write_for_all_users()
         {
             await using (var app = await AppHarness.StartAsync())
             {
@@ -81,7 +81,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job46_other_users_entries_are_hidden_once_the_right_to_read_them_is_withdrawn()
+        public async Task Other_users_entries_are_hidden_once_the_right_to_read_them_is_withdrawn()
         {
             await using (var app = await AppHarness.StartAsync())
             {
@@ -107,7 +107,7 @@ namespace EvroTro.Tests
         }
 
         [Fact]
-        public async Task Job46_the_team_to_book_for_offers_only_users_one_may_write_for()
+        public async Task The_team_to_book_for_offers_only_users_one_may_write_for()
         {
             await using (var app = await AppHarness.StartAsync())
             {
