@@ -722,11 +722,11 @@ namespace EvroTro.Tests
             {
                 var add = (AddTimeEntryPageViewModel)(await Pushed<AddOrEditTimeEntryPage>(app, () => list.AddCommand.Execute(null))).BindingContext;
                 var number = (CommonAppBaseNetStandard.ViewModels.CustomFields.EditTextBasedCustomFieldViewModel)(await Pushed<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app, () => add.Custom1EditCustomFieldCommand.Execute(null))).BindingContext;
-                number.Value = new string('1', 51); // the field is not required
+                number.Value = new string('1', CommonAppBaseNetStandard.Model.CustomFieldDescriptionBase.MaxLength + 1); // the field is not required
 
                 number.SaveCommand.Execute(null);
 
-                await Poll.ForOutput(app, string.Format(PortableResources.Das_Feld__0__muss_eine_Groesse_von_maximal__1__Zeichen_haben_, "Fahrstrecke", 50));
+                await Poll.ForOutput(app, string.Format(PortableResources.Das_Feld__0__muss_eine_Groesse_von_maximal__1__Zeichen_haben_, "Fahrstrecke", CommonAppBaseNetStandard.Model.CustomFieldDescriptionBase.MaxLength));
                 Assert.IsType<CommonAppBaseNetStandard.Pages.CustomFields.EditTextBasedCustomFieldPage>(app.CurrentPage);
                 number.Value = "12,345";
 
