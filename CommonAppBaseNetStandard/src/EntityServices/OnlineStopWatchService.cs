@@ -99,7 +99,7 @@ namespace CommonAppBaseNetStandard.EntityServices
                 stopWatch.Comment = newComment;
             }
 
-            var result = await _odataclient.HaltStopWatch((TimeEntry)stopWatch);
+            var result = await _odataclient.HaltStopWatch(stopWatch);
 
             // if the server no longer reports a running stopwatch, cache that no stopwatch is running for this user
             if (result.TypeID != (int)TimeEntryType.StopWatch)

@@ -104,7 +104,7 @@ namespace CommonAppBaseNetStandard.SyncManagers
 				var nthEntity = await Proxy.LoadNthEntityOrderByDescending(MaxTimeEntriesToDownload, expression, new[] { "EndTime" }, cancellationToken);
 				if (nthEntity != null)
 				{
-					_logger.Trace(() => $"nth entity has endtime of {(DateTime)nthEntity.EndTime.Value}");
+					_logger.Trace(() => $"nth entity has endtime of {nthEntity.EndTime.Value}");
 					daysBack = Math.Min(MaxDaysOfTimeEntriesToDownload, (int) (DateTimeProvider.Today - nthEntity.EndTime.Value.Date.AddDays(1)).TotalDays);
 					_accountSettingsService.Update(s => s.TimeEntryHistorySizeDays = daysBack);
 				}

@@ -102,7 +102,7 @@ namespace CommonAppBaseNetStandard.Validation
 				.Must((TimeEntry timeEntry, TimeEntryType type) => {
 					var forbiddenTimeEntryType = preferencesService.Load().ForbiddenTimeEntryTypes;
 					var enumType = (int)(timeEntry.StopWatchCertificationStatus == (int)StopwatchCertificationStatus.CertificationPeriodExceeded ? TimeEntryType.StopWatch : type);
-					return ((1 << (int)enumType) & forbiddenTimeEntryType) == 0;
+					return ((1 << enumType) & forbiddenTimeEntryType) == 0;
 				})
 				.When(t => (preferencesService.Load().ForbiddenTimeEntryTypes & ((1 << (int)TimeEntryType.StartEnd) + (1 << (int)TimeEntryType.Duration))) > 0)
 				.When(t => preferencesService.Load().AccessRights != AccessorRoles.CompanyAdmin)

@@ -55,7 +55,7 @@ namespace CommonAppBaseNetStandard.ViewModels
         {
             TimeEntry = toEdit;
             _referenceDate = toEdit.StartTime.Date;
-            SelectedUsers = new List<IUser> { (IUser)UsersService.Load(toEdit.UserID) };
+            SelectedUsers = new List<IUser> { UsersService.Load(toEdit.UserID) };
             RebuildCustomFieldViewModels();
             InitTimeEntryType(_referenceDate);
             CompositeStartDateTime = toEdit.StartTime;

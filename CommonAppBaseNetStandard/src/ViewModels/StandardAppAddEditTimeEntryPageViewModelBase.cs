@@ -158,7 +158,7 @@ namespace CommonAppBaseNetStandard.ViewModels
             InitStopWatchTimeIsOverridden();
 
             if(!TeamCanBeChanged) {
-                SelectedUsers = new List<IUser>{(IUser)UsersService.Load(AccountSettingsService.Load().UserID)};
+                SelectedUsers = new List<IUser>{UsersService.Load(AccountSettingsService.Load().UserID)};
             }
         }
 

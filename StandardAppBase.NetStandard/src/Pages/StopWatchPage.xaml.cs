@@ -23,7 +23,7 @@ namespace StandardAppBase.NetStandard.Pages
 
         void OnStartTimeTapped(object sender, EventArgs e)
         {
-            ((AddEditTimeEntryPageViewModelBase)ViewModel).DoIfTimeEntryCanBeAltered(() =>
+            ViewModel.DoIfTimeEntryCanBeAltered(() =>
             {
                 StartTimePicker.Focus();
             });
@@ -31,7 +31,7 @@ namespace StandardAppBase.NetStandard.Pages
 
         void OnStartDateTapped(object sender, EventArgs e)
         {
-            ((AddEditTimeEntryPageViewModelBase)ViewModel).DoIfTimeEntryCanBeAltered(() => {
+            ViewModel.DoIfTimeEntryCanBeAltered(() => {
                 StartDatePicker.Focus();
             });
         }

@@ -288,7 +288,7 @@ namespace StandardAppBase.NetStandard.ViewModels
 		{
 			await ProtectFromDoubleClickAsync(async () =>
 			{
-				await Navigation.PushAsync(((ITimeTrackingPageFactory)PageFactory).CreateTimeEntryDetailsPage(toEdit.TimeEntry.ID, toEdit.TimeEntry.ClientSideID, true));
+				await Navigation.PushAsync(PageFactory.CreateTimeEntryDetailsPage(toEdit.TimeEntry.ID, toEdit.TimeEntry.ClientSideID, true));
 			});
 		}
 

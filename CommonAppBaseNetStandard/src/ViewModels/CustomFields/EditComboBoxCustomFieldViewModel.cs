@@ -54,7 +54,7 @@ namespace CommonAppBaseNetStandard.ViewModels.CustomFields
 			await ProtectFromDoubleClickAsync(async () =>
 			{
 			string errorMessage = null;
-			var valid = ((CustomFieldDescriptionBase)CustomFieldDescription).Validate(Value, true, ref errorMessage);
+			var valid = CustomFieldDescription.Validate(Value, true, ref errorMessage);
 
 			if (valid)
 			{
