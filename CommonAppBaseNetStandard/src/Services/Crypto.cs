@@ -13,7 +13,7 @@ namespace CommonAppBaseNetStandard.Services
 
         public static byte[] CreateSalt(uint lengthInBytes)
         {
-            var salt = WinRTCrypto.CryptographicBuffer.GenerateRandom(128);
+            var salt = WinRTCrypto.CryptographicBuffer.GenerateRandom(lengthInBytes);
             return salt;
         }
 
